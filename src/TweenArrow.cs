@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class TweenArrow : MonoBehaviour {
+
+
+    public int x;
+
+	// Use this for initialization
+	void Start () {
+        // Oscillates local x toward x and back every 0.5 seconds.
+        iTween.MoveTo(gameObject, iTween.Hash("x", x, "islocal", true, "easeType", iTween.EaseType.linear, "loopType", "pingPong", "time", 0.5f));
+	}
+	
+}

@@ -1,0 +1,2698 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+public partial class UIMsgReceive : MonoBehaviour
+{
+	/// <summary>
+	/// UI告诉UI干事的
+	/// </summary>
+	public void uiToui(object obj)
+	{
+		// This is the default "close" argument passed to ClosePanel. Close cases replace it only
+		// when param.param carries a boxed bool, so a null param always means true.
+		bool flag2 = true;
+		// The argument arrives as a plain object so this can also be reached through SendMessage.
+		// Anything other than an InterSource.Msgparam throws an InvalidCastException here, before
+		// any case runs.
+		InterSource.Msgparam param = (InterSource.Msgparam)obj;
+		switch (param.msgType)
+        {
+            case 1://置灰快捷栏按钮
+                this.ShortcutBar(param.msgDirection);
+                break;
+            case 2://左上角系信息置灰//血量，经验，小地图(隐藏角色信息）
+                this._DisplayGround._LeftTopController.HideRolePanel(true);
+                break;
+            case 3:
+                this._DisplayGround._LeftTopController.HideRolePanel(false);
+                break;
+            case 5:
+                break;
+            case 6:
+                break;
+            case 12288:
+                break;
+            case 4://洗练升级
+                this._DisplayGround._LeftTopController.RebornlevelUp();
+                break;
+            case 12548://打开游戏指引界面
+				// Each open case casts to UnityEngine.Object before comparing with null so that
+				// Unity's equality applies. A panel that was destroyed but still referenced then
+				// counts as null, and the screen can be opened again. While the panel is alive,
+				// repeating the request does nothing.
+				if ((UnityEngine.Object)this.GameInstPanel == (UnityEngine.Object)null)
+				{
+                    this.PanelOut(true);
+                    this.JiaZai.SetActive(true);
+					this.SecPanel = true;
+                    this.loadAssetBundle("GameInstructionPanel", new AssetInfo.loadAssetBundleComplete(this.loadGameInst), null);
+				}
+                break;
+           
+            case 12549://播放器点击打开新手界面
+				this.PanelOut(true);
+				// 12549 clears panels and then re-enters this method with a fresh Msgparam of type
+				// 12544. Only the type is set, so the tutorial panel's loader receives null.
+				param = new InterSource.Msgparam();
+				param.msgType = 12544;
+				this.uiToui(param);
+                break;
+            case 12544://新手引导界面
+				if ((UnityEngine.Object)this.newPlayerTipsPanel == (UnityEngine.Object)null)
+				{
+                    this.PanelOut(true);
+                    this.JiaZai.SetActive(true);
+					this.SecPanel = true;
+                    this.loadAssetBundle("NewPlayerTips", new AssetInfo.loadAssetBundleComplete(this.loadNewPlayerTips), null);
+				}
+                break;
+            case 12545://清除其他界面
+				this.PanelOut(true);
+                break;
+            case 12546://技能栏从新手引导界面转移到新手任务界面
+                break;
+            case 12547:
+                break;
+            case 1024:
+               
+				if ((UnityEngine.Object)this.equipPanel == (UnityEngine.Object)null)
+				{
+					this.PanelOut(true);
+					this._BGController.center_x = 0f;
+					this._BGController.center_y = -7f;
+					this._BGController.width = 1113;
+					this._BGController.height = 680;
+					// The inner offset, placement and size must all be assigned before ShowBG and
+					// ChangeInnerBG, which apply the current field values.
+					this._BGController.innerToTop = UIMsgReceive.TRANSACTION;
+					// The inner background's left edge is about minus half its width, which keeps
+					// it centred on x = 0: -1063 / 2 ≈ -531. Keep the two values paired when
+					// resizing.
+					this._BGController.innerBGLeftX = -531f;
+					this._BGController.innerBGTopY = 269f;
+					this._BGController.innerBGWidth = 1063;
+					this._BGController.innerBGHeight = 608;
+					// The panel is cleared with PanelOut(true) before the background is
+					// reconfigured, so the previous screen is already gone when the new frame is
+					// drawn.
+					this._BGController.ShowBG(false, false, false, 0);
+					this._BGController.ChangeInnerBG("1-8-BG_0");
+					// JiaZai stays visible from here until the load callback runs. Only the task
+					// panel, which loads synchronously, hides it within this method.
+					this.JiaZai.SetActive(true);
+					this.SecPanel = true;
+                    // param.param is forwarded to the load-complete callback, letting the caller
+                    // choose the initial state of the equipment panel.
+                    this.loadAssetBundle("EquipPanel", new AssetInfo.loadAssetBundleComplete(this.loadEQUIP), param.param);
+				}
+                break;
+            case 1025:
+                this.PanelOut(true);
+                break;
+            case 1028:
+                if (this.equipPanel != null && this.EquipPanelObj != null)
+                {
+                    this.EquipPanelObj.SellRep();
+                }
+                break;
+            case 1792:
+                
+				if ((UnityEngine.Object)this.smelterPanel == (UnityEngine.Object)null)
+				{
+					this.PanelOut(true);
+					this._BGController.center_x = 0f;
+					this._BGController.center_y = 0f;
+					this._BGController.width = 1115;
+					this._BGController.height = 681;
+					this._BGController.innerToTop = 126;
+					this._BGController.innerBGLeftX = -532f;
+					this._BGController.innerBGTopY = 214f;
+					this._BGController.innerBGWidth = 1065;
+					this._BGController.innerBGHeight = 547;
+					this._BGController.SetInnerBG(0f);
+					this._BGController.ShowBG(false, false, false, 0);
+					this._BGController.ChangeInnerBG("1-8-BG_0");
+					this.JiaZai.SetActive(true);
+					this.SecPanel = true;
+                    this.loadAssetBundle("smelterBar", new AssetInfo.loadAssetBundleComplete(this.loadSmelter), param);
+				}
+                break;
+            case 1793:
+                this.PanelOut(true);
+                break;
+            case 768:
+               
+				if ((UnityEngine.Object)this.attributePanel == (UnityEngine.Object)null)
+				{
+					this.PanelOut(true);
+					this._BGController.center_x = 0f;
+					this._BGController.center_y = -5f;
+					this._BGController.width = 1113;
+					this._BGController.height = 675;
+					this._BGController.innerToTop = 108;
+					this._BGController.innerBGLeftX = -532f;
+					this._BGController.innerBGTopY = 215f;
+					this._BGController.innerBGWidth = 1065;
+					this._BGController.innerBGHeight = 548;
+					this._BGController.ShowBG(false, false, false, 0);
+					this._BGController.ChangeInnerBG("1-8-BG_0");
+					this.JiaZai.SetActive(true);
+					this.SecPanel = true;
+                    this.loadAssetBundle("AttributePanel", new AssetInfo.loadAssetBundleComplete(this.loadROLE), null);
+				}
+                break;
+            case 769:
+                this.PanelOut(true);
+                break;
+            case 6912:
+              
+				if ((UnityEngine.Object)this.medalPanel == (UnityEngine.Object)null)
+				{
+					this.PanelOut(true);
+					this._BGController.center_x = 0f;
+					this._BGController.center_y = -5f;
+					this._BGController.width = 1113;
+					this._BGController.height = 675;
+					this._BGController.innerToTop = 108;
+					this._BGController.innerBGLeftX = -532f;
+					this._BGController.innerBGTopY = 215f;
+					this._BGController.innerBGWidth = 1065;
+					this._BGController.innerBGHeight = 548;
+					this._BGController.ShowBG(false, false, false, 0);
+					this._BGController.ChangeInnerBG("1-8-BG_0");
+					this.JiaZai.SetActive(true);
+					this.SecPanel = true;
+                    this.loadAssetBundle("MedalPanel", new AssetInfo.loadAssetBundleComplete(this.loadMEDAL), null);
+				}
+                break;
+            case 6913:
+                this.PanelOut(true);
+                break;
+            case 6656:
+				((Behaviour)this._GameCameraEffect).enabled = true;
+				this.SecPanel = false;
+				if (this.RevivalPanel != null)
+				{
+					UnityEngine.Object.Destroy(this.RevivalPanel);
+					this.RevivalPanel = null;
+					Resources.UnloadUnusedAssets();
+				}
+                // The bundle is loaded even when no old panel existed, so a second 6656 replaces
+                // the first panel rather than being ignored.
+                this.loadAssetBundle("RevivalPanel", new AssetInfo.loadAssetBundleComplete(this.loadRevival), null);
+                break;
+            case 6657:
+				((Behaviour)this._GameCameraEffect).enabled = false;
+				this.WhoKillMe = string.Empty;
+				if (this.RevivalPanel != null)
+				{
+					UnityEngine.Object.Destroy(this.RevivalPanel);
+					this.RevivalPanel = null;
+					Resources.UnloadUnusedAssets();
+				}
+				this.IsDie = false;
+				// This mask and the culling mask below must stay equal to 1 << DieExp.layer, or
+				// the death effect stops being drawn or receiving input.
+				this._UICamera.eventReceiverMask = 512;
+				this._Camera.cullingMask = 512;
+				this.DieExp.layer = 9;
+                break;
+            case 1280:
+				
+				if ((UnityEngine.Object)this.skillPanel == (UnityEngine.Object)null)
+				{
+					this.PanelOut(true);
+					this._BGController.center_x = 0f;
+					this._BGController.center_y = -5f;
+					this._BGController.width = 1136;
+					this._BGController.height = 700;
+					this._BGController.innerToTop = UIMsgReceive.TRANSACTION;
+					this._BGController.innerBGLeftX = -543f;
+					this._BGController.innerBGTopY = 281f;
+					this._BGController.innerBGWidth = 1086;
+					this._BGController.innerBGHeight = 628;
+					this._BGController.ShowBG(false, false, false, 0);
+					this._BGController.ChangeInnerBG("1-8-BG_0");
+					this.JiaZai.SetActive(true);
+					this.SecPanel = true;
+                    this.loadAssetBundle("SkillPanel", new AssetInfo.loadAssetBundleComplete(this.loadSKILL), null);
+				}
+                break;
+            case 1281:
+                this.PanelOut(true);
+                break;
+            case 2560:
+                if ((UnityEngine.Object)this.settingPanel == (UnityEngine.Object)null)
+                {
+                    this.PanelOut(true);
+                    this._BGController.center_x = 0f;
+                    this._BGController.center_y = 0f;
+                    this._BGController.width = 1115;
+                    this._BGController.height = 668;
+                    this._BGController.innerToTop = 114;
+                    this._BGController.innerBGLeftX = -532f;
+                    this._BGController.innerBGTopY = 220f;
+                    this._BGController.innerBGWidth = 1065;
+                    this._BGController.innerBGHeight = 546;
+                    this._BGController.ShowBG(false, false, false, 0);
+                    this._BGController.ChangeInnerBG("1-8-BG_0");
+                    this.JiaZai.SetActive(true);
+                    this.SecPanel = true;
+                    this.loadAssetBundle("SettingPanel", new AssetInfo.loadAssetBundleComplete(this.loadSET), null);
+                }
+                break;
+            case 2561:
+                this.PanelOut(true);
+                break;
+            case 2563:
+                this.JiaZai.SetActive(true);
+                this.SecPanel = true;
+                this.loadAssetBundle("UISettingPanel", new AssetInfo.loadAssetBundleComplete(this.loadUISettingPanel), null);
+                break;
+            case 2564:
+                // The settings sub-panels (UI, effect and music) are destroyed directly without
+                // PanelOut, so the main settings screen stays open underneath.
+                if (this.uiSettingPanel != null)
+                {
+                    UnityEngine.Object.Destroy(this.uiSettingPanel);
+                    this.uiSettingPanel = null;
+                    Resources.UnloadUnusedAssets();
+                }
+                break;
+            case 2565:
+                this.JiaZai.SetActive(true);
+                this.SecPanel = true;
+                this.loadAssetBundle("EffectSettingPanel", new AssetInfo.loadAssetBundleComplete(this.loadEffectSettingPanel), null);
+                break;
+            case 2566:
+				if (this.effectSettingPanel != null)
+				{
+					UnityEngine.Object.Destroy(this.effectSettingPanel);
+					this.effectSettingPanel = null;
+					Resources.UnloadUnusedAssets();
+				}
+                break;
+            case 2567:
+                this.JiaZai.SetActive(true);
+                this.SecPanel = true;
+                this.loadAssetBundle("MusicSettingPanel", new AssetInfo.loadAssetBundleComplete(this.loadMusicSettingPanel), null);
+                break;
+            case 2568:
+				if (this.musicSettingPanel != null)
+				{
+					UnityEngine.Object.Destroy(this.musicSettingPanel);
+					this.musicSettingPanel = null;
+					Resources.UnloadUnusedAssets();
+				}
+                break;
+            case 2562:
+                this.ShowJoystic();
+                break;
+            case 8449:
+       
+				if ((UnityEngine.Object)this.wingPanel == (UnityEngine.Object)null)
+				{
+					this.PanelOut(true);
+					this._BGController.center_x = 0f;
+					this._BGController.center_y = -5f;
+					this._BGController.width = 1136;
+					this._BGController.height = 690;
+					// innerToTop 1000 with a zero-sized inner rectangle is paired with
+					// ShowBG(true, ...). The same pairing is used for the other-player property
+					// screen.
+					this._BGController.innerToTop = 1000;
+					this._BGController.innerBGLeftX = 0f;
+					this._BGController.innerBGTopY = 0f;
+					this._BGController.innerBGWidth = 0;
+					this._BGController.innerBGHeight = 0;
+					this._BGController.ShowBG(true, false, false, 0);
+					this._BGController.ChangeInnerBG("1-8-BG_0");
+					this.JiaZai.SetActive(true);
+					this.SecPanel = true;
+                    this.loadAssetBundle("WingPanel", new AssetInfo.loadAssetBundleComplete(this.loadWING), null);
+				}
+                break;
+            case 8450:
+                this.PanelOut(true);
+                break;
+
+            case 15360:
+                // The mount screen is likewise requested from the server by IconTalk rather than
+                // loaded here.
+                Global.mInterClient.IconTalk("MountSystem", string.Empty, "100");
+                break;
+
+            case 15361:
+                this.PanelOut(true);
+                break;
+
+            case 3331:
+                this.AddSkillEffect(param.param);
+                break;
+
+            case 3333:
+                this.AddRotary(param.param);
+                break;
+            case 3332:
+                // param.param must be a boxed int, the skill id given to BeginSkillCD, and
+                // msgDirection is passed along with it.
+                this.Rotary.BeginSkillCD((int)param.param,param.msgDirection);
+                break;
+			case 1536:
+             
+				if ((UnityEngine.Object)this.guildPanel == (UnityEngine.Object)null)
+				{
+					this.PanelOut(true);
+					this._BGController.center_x = 0f;
+					this._BGController.center_y = 0f;
+					this._BGController.width = 1115;
+					this._BGController.height = 668;
+					this._BGController.innerToTop = 110;
+					this._BGController.innerBGLeftX = -532f;
+					this._BGController.innerBGTopY = 224f;
+					this._BGController.innerBGWidth = 1065;
+					this._BGController.innerBGHeight = 550;
+					this._BGController.ShowBG(false, false, false, 0);
+					this._BGController.ChangeInnerBG("1-8-BG_0");
+					this.JiaZai.SetActive(true);
+					this.SecPanel = true;
+                    this.loadAssetBundle("GuildPanel", new AssetInfo.loadAssetBundleComplete(this.loadGUILD), param.param);
+				}
+                break;
+            case 1537:
+                this.PanelOut(true);
+                break;
+            case 512:
+            
+				if ((UnityEngine.Object)this.friendsPanel == (UnityEngine.Object)null)
+				{
+					this.PanelOut(true);
+					this._BGController.center_x = 0f;
+					this._BGController.center_y = 0f;
+					this._BGController.width = 575;
+					this._BGController.height = 668;
+					this._BGController.innerToTop = 110;
+					this._BGController.innerBGLeftX = -262f;
+					this._BGController.innerBGTopY = 224f;
+					this._BGController.innerBGWidth = 525;
+					this._BGController.innerBGHeight = 550;
+					this._BGController.SetInnerBG(0f);
+					// The friends frame starts 287 units to the right of the right anchor and
+					// eases to 287 units left of it over 1 second. 287 is about half of the
+					// 575-wide frame (575 / 2 = 287.5), so the frame slides in from just off its
+					// final edge.
+					this.Windows_BG.transform.localPosition = new Vector3(this.rightAnchor.transform.localPosition.x + 287f, 0f, -50f);
+					this._BGController.ShowBG(false, false, false, 0);
+					this._BGController.ChangeInnerBG("1-8-BG_0");
+					// The tween runs in local space ("islocal" true), matching the localPosition
+					// assigned just above. Using world coordinates would send it to the wrong
+					// place.
+					iTween.MoveTo(this.Windows_BG.gameObject, iTween.Hash(new object[]
+					{
+						"position",
+						new Vector3(this.rightAnchor.transform.localPosition.x - 287f, 0f, -50f),
+						"time",
+						1f,
+						"EaseType",
+						iTween.EaseType.easeOutBack,
+						"islocal",
+						true
+					}));
+					this.JiaZai.SetActive(true);
+					this.SecPanel = true;
+                    this.loadAssetBundle("FriendsPanel", new AssetInfo.loadAssetBundleComplete(this.loadFRIEND), null);
+				}
+                break;
+            case 513:
+                this.PanelOut(true);
+                break;
+            case 514:
+                // param.param must be a string, the friend name sent to the server with the fixed
+                // value 100.
+                Global.mInterClient.FriendChange((string)param.param, 100);
+                break;
+			case 3843://打开其他玩家属性界面
+				if ((UnityEngine.Object)this.PlayerPropertyPanel == (UnityEngine.Object)null)
+				{
+					this.PanelOut(true);
+					this._BGController.center_x = 0f;
+					this._BGController.center_y = -5f;
+					this._BGController.width = 800;
+					this._BGController.height = 675;
+					this._BGController.innerToTop = 1000;
+					this._BGController.innerBGLeftX = 0f;
+					this._BGController.innerBGTopY = 0f;
+					this._BGController.innerBGWidth = 0;
+					this._BGController.innerBGHeight = 0;
+					this._BGController.ShowBG(true, false, false, 0);
+					this._BGController.ChangeInnerBG("1-8-BG_0");
+					this.JiaZai.SetActive(true);
+					this.SecPanel = true;
+					this.loadAssetBundle("OtherPlayerProperty", new AssetInfo.loadAssetBundleComplete(this.loadPlayerProperty), param);
+					// While the property screen loads, any open HDTS tip is pushed to depth -1000,
+					// behind it.
+					if (this.hdtsPanel != null)
+					{
+						this.SetDepth(this.hdtsPanel, -1000, 1);
+					}
+				}
+				break;
+			case 3844://关闭其他玩家属性界面
+				if(this.PlayerPropertyPanel != null)
+				{
+                    this.PanelOut(true);
+					if(param.param != null)
+					{
+						string str = param.param as string;
+						if(str.Contains("OpenIHAfterClose"))
+						{
+							int point = 0;
+							if(str.Contains("_"))
+							{
+							    int.TryParse(str.Split('_')[0], out point);
+							}
+							// The same Msgparam object is changed and dispatched again, so the
+							// callee sees the original param.param string alongside the new type
+							// and direction.
+							param.msgType = 16896;
+							param.msgDirection = point;
+							this.uiToui(param);
+						}		
+					}
+				}
+				break;
+			case 3845:
+				this.PanelOut(true);
+				break;
+			case 256://打开队伍面板
+               
+				if ((UnityEngine.Object)this.teamPanel == (UnityEngine.Object)null)
+				{
+					this.PanelOut(true);
+					this._BGController.center_x = 0f;
+					this._BGController.center_y = 0f;
+					this._BGController.width = 1115;
+					this._BGController.height = 668;
+					this._BGController.innerToTop = 110;
+					this._BGController.innerBGLeftX = -532f;
+					this._BGController.innerBGTopY = 224f;
+					this._BGController.innerBGWidth = 1065;
+					this._BGController.innerBGHeight = 550;
+					this._BGController.SetInnerBG(0f);
+					this._BGController.ShowBG(false, false, false, 0);
+					this._BGController.ChangeInnerBG("1-8-BG_0");
+					this.JiaZai.SetActive(true);
+					this.SecPanel = true;
+                    this.loadAssetBundle("TeamPanel", new AssetInfo.loadAssetBundleComplete(this.loadTEAM), null);
+				}
+                break;
+            case 257://关闭队伍面板
+                this.PanelOut(true);
+                break;
+            case 258://刷新队伍面板
+                Global.mInterClient.FastTeam((string)param.param);
+                break;
+            case 259://队伍界面请求
+                break;
+            case 260://自动关闭队伍邀请界面
+                if ((UnityEngine.Object)this.teaminvitePanel != (UnityEngine.Object)null)
+                {
+                    // The team invite popup is destroyed directly without PanelOut, so any full
+                    // screen underneath stays open. Its open flag is reset so it can appear again.
+                    UnityEngine.Object.Destroy(this.teaminvitePanel);
+                    this.teaminvitePanel = null;
+                    this.TeamInviteopenFlag = false;
+                    Resources.UnloadUnusedAssets();
+                }
+                break;
+            case 261://自动关闭队伍请求界面
+                if ((UnityEngine.Object)this.teamreqPanel != (UnityEngine.Object)null)
+                {
+                    UnityEngine.Object.Destroy(this.teamreqPanel);
+                    this.teamreqPanel = null;
+                    this.TeamReqopenFlag = false;
+                    Resources.UnloadUnusedAssets();
+                }
+                break;
+			case 2048:
+                
+				if ((UnityEngine.Object)this.rankingPanel == (UnityEngine.Object)null)
+				{
+					this.PanelOut(true);
+					this._BGController.center_x = 0f;
+					this._BGController.center_y = 0f;
+					this._BGController.width = 1113;
+					this._BGController.height = 669;
+					this._BGController.innerToTop = 104;
+					this._BGController.innerBGLeftX = -531f;
+					this._BGController.innerBGTopY = 230f;
+					this._BGController.innerBGWidth = 1063;
+					this._BGController.innerBGHeight = 557;
+					this._BGController.ShowBG(false, false, false, 0);
+					this._BGController.ChangeInnerBG("1-8-BG_0");
+					this.JiaZai.SetActive(true);
+					this.SecPanel = true;
+                    this.loadAssetBundle("RankingPanel", new AssetInfo.loadAssetBundleComplete(this.loadRANK), null);
+				}
+                break;
+            case 2049:
+                this.PanelOut(true);
+                break;
+			case 5888:
+				if ((UnityEngine.Object)this.VIPPanel == (UnityEngine.Object)null)
+				{
+					this.PanelOut(true);
+					this._BGController.center_x = 0f;
+					this._BGController.center_y = 0f;
+					this._BGController.width = 1013;
+					this._BGController.height = 606;
+					this._BGController.innerToTop = 110;
+					this._BGController.innerBGLeftX = -532f;
+					this._BGController.innerBGTopY = 224f;
+					this._BGController.innerBGWidth = 1065;
+					this._BGController.innerBGHeight = 550;
+					this._BGController.ShowBG(true, false, false, 0);
+					this.JiaZai.SetActive(true);
+					this.SecPanel = true;
+                    this.loadAssetBundle("VIPPanel", new AssetInfo.loadAssetBundleComplete(this.loadVIP), param.msgDirection);
+				}
+                break;
+            case 5889:
+				// A close request with mFromID 0 hands control back to the shop list instead of
+				// closing. Any other origin closes the panel, but only if the VIP panel is still
+				// the current screen state.
+				if ((UnityEngine.Object)this.VIPPanel != (UnityEngine.Object)null)
+				{
+					VIP component = this.VIPPanel.GetComponent<VIP>();
+					int mFromID = component.mFromID;
+					if (mFromID != 0)
+					{
+					}
+					else
+					{
+						// This returns rather than breaks, but since the switch is the last
+						// statement the effect is the same.
+						Global.mInterClient.VcoinShopList(0, 0);
+						return;
+					}
+					// Comparing UIPanelState first stops this close message from clearing some
+					// other screen opened on top of the VIP panel.
+					if (UIMsgReceive.UIPanelState == UIMsgReceive.VIP)
+					{
+						this.PanelOut(true);
+					}
+				}
+                break;
+			case 5890:
+				if ((UnityEngine.Object)this.BMPPanel == (UnityEngine.Object)null)
+				{
+					this.PanelOut(true);
+					this._BGController.center_x = 0f;
+					this._BGController.center_y = 0f;
+					this._BGController.width = 1111;
+					this._BGController.height = 706;
+					this._BGController.innerToTop = UIMsgReceive.HDTSMSG;
+					this._BGController.innerBGLeftX = -531f;
+					this._BGController.innerBGTopY = 290f;
+					this._BGController.innerBGWidth = 1057;
+					this._BGController.innerBGHeight = 628;
+					this._BGController.SetInnerBG(0f);
+					this._BGController.ShowBG(false, false, false, 0);
+					this._BGController.ChangeInnerBG("1-8-BG_0");
+					this.JiaZai.SetActive(true);
+					this.SecPanel = true;
+                    this.loadAssetBundle("BMPPanel", new AssetInfo.loadAssetBundleComplete(this.loadBMP), null);
+				}
+                break;
+            case 5891:
+                this.PanelOut(true);
+                break;
+			case 3587:
+				if (DisplayMap.mTarget != null)
+				{
+					DisplayMap.SetGhostName(Global.mInterClient.mMainCharacter, DisplayMap.mTarget);
+				}
+				break;
+			case 3584:
+				
+
+				if ((UnityEngine.Object)this.spiritPanel == (UnityEngine.Object)null)
+				{
+					this.PanelOut(true);
+					this._BGController.center_x = 0f;
+					this._BGController.center_y = -5f;
+					this._BGController.width = 1136;
+					this._BGController.height = 700;
+					this._BGController.innerToTop = UIMsgReceive.TRANSACTION;
+					this._BGController.innerBGLeftX = -543f;
+					this._BGController.innerBGTopY = 281f;
+					this._BGController.innerBGWidth = 1086;
+					this._BGController.innerBGHeight = 628;
+					this._BGController.ShowBG(false, false, false, 0);
+					this._BGController.ChangeInnerBG("1-8-BG_0");
+					this.JiaZai.SetActive(true);
+					this.SecPanel = true;
+                    this.loadAssetBundle("SpiritPanel", new AssetInfo.loadAssetBundleComplete(this.loadSPIRIT), null);
+
+				}
+                break;
+            case 3585:
+                this.PanelOut(true);
+                break;
+			case 4104://开服云拉界面
+				if ((UnityEngine.Object)this.kfylPanel == (UnityEngine.Object)null)
+				{
+					this.PanelOut(true);
+					this._BGController.center_x = 0f;
+					this._BGController.center_y = 0f;
+					this._BGController.width = 1122;
+					this._BGController.height = 702;
+					this._BGController.innerToTop = UIMsgReceive.TRANSACTION;
+					this._BGController.innerBGLeftX = -530f;
+					this._BGController.innerBGTopY = 284f;
+					this._BGController.innerBGWidth = 1061;
+					this._BGController.innerBGHeight = 625;
+					this._BGController.SetInnerBG(0f);
+					this._BGController.ShowBG(false, false, false, 1);
+					this._BGController.ChangeInnerBG("1-8-BG_0");
+					this.JiaZai.SetActive(true);
+					this.SecPanel = true;
+                    this.loadAssetBundle("KFYL", new AssetInfo.loadAssetBundleComplete(this.loadKFYL), param.msgDirection);
+				}
+                break;
+			case 4105://开服云拉界面
+				// This is the shared close pattern: mFromID 0 returns to the gift-activity menu,
+				// any other value closes only if KFYL is the current screen.
+				if ((UnityEngine.Object)this.kfylPanel != (UnityEngine.Object)null)
+				{
+					KFYL component2 = this.kfylPanel.GetComponent<KFYL>();
+					int mFromID2 = component2.mFromID;
+					if (mFromID2 != 0)
+					{
+					}
+					else
+					{
+						this.littleMap.Activity_LiBao();
+						return;
+					}
+					if (UIMsgReceive.UIPanelState == UIMsgReceive.KFYL)
+					{
+						this.PanelOut(true);
+					}
+				}
+                break;
+			case 4114://冲级奖励界面
+				if ((UnityEngine.Object)this.zjjnPanel == (UnityEngine.Object)null)
+				{
+					this.PanelOut(true);
+					this._BGController.center_x = 0f;
+					this._BGController.center_y = 0f;
+					this._BGController.width = 1111;
+					this._BGController.height = 697;
+					this._BGController.innerToTop = UIMsgReceive.TRANSACTION;
+					this._BGController.innerBGLeftX = -530f;
+					this._BGController.innerBGTopY = 284f;
+					this._BGController.innerBGWidth = 1061;
+					this._BGController.innerBGHeight = 625;
+					this._BGController.SetInnerBG(0f);
+					this._BGController.ShowBG(false, false, false, 1);
+					this._BGController.ChangeInnerBG("1-8-BG_0");
+					this.JiaZai.SetActive(true);
+					this.SecPanel = true;
+                    this.loadAssetBundle("ZJJN", new AssetInfo.loadAssetBundleComplete(this.loadZJJN), param.msgDirection);
+				}
+                break;
+			case 4115://冲级奖励界面
+				if ((UnityEngine.Object)this.zjjnPanel != (UnityEngine.Object)null)
+				{
+					ZJJN component3 = this.zjjnPanel.GetComponent<ZJJN>();
+					int mFromID3 = component3.mFromID;
+					// Here there are three routes back: 1 returns to the gift menu, 2 opens the
+					// skill panel (1280), and any other value simply closes the panel when ZJJN is
+					// current.
+					if (mFromID3 == 1)
+					{
+						this.littleMap.Activity_LiBao();
+					}
+					else if(mFromID3 == 2)
+                    {
+                        // A new Msgparam is used so the skill panel opens with a null param,
+                        // independent of this request.
+                        InterSource.Msgparam param1 = new InterSource.Msgparam();
+                        param1.msgType = 1280;
+                        this.uiToui(param1);
+                    }
+                    else
+					{
+						if (UIMsgReceive.UIPanelState == UIMsgReceive.ZJJN)
+						{
+							this.PanelOut(true);
+						}
+					}
+				}
+				break;
+            case 4118://转职领悟界面
+				if ((UnityEngine.Object)this.zzhyPanel == (UnityEngine.Object)null)
+				{
+					this.PanelOut(true);
+					this._BGController.center_x = 0f;
+					this._BGController.center_y = 0f;
+					this._BGController.width = 1111;
+					this._BGController.height = 697;
+					this._BGController.innerToTop = UIMsgReceive.TRANSACTION;
+					this._BGController.innerBGLeftX = -530f;
+					this._BGController.innerBGTopY = 284f;
+					this._BGController.innerBGWidth = 1061;
+					this._BGController.innerBGHeight = 625;
+					this._BGController.SetInnerBG(0f);
+					this._BGController.ShowBG(false, false, false, 1);
+					this._BGController.ChangeInnerBG("1-8-BG_0");
+					this.JiaZai.SetActive(true);
+					this.SecPanel = true;
+                    this.loadAssetBundle("ZZHY", new AssetInfo.loadAssetBundleComplete(this.loadZZHY), param.msgDirection);
+				}
+				break;
+			case 4119:
+				if ((UnityEngine.Object)this.zzhyPanel != (UnityEngine.Object)null)
+				{
+					ZZHY component4 = this.zzhyPanel.GetComponent<ZZHY>();
+					int mFromID4 = component4.mFromID;
+					if (mFromID4 != 0)
+					{
+					}
+					else
+					{
+						this.littleMap.Activity_LiBao();
+						return;
+					}
+					if (UIMsgReceive.UIPanelState == UIMsgReceive.ZZHY)
+					{
+						this.PanelOut(true);
+					}
+				}
+				break;
+			case 4120:
+				if ((UnityEngine.Object)this.zgbqPanel == (UnityEngine.Object)null)
+				{
+					this.PanelOut(true);
+					this._BGController.center_x = 0f;
+					this._BGController.center_y = 0f;
+					this._BGController.width = 1111;
+					this._BGController.height = 697;
+					this._BGController.innerToTop = UIMsgReceive.TRANSACTION;
+					this._BGController.innerBGLeftX = -530f;
+					this._BGController.innerBGTopY = 284f;
+					this._BGController.innerBGWidth = 1061;
+					this._BGController.innerBGHeight = 625;
+					this._BGController.SetInnerBG(0f);
+					this._BGController.ShowBG(false, false, false, 1);
+					this._BGController.ChangeInnerBG("1-8-BG_0");
+					this.JiaZai.SetActive(true);
+					this.SecPanel = true;
+                    this.loadAssetBundle("ZGBQ", new AssetInfo.loadAssetBundleComplete(this.loadZGBQ), param.msgDirection);
+				}
+				break;
+			case 4121:
+				if ((UnityEngine.Object)this.zgbqPanel != (UnityEngine.Object)null)
+				{
+					ZGBQ component5 = this.zgbqPanel.GetComponent<ZGBQ>();
+					int mFromID5 = component5.mFromID;
+					if (mFromID5 != 0)
+					{
+					}
+					else
+					{
+						this.littleMap.Activity_ChongZhi();
+						return;
+					}
+					if (UIMsgReceive.UIPanelState == UIMsgReceive.ZGBQ)
+					{
+						this.PanelOut(true);
+					}
+				}
+				break;
+			case 4112://全网服务界面
+				if ((UnityEngine.Object)this.qwfwPanel == (UnityEngine.Object)null)
+				{
+					this.PanelOut(true);
+					this._BGController.center_x = 0f;
+					this._BGController.center_y = 0f;
+					this._BGController.width = 1111;
+					this._BGController.height = 697;
+					this._BGController.innerToTop = UIMsgReceive.TRANSACTION;
+					this._BGController.innerBGLeftX = -530f;
+					this._BGController.innerBGTopY = 284f;
+					this._BGController.innerBGWidth = 1061;
+					this._BGController.innerBGHeight = 625;
+					this._BGController.SetInnerBG(0f);
+					this._BGController.ShowBG(false, false, false, 1);
+					this._BGController.ChangeInnerBG("1-8-BG_0");
+					this.JiaZai.SetActive(true);
+					this.SecPanel = true;
+                    this.loadAssetBundle("QWFW", new AssetInfo.loadAssetBundleComplete(this.loadQWFW), param.msgDirection);
+				}
+				break;
+			case 4113:
+				if ((UnityEngine.Object)this.qwfwPanel != (UnityEngine.Object)null)
+				{
+					QWFW component6 = this.qwfwPanel.GetComponent<QWFW>();
+					int mFromID6 = component6.mFromID;
+					if (mFromID6 != 0)
+					{
+					}
+					else
+					{
+						this.littleMap.Activity_LiBao();
+						return;
+					}
+					if (UIMsgReceive.UIPanelState == UIMsgReceive.QWFW)
+					{
+						this.PanelOut(true);
+					}
+				}
+				break;
+			case 4116://全服礼包界面
+				if ((UnityEngine.Object)this.qhlbPanel == (UnityEngine.Object)null)
+				{
+					this.PanelOut(true);
+					this._BGController.center_x = 0f;
+					this._BGController.center_y = 0f;
+					this._BGController.width = 1111;
+					this._BGController.height = 697;
+					this._BGController.innerToTop = UIMsgReceive.TRANSACTION;
+					this._BGController.innerBGLeftX = -530f;
+					this._BGController.innerBGTopY = 284f;
+					this._BGController.innerBGWidth = 1061;
+					this._BGController.innerBGHeight = 625;
+					this._BGController.SetInnerBG(0f);
+					this._BGController.ShowBG(false, false, false, 1);
+					this._BGController.ChangeInnerBG("1-8-BG_0");
+					this.JiaZai.SetActive(true);
+					this.SecPanel = true;
+                    this.loadAssetBundle("QHLB", new AssetInfo.loadAssetBundleComplete(this.loadQHLB), param.msgDirection);
+				}
+				break;
+			case 4117://全服礼包界面
+				if ((UnityEngine.Object)this.qhlbPanel != (UnityEngine.Object)null)
+				{
+					QHLB component7 = this.qhlbPanel.GetComponent<QHLB>();
+					int mFromID7 = component7.mFromID;
+					if (mFromID7 != 0)
+					{
+					}
+					else
+					{
+						this.littleMap.Activity_ChongZhi();
+						return;
+					}
+					if (UIMsgReceive.UIPanelState == UIMsgReceive.QHLB)
+					{
+						this.PanelOut(true);
+					}
+				}
+				break;
+			case 4866://活动提示窗口界面
+				if ((UnityEngine.Object)this.activityTipsPanel == (UnityEngine.Object)null)
+				{
+					// Tip panels record their kind in TipsPanelState and append it to TipsNum
+					// before SetTipsPanel, which builds the panel. The activity tip is added only
+					// when none is open.
+					this.TipsPanelState = UIMsgReceive.ACTIPS;
+					this.TipsNum.Add(UIMsgReceive.ACTIPS);
+					this.SetTipsPanel(param.param);
+				}
+				break;
+			case 4867:
+				if (param.param != null)
+				{
+					flag2 = (bool)param.param;
+				}
+				this.ClosePanel(UIMsgReceive.ACTIPS, flag2);
+				_ChatMessage.isShowingActTip = false;
+				break;
+			case 4864:
+				// Sending 4864 a second time closes the open activate tip instead of adding
+				// another.
+				if ((UnityEngine.Object)this.activateTipsPanel == (UnityEngine.Object)null)
+				{
+					this.TipsPanelState = UIMsgReceive.AVATIPS;
+					this.TipsNum.Add(UIMsgReceive.AVATIPS);
+					this.SetTipsPanel(param.param);
+				}
+				else
+				{
+					this.ClosePanel(UIMsgReceive.AVATIPS, true);
+				}
+				break;
+			case 4865:
+				this.ClosePanel(UIMsgReceive.AVATIPS, flag2);
+				break;
+			case 4870:
+				if ((UnityEngine.Object)this.equipTipsPanel == (UnityEngine.Object)null)
+				{
+					this.TipsPanelState = UIMsgReceive.EQTIPS;
+					this.TipsNum.Add(UIMsgReceive.EQTIPS);
+					this.SetTipsPanel(param.param);
+				}
+				else
+				{
+					// When the equipment tip is already open, it is given the new content and then
+					// closed.
+					EquipTips component8 = this.equipTipsPanel.GetComponent<EquipTips>();
+					component8.ShowEquipTips(param.param);
+					this.ClosePanel(UIMsgReceive.EQTIPS, true);
+				}
+				break;
+			case 4871:
+				this.ClosePanel(UIMsgReceive.EQTIPS, flag2);
+				break;
+			case 4872:
+				// Every 4872 request adds another tip with no open check, so several can be shown
+				// at once.
+				this.TipsPanelState = UIMsgReceive.TSTIPS;
+				this.TipsNum.Add(UIMsgReceive.TSTIPS);
+				this.SetTipsPanel(param.param);
+				break;
+			case 4873:
+				this.ClosePanel(UIMsgReceive.TSTIPS, flag2);
+				break;
+			case 4868:
+				// Item-change tips are suppressed while the special new-function tip exists. An
+				// open item-change tip is clicked through first, and the whole Msgparam, not just
+				// param.param, is passed on.
+				if (this.mNewFunctionTipsSpecial != null)
+				{
+					return;
+				}
+				if ((UnityEngine.Object)this.changItemTipsPanel != (UnityEngine.Object)null)
+				{
+					ChangItemTips component9 = this.changItemTipsPanel.GetComponent<ChangItemTips>();
+					component9.ChangeItem_Click();
+				}
+				this.TipsPanelState = UIMsgReceive.CITIPS;
+				this.TipsNum.Add(UIMsgReceive.CITIPS);
+				this.SetTipsPanel(param);
+				break;
+			case 4869:
+				this.ClosePanel(UIMsgReceive.CITIPS, flag2);
+				break;
+			case 4880:
+				if ((UnityEngine.Object)this.vipalertPanel == (UnityEngine.Object)null)
+				{
+					this.TipsPanelState = UIMsgReceive.VIPALERT;
+					this.TipsNum.Add(UIMsgReceive.VIPALERT);
+					this.SetTipsPanel(param.param);
+				}
+				break;
+			case 4881:
+				this.ClosePanel(UIMsgReceive.VIPALERT, flag2);
+				break;
+			case 4883:
+				// An open HDTS tip is closed before a new one is shown, so each request replaces
+				// the previous tip.
+				if ((UnityEngine.Object)this.hdtsPanel != (UnityEngine.Object)null)
+				{
+					this.ClosePanel(UIMsgReceive.HDTSMSG, flag2);
+				}
+				this.TipsPanelState = UIMsgReceive.HDTSMSG;
+				this.TipsNum.Add(UIMsgReceive.HDTSMSG);
+				this.SetTipsPanel(param.param);
+				break;
+			case 4884:
+				this.ClosePanel(UIMsgReceive.HDTSMSG, flag2);
+				break;
+			case 4882:
+				this.ClosePanel(UIMsgReceive.ZHUANSHENSUCESS, true);
+				break;
+			case 4128:
+                break;
+			case 4129:
+				break;
+			case 4167://特色玩法的界面
+				if ((UnityEngine.Object)this.tesewanfaPanel == (UnityEngine.Object)null)
+				{
+					this.PanelOut(true);
+					this._BGController.center_x = 0f;
+					this._BGController.center_y = 0f;
+					this._BGController.width = 1115;
+					this._BGController.height = 668;
+					this._BGController.innerToTop = 114;
+					this._BGController.innerBGLeftX = -532f;
+					this._BGController.innerBGTopY = 220f;
+					this._BGController.innerBGWidth = 1065;
+					this._BGController.innerBGHeight = 546;
+					this._BGController.ShowBG(false, false, false, 0);
+					this._BGController.ChangeInnerBG("1-8-BG_0");
+					this.JiaZai.SetActive(true);
+					this.SecPanel = true;
+					this.TeseOrBoss = (int)param.param;
+					// The tese XML loads in a coroutine alongside the bundle load. TeseOrBoss must
+					// be set first, and param.param must be a boxed int.
+					base.StartCoroutine(this.loadTesewanfaXml());
+					this.loadAssetBundle("TeseWanfaPanel", new AssetInfo.loadAssetBundleComplete(this.loadTesewanfaPanel), param.msgDirection);
+				}
+				break;
+			case 4168:
+				this.littleMap.Activity();
+				break;
+			case 4169://boss界面的打开
+				if ((UnityEngine.Object)this.BOSSPanel == (UnityEngine.Object)null)
+				{
+					this.PanelOut(true);
+					this._BGController.center_x = 0f;
+					this._BGController.center_y = 0f;
+					this._BGController.width = 1115;
+					this._BGController.height = 668;
+					this._BGController.innerToTop = 114;
+					this._BGController.innerBGLeftX = -532f;
+					this._BGController.innerBGTopY = 220f;
+					this._BGController.innerBGWidth = 1065;
+					this._BGController.innerBGHeight = 546;
+					this._BGController.ShowBG(false, false, false, 0);
+					this._BGController.ChangeInnerBG("1-8-BG_0");
+					this.JiaZai.SetActive(true);
+					this.SecPanel = true;
+					this.TeseOrBoss = (int)param.param;
+					// The boss screen uses the same TeseWanfaPanel bundle as 4167 but a different
+					// XML and callback. TeseOrBoss separates the two.
+					base.StartCoroutine(this.loadBossXml());
+                    this.loadAssetBundle("TeseWanfaPanel", new AssetInfo.loadAssetBundleComplete(this.loadBossPanel), param.msgDirection);
+				}
+				break;
+			case 4176://boss界面的关闭
+				if ((UnityEngine.Object)this.BOSSPanel != (UnityEngine.Object)null)
+				{
+					TesewanfaPanel component10 = this.BOSSPanel.GetComponent<TesewanfaPanel>();
+					int mFromID8 = component10.mFromID;
+					// mFromID values other than 0 and 1 do nothing, leaving the boss panel open.
+					switch (mFromID8)
+					{
+					    case 0:                                                
+                            if (UIMsgReceive.UIPanelState == UIMsgReceive.BOSSITEM)
+						    {
+							    this.PanelOut(true);
+						    }
+						    break;
+					    case 1:
+						    this.littleMap.Activity();
+						    break;
+					}
+				}
+				break;
+			case 13570://7天登陆打开界面
+				if ((UnityEngine.Object)this.sevendayPanel == (UnityEngine.Object)null)
+				{
+					this.PanelOut(true);
+					this._BGController.center_x = 0f;
+					this._BGController.center_y = 0f;
+					this._BGController.width = 1146;
+					this._BGController.height = 676;
+					this._BGController.innerToTop = UIMsgReceive.TRANSACTION;
+					this._BGController.innerBGLeftX = -548f;
+					this._BGController.innerBGTopY = 273f;
+					this._BGController.innerBGWidth = 1096;
+					this._BGController.innerBGHeight = 604;
+					this._BGController.SetInnerBG(0f);
+					this._BGController.ShowBG(false, false, false, 1);
+					this._BGController.ChangeInnerBG("1-8-BG_0");
+					this.JiaZai.SetActive(true);
+					this.SecPanel = true;
+                    this.loadAssetBundle("7DayPanel", new AssetInfo.loadAssetBundleComplete(this.loadSEVENDAY), param.msgDirection);
+				}
+				break;
+			case 13571:
+				if ((UnityEngine.Object)this.sevendayPanel != (UnityEngine.Object)null)
+				{
+					SevenDay component11 = this.sevendayPanel.GetComponent<SevenDay>();
+					int mFromID9 = component11.mFromID;
+					if (mFromID9 != 0)
+					{
+					}
+					else
+					{
+						this.littleMap.Activity_FuLi();
+						return;
+					}
+					if (UIMsgReceive.UIPanelState == UIMsgReceive.SEVENDAY)
+					{
+						this.PanelOut(true);
+					}
+				}
+				break;
+			case 15616:
+				if ((UnityEngine.Object)this.CzJlPanel == (UnityEngine.Object)null)
+				{
+					this.PanelOut(true);
+					this._BGController.center_x = 0f;
+					this._BGController.center_y = 0f;
+					this._BGController.width = 1146;
+					this._BGController.height = 676;
+					this._BGController.innerToTop = UIMsgReceive.TRANSACTION;
+					this._BGController.innerBGLeftX = -548f;
+					this._BGController.innerBGTopY = 273f;
+					this._BGController.innerBGWidth = 1096;
+					this._BGController.innerBGHeight = 604;
+					this._BGController.SetInnerBG(0f);
+					this._BGController.ShowBG(false, false, false, 1);
+					this._BGController.ChangeInnerBG("1-8-BG_0");
+					this.JiaZai.SetActive(true);
+					this.SecPanel = true;
+                    this.loadAssetBundle("CZJiangLiPanel", new AssetInfo.loadAssetBundleComplete(this.loadCzJl),param);
+				}
+				break;
+			case 15617:
+				if ((UnityEngine.Object)this.CzJlPanel != (UnityEngine.Object)null)
+				{
+					SevenDayCz component12 = this.CzJlPanel.GetComponent<SevenDayCz>();
+					int mFromID10 = component12.mFromID;
+					// 0 returns to recharge and 1 re-dispatches this same param as 5890, which
+					// opens the BMP panel. Any other value closes the panel only when CZJL is the
+					// current state.
+					switch (mFromID10)
+					{
+					    case 0:
+						    this.littleMap.Activity_ChongZhi();
+						    break;
+					    case 1:
+							    param.msgType = 5890;
+							    this.uiToui(param);
+						    break;
+					    default:
+						    if (UIMsgReceive.UIPanelState == UIMsgReceive.CZJL)
+						    {
+							    this.PanelOut(true);
+						    }
+						    break;
+					}
+				}
+				break;
+            case 13572://活动领取
+                   if ((UnityEngine.Object)this.everydayPanel == (UnityEngine.Object)null)
+                   {
+				       this.PanelOut(true);
+				       this._BGController.center_x = 0f;
+				       this._BGController.center_y = 0f;
+				       this._BGController.width = 1111;
+				       this._BGController.height = 670;
+				       this._BGController.innerToTop = 124;
+				       this._BGController.innerBGLeftX = -530f;
+				       this._BGController.innerBGTopY = 201f;
+				       this._BGController.innerBGWidth = 1061;
+				       this._BGController.innerBGHeight = 518;
+				       this._BGController.SetInnerBG(65f);
+				       this._BGController.ShowBG(false, false, false, 0);
+				       this._BGController.ChangeInnerBG("1-8-BG_0");
+				       this.JiaZai.SetActive(true);
+				       // The sign-in screen is loaded with the caller's msgDirection, which its
+				       // loader receives as the load argument.
+				       this.loadAssetBundle("SignInPanel", new AssetInfo.loadAssetBundleComplete(this.loadEVERYDAY), param.msgDirection);
+                   }
+                   break;
+            case 13573:
+				if ((UnityEngine.Object)this.mSignIn != (UnityEngine.Object)null)
+				{
+					int mFromID11 = this.mSignIn.mFromID;
+					if (mFromID11 != 0)
+					{
+					}
+					else
+					{
+						this.littleMap.Activity_FuLi();
+						return;
+					}
+					if (UIMsgReceive.UIPanelState == UIMsgReceive.EVERYDAY)
+					{
+						this.PanelOut(true);
+					}
+				}
+				break;
+            case 13576:
+                // param.param must be a boxed int here, or the unboxing casts throw. If ShowJiHuo
+                // is 1, a request for state 1 is ignored.
+                if (this.ShowJiHuo == 1 && (int)param.param == 1)
+                {
+                    return;
+                }
+                
+				// The welfare panel is rebuilt when it is absent or when it shows a different
+				// State than requested. Asking for the state already shown does nothing.
+				if ((UnityEngine.Object)this.fuliPanel == (UnityEngine.Object)null || ((UnityEngine.Object)this.fuliPanel != (UnityEngine.Object)null && this.fuliPanel.GetComponent<Fuli>().State != (int)param.param))
+				{
+					this.PanelOut(true);
+					this._BGController.center_x = 0f;
+					this._BGController.center_y = 0f;
+					this._BGController.width = 1146;
+					this._BGController.height = 658;
+					this._BGController.innerToTop = 120;
+					this._BGController.innerBGLeftX = -548f;
+					this._BGController.innerBGTopY = 208f;
+					this._BGController.innerBGWidth = 1096;
+					this._BGController.innerBGHeight = 530;
+					this._BGController.SetInnerBG(0f);
+					this._BGController.ShowBG(false, false, false, 1);
+					this._BGController.ChangeInnerBG("1-8-BG_0");
+					this.JiaZai.SetActive(true);
+					this.SecPanel = true;
+                    this.loadAssetBundle("FULIPanel", new AssetInfo.loadAssetBundleComplete(this.loadFULI), param);
+				}
+                break;
+            case 13577:
+				if ((UnityEngine.Object)this.fuliPanel != (UnityEngine.Object)null)
+				{
+					Fuli component13 = this.fuliPanel.GetComponent<Fuli>();
+					int mFromID12 = component13.mFromID;
+					if (mFromID12 != 0)
+					{
+					}
+					else
+					{
+						this.littleMap.Activity_FuLi();
+						return;
+					}
+					if (UIMsgReceive.UIPanelState == UIMsgReceive.FULI)
+					{
+						this.PanelOut(true);
+					}
+				}
+				break;
+            case 13601:
+				if ((UnityEngine.Object)this.JYPanel == (UnityEngine.Object)null)
+				{
+					this.PanelOut(true);
+					this._BGController.center_x = 0f;
+					this._BGController.center_y = 0f;
+					this._BGController.width = 1146;
+					this._BGController.height = 677;
+					this._BGController.innerToTop = UIMsgReceive.SHENQI;
+					this._BGController.innerBGLeftX = -548f;
+					this._BGController.innerBGTopY = 268f;
+					this._BGController.innerBGWidth = 1096;
+					this._BGController.innerBGHeight = 599;
+					this._BGController.SetInnerBG(0f);
+					this._BGController.ShowBG(false, false, false, 1);
+					this._BGController.ChangeInnerBG("1-8-BG_0");
+					this.JiaZai.SetActive(true);
+					this.SecPanel = true;
+                    this.loadAssetBundle("9UGiftPanel", new AssetInfo.loadAssetBundleComplete(this.loadJY), null);
+				}
+                break;
+            case 13602:
+				this.littleMap.Activity();
+                break;
+            case 13603:
+				if ((UnityEngine.Object)this.SIHUOPanel == (UnityEngine.Object)null)
+				{
+					this.PanelOut(true);
+					this._BGController.center_x = 0f;
+					this._BGController.center_y = 0f;
+					this._BGController.width = 816;
+					this._BGController.height = 382;
+					this._BGController.innerToTop = UIMsgReceive.TRANSFER;
+					this._BGController.innerBGLeftX = -383f;
+					this._BGController.innerBGTopY = 126f;
+					this._BGController.innerBGWidth = 766;
+					this._BGController.innerBGHeight = 309;
+					this._BGController.SetInnerBG(0f);
+					this._BGController.ShowBG(false, false, false, 0);
+					this._BGController.ChangeInnerBG("1-8-BG_0");
+					this.JiaZai.SetActive(true);
+					this.SecPanel = true;
+                    this.loadAssetBundle("SiHuoPanel", new AssetInfo.loadAssetBundleComplete(this.loadSIHUO), param.param);
+				}
+                break;
+            case 13604:
+				if (UIMsgReceive.UIPanelState == UIMsgReceive.SIHUO)
+				{
+					this.littleMap.Activity_LiBao();
+				}
+                break;
+            case 13593:
+				
+				if ((UnityEngine.Object)this.jijinPanel == (UnityEngine.Object)null)
+				{
+					this.PanelOut(true);
+					this._BGController.center_x = 0f;
+					this._BGController.center_y = 0f;
+					this._BGController.width = 1111;
+					this._BGController.height = 687;
+					this._BGController.innerToTop = UIMsgReceive.HDTSMSG;
+					this._BGController.innerBGLeftX = -530f;
+					this._BGController.innerBGTopY = 280f;
+					this._BGController.innerBGWidth = 1061;
+					this._BGController.innerBGHeight = 616;
+					this._BGController.SetInnerBG(0f);
+					this._BGController.ShowBG(false, false, false, 1);
+					this._BGController.ChangeInnerBG("1-8-BG_0");
+					this.JiaZai.SetActive(true);
+					this.SecPanel = true;
+                    this.loadAssetBundle("JiJinPanel", new AssetInfo.loadAssetBundleComplete(this.loadJIJIN), param.msgDirection);
+				}
+                break;
+            case 13600:
+				if ((UnityEngine.Object)this.jijinPanel != (UnityEngine.Object)null)
+				{
+					JiJin component14 = this.jijinPanel.GetComponent<JiJin>();
+					int mFromID13 = component14.mFromID;
+					if (mFromID13 != 0)
+					{
+					}
+					else
+					{
+						this.littleMap.Activity_LiBao();
+						return;
+					}
+					if (UIMsgReceive.UIPanelState == UIMsgReceive.JIJIN)
+					{
+						this.PanelOut(true);
+					}
+				}
+                break;
+            case 13584:
+                if ((UnityEngine.Object)this.shenqiPanel == (UnityEngine.Object)null)
+                {
+                    this.PanelOut(true);
+                    this._BGController.center_x = 0f;
+                    this._BGController.center_y = 0f;
+                    this._BGController.width = 1135;
+                    this._BGController.height = 670;
+                    this._BGController.innerToTop = 110;
+                    this._BGController.innerBGLeftX = -542f;
+                    this._BGController.innerBGTopY = 225f;
+                    this._BGController.innerBGWidth = 1085;
+                    this._BGController.innerBGHeight = 552;
+                    this._BGController.SetInnerBG(0f);
+                    this._BGController.ShowBG(false, false, false, 0);
+                    this._BGController.ChangeInnerBG("1-8-BG_0");
+                    this.JiaZai.SetActive(true);
+                    this.SecPanel = true;
+                    this.loadAssetBundle("SQSJPanel", new AssetInfo.loadAssetBundleComplete(this.loadSHENQI), param);
+                }
+                break;
+            case 13585:
+				if ((UnityEngine.Object)this.shenqiPanel != (UnityEngine.Object)null)
+				{
+					ShenQiShenJia component15 = this.shenqiPanel.GetComponent<ShenQiShenJia>();
+					int mFromID14 = component15.mFromID;
+					// 3 returns to the gift menu and 2 reopens the shop list. Every other origin,
+					// including 0, closes the panel if SHENQI is current.
+					switch (mFromID14)
+					{
+					case 3:
+						this.littleMap.Activity_LiBao();
+						break;
+					case 2:
+						Global.mInterClient.VcoinShopList(0, 0);
+						break;
+					default:
+						if (UIMsgReceive.UIPanelState == UIMsgReceive.SHENQI)
+						{
+							this.PanelOut(true);
+						}
+						break;
+					}
+				}
+                break;
+
+            case 13587:
+				if ((UnityEngine.Object)this.shouchongPanel == (UnityEngine.Object)null)
+				{
+					this.PanelOut(true);
+					this._BGController.center_x = 0f;
+					this._BGController.center_y = 0f;
+					this._BGController.width = 1111;
+					this._BGController.height = 697;
+					this._BGController.innerToTop = UIMsgReceive.TRANSACTION;
+					this._BGController.innerBGLeftX = -530f;
+					this._BGController.innerBGTopY = 284f;
+					this._BGController.innerBGWidth = 1061;
+					this._BGController.innerBGHeight = 625;
+					this._BGController.SetInnerBG(0f);
+					this._BGController.ShowBG(false, false, false, 1);
+					this._BGController.ChangeInnerBG("1-8-BG_0");
+					this.JiaZai.SetActive(true);
+					this.SecPanel = true;
+                    this.loadAssetBundle("shouchongPanel", new AssetInfo.loadAssetBundleComplete(this.loadSHOUCHONG), param.msgDirection);
+				}
+                break;
+            case 13588:
+				if ((UnityEngine.Object)this.shouchongPanel != (UnityEngine.Object)null)
+				{
+					ShouChong component16 = this.shouchongPanel.GetComponent<ShouChong>();
+					int mFromID15 = component16.mFromID;
+					if (mFromID15 != 0)
+					{
+					}
+					else
+					{
+						this.littleMap.Activity();
+						return;
+					}
+					if (UIMsgReceive.UIPanelState == UIMsgReceive.SHOUCHONG)
+					{
+						this.PanelOut(true);
+					}
+				}
+                break;
+            case 13591:
+                break;
+            case 13592:
+                break;
+            case 13589:
+				if ((UnityEngine.Object)this.chaozhiPanel == (UnityEngine.Object)null)
+				{
+					this.PanelOut(true);
+					this._BGController.center_x = 0f;
+					this._BGController.center_y = 0f;
+					this._BGController.width = 1111;
+					this._BGController.height = 697;
+					this._BGController.innerToTop = UIMsgReceive.TRANSACTION;
+					this._BGController.innerBGLeftX = -530f;
+					this._BGController.innerBGTopY = 284f;
+					this._BGController.innerBGWidth = 1061;
+					this._BGController.innerBGHeight = 625;
+					this._BGController.SetInnerBG(0f);
+					this._BGController.ShowBG(false, false, false, 1);
+					this._BGController.ChangeInnerBG("1-8-BG_0");
+					this.JiaZai.SetActive(true);
+					this.SecPanel = true;
+                    this.loadAssetBundle("chaozhiPanel", new AssetInfo.loadAssetBundleComplete(this.loadCHAOZHI), param.msgDirection);
+				}
+                break;
+            case 13590:
+				if ((UnityEngine.Object)this.chaozhiPanel != (UnityEngine.Object)null)
+				{
+					ChaoZhiHaoLi component17 = this.chaozhiPanel.GetComponent<ChaoZhiHaoLi>();
+					int mFromID16 = component17.mFromID;
+					if (mFromID16 != 0)
+					{
+					}
+					else
+					{
+						this.littleMap.Activity_ChongZhi();
+						return;
+					}
+					if (UIMsgReceive.UIPanelState == UIMsgReceive.CHAOZHI)
+					{
+						this.PanelOut(true);
+					}
+				}
+                break;
+            case 4161:
+				if ((UnityEngine.Object)this.bonusPanel == (UnityEngine.Object)null)
+				{
+					this.PanelOut(true);
+					this._BGController.center_x = 0f;
+					this._BGController.center_y = 0f;
+					this._BGController.width = 1127;
+					this._BGController.height = 706;
+					this._BGController.ShowBG(true, false, false, 0);
+					this.JiaZai.SetActive(true);
+					this.SecPanel = true;
+                    this.loadAssetBundle("BonusPanel", new AssetInfo.loadAssetBundleComplete(this.loadBONUS), null);
+				}
+                break;
+			case 4162:
+				if ((UnityEngine.Object)this.bonusPanel != (UnityEngine.Object)null)
+				{
+					TreasureDig component18 = this.bonusPanel.GetComponent<TreasureDig>();
+					// While the main bonus sub-panel is showing, the whole screen closes. From any
+					// inner view the request instead steps back to that sub-panel.
+					if (component18.BonusPanel.activeSelf)
+					{
+						this.PanelOut(true);
+						return;
+					}
+					component18.BackToBonusPanel();
+				}
+                break;
+            case 4163:
+				if (this.bonusdepotPanel == null)
+				{
+					this.PanelOut(true);
+					this._BGController.center_x = 0f;
+					this._BGController.center_y = -7f;
+					this._BGController.width = 1113;
+					this._BGController.height = 680;
+					this._BGController.innerToTop = UIMsgReceive.TRANSACTION;
+					this._BGController.innerBGLeftX = -540f;
+					this._BGController.innerBGTopY = 267f;
+					this._BGController.innerBGWidth = 1065;
+					this._BGController.innerBGHeight = 608;
+					this._BGController.ShowBG(false, false, false, 0);
+					this._BGController.ChangeInnerBG("1-8-BG_0");
+					this.JiaZai.SetActive(true);
+					this.SecPanel = true;
+                    this.loadAssetBundle("BonusDepotPanel", new AssetInfo.loadAssetBundleComplete(this.loadBONUSDEPOT), null);
+				}
+                break;
+            case 4164:
+                // The current screen is closed first, then 4161 is requested with the same
+                // param.param, so the bonus screen reopens after leaving the depot. 1043 does the
+                // same from the bonus-item screen.
+                this.PanelOut(true);
+                InterSource.Msgparam param4 = new InterSource.Msgparam();
+                param4.msgType = 4161;
+                param4.param = param.param;
+                this.uiToui(param4);
+                break;
+            case 1030:
+                if ((UnityEngine.Object)this.BonusItemPanel == (UnityEngine.Object)null)
+                {
+                    this.PanelOut(true);
+                    this._BGController.center_x = 0f;
+                    this._BGController.center_y = -7f;
+                    this._BGController.width = 1113;
+                    this._BGController.height = 680;
+                    this._BGController.innerToTop = UIMsgReceive.TRANSACTION;
+                    this._BGController.innerBGLeftX = -531f;
+                    this._BGController.innerBGTopY = 269f;
+                    this._BGController.innerBGWidth = 1063;
+                    this._BGController.innerBGHeight = 608;
+                    this._BGController.ShowBG(false, false, false, 0);
+                    this._BGController.ChangeInnerBG("1-8-BG_0");
+                    this.JiaZai.SetActive(true);
+                    this.SecPanel = true;
+                    this.loadAssetBundle("BonusItemPanel", new AssetInfo.loadAssetBundleComplete(this.loadBONUSITEM), param.param);
+                }
+                break;
+			case 1043:
+                this.PanelOut(true);
+                InterSource.Msgparam param5 = new InterSource.Msgparam();
+                param5.msgType = 4161;
+                param5.param = param.param;
+                this.uiToui(param5);
+                break;
+            case 4097:
+                this.PanelOut(true);
+                break;
+            case 4151:
+                this.PanelOut(true);
+                break;
+            case 2816:
+                if ((UnityEngine.Object)this.mallPanel == (UnityEngine.Object)null)
+                {
+                    this.PanelOut(true);
+                    this.SecPanel = true;
+                    this.loadAssetBundle("MallPanel", new AssetInfo.loadAssetBundleComplete(this.loadMALL), param.param);
+                }
+                break;
+            case 2817:
+                this.PanelOut(true);
+                break;
+            case 3072:
+                
+				if (this.chatPanel == null)
+				{
+					this.PanelOut(true);
+					this.JiaZai.SetActive(true);
+					this.SecPanel = true;
+                    this.loadAssetBundle("ChattingPanel", new AssetInfo.loadAssetBundleComplete(this.loadChat), param.param);
+				}
+                break;
+            case 3073:
+				this.PanelOut(true);
+				this._ChatMessage.OpenChatButton();
+                break;
+            case 3075:
+				// These static flags are set before the chat open request is dispatched, so they
+				// are already in place when 3072 loads the chat panel. 3076 does the same with
+				// isChatPersonal.
+				UIMsgReceive.isShowEquip = true;
+				InterSource.Msgparam param6 = new InterSource.Msgparam();
+				param6.msgType = 3072;
+				param6.param = param.param;
+				this.uiToui(param6);
+                break;
+            case 3076:
+				UIMsgReceive.isChatPersonal = true;
+				InterSource.Msgparam param7 = new InterSource.Msgparam();
+				param7.msgType = 3072;
+				param7.param = param.param;
+				this.uiToui(param7);
+                break;
+            case 3840:
+                this.openOtherPlayerPanel(param.param);
+                break;
+            case 4353:
+
+				if (this.DepotPanel == null)
+				{
+					this.PanelOut(true);
+					this._BGController.center_x = 0f;
+					this._BGController.center_y = -7f;
+					this._BGController.width = 1113;
+					this._BGController.height = 680;
+					this._BGController.innerToTop = UIMsgReceive.TRANSACTION;
+					this._BGController.innerBGLeftX = -540f;
+					this._BGController.innerBGTopY = 267f;
+					this._BGController.innerBGWidth = 1065;
+					this._BGController.innerBGHeight = 608;
+					this._BGController.ShowBG(false, false, false, 0);
+					this._BGController.ChangeInnerBG("1-8-BG_0");
+					this.JiaZai.SetActive(true);
+					this.SecPanel = true;
+                    this.loadAssetBundle("DepotPanel", new AssetInfo.loadAssetBundleComplete(this.loadDEPOT), null);
+				}
+                break;
+            case 4354:
+				this.PanelOut(true);
+                break;
+			case 4130:
+				if (this.spriteTowerPanel == null)
+				{
+					this.PanelOut(true);
+					this._BGController.center_x = 0f;
+					this._BGController.center_y = -7f;
+					this._BGController.width = 951;
+					this._BGController.height = 602;
+					this._BGController.innerToTop = UIMsgReceive.TRANSACTION;
+					this._BGController.innerBGLeftX = -454f;
+					this._BGController.innerBGTopY = 232f;
+					this._BGController.innerBGWidth = 903;
+					this._BGController.innerBGHeight = 530;
+					this._BGController.ShowBG(false, false, false, 0);
+					this._BGController.ChangeInnerBG("1-8-BG_0");
+					this.JiaZai.SetActive(true);
+					this.SecPanel = true;
+                    this.loadAssetBundle("SpriteTower", new AssetInfo.loadAssetBundleComplete(this.loadSpriteTower), param.param);
+				}
+			break;
+
+			case 4131:
+				this.PanelOut(true);
+				break;
+
+			case 4132:
+				if (this.npcMapPanel == null)
+				{
+					this.PanelOut(true);
+					this._BGController.center_x = 0f;
+					this._BGController.center_y = -7f;
+					this._BGController.width = 1115;
+					this._BGController.height = 668;
+					this._BGController.innerToTop = 105;
+					this._BGController.innerBGLeftX = -532f;
+					this._BGController.innerBGTopY = 222f;
+					this._BGController.innerBGWidth = 1065;
+					this._BGController.innerBGHeight = 555;
+					this._BGController.ShowBG(false, false, false, 0);
+					this._BGController.ChangeInnerBG("1-8-BG_0");
+					this.JiaZai.SetActive(true);
+					this.SecPanel = true;
+                    this.loadAssetBundle("NpcMapPanel", new AssetInfo.loadAssetBundleComplete(this.loadNpcMap), param.param);
+				}
+                break;
+            case 4133:
+                 this.PanelOut(true);
+                break;
+			case 4134:
+				if ((UnityEngine.Object)this.hookPanel == (UnityEngine.Object)null)
+				{
+					this.JiaZai.SetActive(true);
+					this.SecPanel = true;
+                    this.loadAssetBundle("HookPanel", new AssetInfo.loadAssetBundleComplete(this.loadHookPanel), null);
+				}
+                break;
+            case 4135:
+                if ((UnityEngine.Object)this.hookPanel != (UnityEngine.Object)null)
+                {
+					UnityEngine.Object.Destroy(this.hookPanel);
+					this.hookPanel = null;
+					Resources.UnloadUnusedAssets();
+                }
+                break;
+			case 4136:
+				if (this.giftPanel == null)
+				{
+					this.PanelOut(true);
+					this.JiaZai.SetActive(true);
+					this.SecPanel = true;
+                    this.loadAssetBundle("GiftPanel", new AssetInfo.loadAssetBundleComplete(this.loadGiftPanel), null);
+				}
+                break;
+            case 4137:
+                this.PanelOut(true);
+                break;
+            case 4165:
+                
+				// The activity panel is reloaded when the requested activity type differs from the
+				// one loaded. param.param must be a boxed int.
+				if (this.ActivityPanel == null || (int)this._activityController.mActivityType != (int)param.param)
+				{
+                    this.PanelOut(true);
+                    this._BGController.center_x = 0f;
+                    this._BGController.center_y = -20f;
+                    this._BGController.width = 1113;
+                    this._BGController.height = 630;
+                    this._BGController.innerToTop = UIMsgReceive.PLATERPROPERTY;
+                    this._BGController.innerBGLeftX = -532f;
+                    this._BGController.innerBGTopY = 220f;
+                    this._BGController.innerBGWidth = 1065;
+                    this._BGController.innerBGHeight = 548;
+                    this._BGController.ShowBG(false, false, false, 1);
+                    this._BGController.ChangeInnerBG("1-8-BG_0");
+                    this.JiaZai.SetActive(true);
+                    this.SecPanel = true;
+                    this.loadAssetBundle("ActivityPanel", new AssetInfo.loadAssetBundleComplete(this.loadActivate), param.param);
+                }
+                break;
+            case 4166:
+                this.PanelOut(true);
+                break;
+          
+            case 6400://任务界面
+                if ((UnityEngine.Object)this.taskPanel == (UnityEngine.Object)null)
+                {
+                    this.PanelOut(true);
+					this._BGController.center_x = 0f;
+					this._BGController.center_y = 0f;
+                    this._BGController.width = 1000;
+					this._BGController.height = 520;
+                    this._BGController.innerToTop = TRANSACTION;
+                    this._BGController.innerBGLeftX = -475f;
+                    this._BGController.innerBGTopY = 196f;
+                    this._BGController.innerBGWidth = 942;
+                    this._BGController.innerBGHeight = 438;
+                    this._BGController.ShowBG(false, false, false, 0);
+					this._BGController.ChangeInnerBG("1-8-BG_0");
+                    this.JiaZai.SetActive(true);
+                    this.SecPanel = true;
+                    // Unlike the other screens, the task panel is loaded synchronously from
+                    // Resources. Its setup finishes here, including UIPanelState and hiding
+                    // JiaZai.
+                    string taskPanelPath = "GameController/Prefab/Task/TaskPanel";
+                    this.taskPanel = UnityEngine.Object.Instantiate(Resources.Load(taskPanelPath,
+                                                                typeof(UnityEngine.GameObject)) as UnityEngine.GameObject) as UnityEngine.GameObject;
+                    // The task panel is parented under the background controller and its scale is
+                    // reset to one, so it inherits the frame's transform without being resized by
+                    // the parent.
+                    this.taskPanel.transform.parent = this._BGController.transform;
+                    this.taskPanel.transform.localScale = UnityEngine.Vector3.one;
+                    Global.UIOpenSound();
+                    UIMsgReceive.UIPanelState = UIMsgReceive.TASKPANEL;
+                    this.taskPanel.transform.localPosition = new UnityEngine.Vector3(0f, 0f, 0f);
+                    this.JiaZai.SetActive(false);
+                }
+                break;
+            case 6401://任务界面
+                this.PanelOut(true);
+                break;
+            case 6404:
+					
+					// Dialogs are suppressed while a new-function effect or the special
+					// new-function tip is showing.
+					if (ShortcutBarController.ShowNewFunctionEffect || this.mNewFunctionTipsSpecial != null)
+					{
+						return;
+					}
+					// An open guild tip also blocks dialogs, unless it is the LeaveFB kind.
+					if (this.GuildTipsFlag && this.guildTipsPanel != null)
+					{
+						GuildTips component19 = this.guildTipsPanel.GetComponent<GuildTips>();
+						if (component19.mType != GuildTips.GuildType.LeaveFB)
+						{
+							return;
+						}
+					}
+					if ((UnityEngine.Object)this.transferPanel == (UnityEngine.Object)null)
+					{
+                        // When the parsed dialog contains this marker, the message is treated as
+                        // an item-use dialog. param.param is replaced with the stored dialog HTML
+                        // and the item tip is closed before the routing below.
+                        if (_xmlDataParse.mDialogHtml.Contains("覆盖当前状态"))
+                        {
+                            _xmlDataParse.mTalkNPCName = "使用物品";
+                            param.param = _xmlDataParse.mDialogHtml;
+                            itemTipPanel.CloseTip();
+                        }
+       
+						// param.param is expected to be a string here. The routing order matters:
+						// "<taskroot>" content goes to the normal dialog, "<window>" content to
+						// the special dialog, and anything else is routed by NPC name.
+						string text = param.param as string;
+						if ((UnityEngine.Object)this._dialogController != (UnityEngine.Object)null&& text.IndexOf("<taskroot>") >= 0)
+						{
+							// PanelOut(false) is used for the dialog routes, unlike the
+							// PanelOut(true) used when opening full screens.
+							this.PanelOut(false);
+							UIMsgReceive.UIPanelState = UIMsgReceive.DIALOGPANEL;
+							this._dialogController.gameObject.SetActive(true);
+							this._dialogController.StartInsertData(_xmlDataParse.mDialogHtml);
+						}
+						else if (text.IndexOf("<window>") >= 0)
+						{
+							// A "<window>" dialog needs a map target. Without one, this break
+							// leaves the switch and nothing is shown.
+							if (DisplayMap.mTarget == null)
+							{
+								break;
+							}
+							this.PanelOut(false);
+							UIMsgReceive.UIPanelState = UIMsgReceive.DIALOGPANEL;
+							this._dialogControllerSpecial.gameObject.transform.localPosition = new Vector3(0f,0f,-55);
+							this._dialogControllerSpecial.gameObject.SetActive(true);
+							this._dialogControllerSpecial.StartLoad(param.param as string);
+						}
+						else
+						{
+							string talkNPCName = _xmlDataParse.mTalkNPCName;
+							switch (talkNPCName)
+							{
+							case "传送员":
+								this.PanelOut(false);
+								this.JiaZai.SetActive(true);
+								UIMsgReceive.UIPanelState = UIMsgReceive.TRANSFER;
+								this.SecPanel = true;
+                                // The transfer panel opened from an NPC gets the boxed int 0 as
+                                // its load argument, whereas 13824 passes the caller's
+                                // param.param.
+                                this.loadAssetBundle("TransferPanel", new AssetInfo.loadAssetBundleComplete(this.loadTransferPanel), 0);
+								break;
+							case "转生使者":
+								this.PanelOut(true);
+								this.JiaZai.SetActive(true);
+                                // The whole parser object is handed to the rebirth loader as its
+                                // argument.
+                                this.loadAssetBundle("ZhuanShengShiZhe", new AssetInfo.loadAssetBundleComplete(this.loadZhuanShengShiZhe), this._xmlDataParse);
+								break;
+							default:
+								this.PanelOut(true);
+								UIMsgReceive.UIPanelState = UIMsgReceive.DIALOGPANEL;
+								this._dialogController.gameObject.SetActive(true);
+								this._dialogController.StartInsertData(_xmlDataParse.mDialogHtml);
+								break;
+							}
+						}
+					}
+                break;
+            case 6405:
+					// Only one dialog is closed, and the normal dialog is checked first.
+					// UIPanelState is reset to 0 in either branch, and unused assets are unloaded
+					// even when neither dialog was open.
+					if (this._dialogController.gameObject.activeSelf)
+					{
+						this._dialogController.CleanData();
+						this._dialogController.gameObject.SetActive(false);
+						UIMsgReceive.UIPanelState = 0;
+						if (DisplayMap.mShowXunzhang)
+						{
+							if ((UnityEngine.Object)this._ChatMessage.ShowItemPanel != (UnityEngine.Object)null)
+							{
+								UnityEngine.Object.Destroy(this._ChatMessage.ShowItemPanel);
+								this._ChatMessage.ShowItemPanel = null;
+							}
+						}
+						DisplayMap.mIsDoingTask = false;
+					}
+					else if (this._dialogControllerSpecial.gameObject.activeSelf)
+					{
+						this._dialogControllerSpecial.gameObject.SetActive(false);
+						UIMsgReceive.UIPanelState = 0;
+					}
+					Resources.UnloadUnusedAssets();
+                break;
+			case 6402://重新加载dialog内容
+					// Task data is refreshed first. The task screen is then redrawn through 6403,
+					// and only while it is open.
+					this._xmlDataParse.UpdateTaskData();
+                    if ((UnityEngine.Object)this.taskPanel != (UnityEngine.Object)null)
+					{
+						InterSource.Msgparam param2 = new InterSource.Msgparam();
+						param2.msgType = 6403;
+						this.uiToui(param2);
+					}
+                break;
+            case 6403://更新任务界面
+				if ((UnityEngine.Object)this.taskPanel != (UnityEngine.Object)null)
+				{
+					TaskController component20 = this.taskPanel.GetComponent<TaskController>();
+					component20.UpdateTaskUI();
+				}
+                break;
+			case 6406:
+				if((UnityEngine.Object)this._dialogController != (UnityEngine.Object)null)
+				{
+					this._dialogController.UpdateDialogUI();
+				}
+             
+                break;
+			case 14592:
+				if ((UnityEngine.Object)this.emailPanel == (UnityEngine.Object)null)
+				{
+					this.PanelOut(true);
+					this._BGController.center_x = 0f;
+					this._BGController.center_y = 0f;
+					this._BGController.width = 575;
+					this._BGController.height = 668;
+					this._BGController.innerToTop = UIMsgReceive.EVERYDAY;
+					this._BGController.innerBGLeftX = -262f;
+					this._BGController.innerBGTopY = 267f;
+					this._BGController.innerBGWidth = 525;
+					this._BGController.innerBGHeight = 593;
+					this._BGController.SetInnerBG(0f);
+					// The email frame is placed at the left anchor plus 287, about half of its 575
+					// width, so its left edge sits on the anchor. Unlike the friends frame, it is
+					// not tweened.
+					this.Windows_BG.transform.localPosition = new Vector3(this.leftAnchor.transform.localPosition.x + 287f, 0f, 0f);
+					this._BGController.ShowBG(false, false, false, 0);
+					this.SecPanel = true;
+                    this.loadAssetBundle("EmailPanel", new AssetInfo.loadAssetBundleComplete(this.loadEMAIL), param.msgDirection);
+				}
+                break;
+			case 14593:
+			{
+				if ((UnityEngine.Object)this.emailPanel != (UnityEngine.Object)null)
+				{
+					EmailController component21 = this.emailPanel.GetComponent<EmailController>();
+					int mFromID17 = component21.mFromID;
+					if (mFromID17 != 0)
+					{
+					}
+					else
+					{
+						this.littleMap.Activity();
+						return;
+					}
+					if (UIMsgReceive.UIPanelState == UIMsgReceive.EMAIL)
+					{
+						this.PanelOut(true);
+					}
+				}
+                break;
+            }
+            case 5142:
+                // The login background is opened only once. 5143 closes it, with an optional bool
+                // argument.
+                if ((UnityEngine.Object)this.bgPanel == (UnityEngine.Object)null)
+                {
+                    OpenLoginUI(BGPANEL, null);
+                }
+                break;
+            case 5143:
+                if ((UnityEngine.Object)this.bgPanel != (UnityEngine.Object)null)
+                {
+                    flag2 = true;
+                    if (param.param != null)
+                    {
+                        flag2 = (bool)param.param;
+                    }
+                    this.ClosePanel(UIMsgReceive.BGPANEL, flag2);
+                }
+                break;
+            case 5120:
+                if ((UnityEngine.Object)this.loginPanel == (UnityEngine.Object)null)
+                {
+					// Login stages replace each other: the screen for the previous mLoginUIState
+					// is closed before the state is updated and the new screen opened. The same
+					// order is used for selecting and creating characters and for the network
+					// tips.
+					this.ClosePanel(this.mLoginUIState, true);
+					this.mLoginUIState = UIMsgReceive.LOGINPANEL;
+                    this.OpenLoginUI(UIMsgReceive.LOGINPANEL, param.param);
+                }
+                else
+                {
+                    // When the login panel already exists, it is re-initialised in place. A param
+                    // that is not a ServerData reaches Init as null.
+                    Login componentInChildren = this.loginPanel.GetComponent<Login>();
+                    if (param.param != null)
+                    {
+                        ServerData serverData = param.param as ServerData;
+                        componentInChildren.Init(serverData);
+                    }
+                    else
+                    {
+                        componentInChildren.Init(null);
+                    }
+                }
+                break;
+            case 5121:
+                if ((UnityEngine.Object)this.loginPanel != (UnityEngine.Object)null)
+                {
+                    this.ClosePanel(UIMsgReceive.LOGINPANEL, true);
+                    if ((UnityEngine.Object)this.bgPanel != (UnityEngine.Object)null)
+                    {
+                        this.bgPanel.SetActive(false);
+                    }
+                    _LoginController.ShowStaticBG();
+                }
+                break;
+            case 5145:
+				this.ClosePanel(UIMsgReceive.AIFENGLOGIN, true);
+                break;
+            case 5122:
+                if ((UnityEngine.Object)this.selectCharacterPanel == (UnityEngine.Object)null)
+                {
+					this.ClosePanel(this.mLoginUIState, true);
+					this.mLoginUIState = UIMsgReceive.SELECTCHAR;
+                    this.OpenLoginUI(UIMsgReceive.SELECTCHAR, param.param);
+                }
+                break;
+            case 5123:
+                if ((UnityEngine.Object)this.selectCharacterPanel != (UnityEngine.Object)null)
+                {
+                    this.JiaZai.SetActive(false);
+                    this.ClosePanel(UIMsgReceive.SELECTCHAR, true);
+                    if ((UnityEngine.Object)this.bgPanel != (UnityEngine.Object)null)
+                    {
+                        this.bgPanel.SetActive(false);
+                    }
+                }
+                break;
+            case 5124:
+                if ((UnityEngine.Object)this.createCharacterPanel == (UnityEngine.Object)null)
+                {
+					this.ClosePanel(this.mLoginUIState, true);
+					this.mLoginUIState = UIMsgReceive.CREATECHAR;
+                    this.OpenLoginUI(UIMsgReceive.CREATECHAR, param.param);
+                }
+                break;
+            case 5125:
+                if ((UnityEngine.Object)this.createCharacterPanel != (UnityEngine.Object)null)
+                {
+                    this.ClosePanel(UIMsgReceive.CREATECHAR, true);
+                    if ((UnityEngine.Object)this.bgPanel != (UnityEngine.Object)null)
+                    {
+                        this.bgPanel.SetActive(false);
+                    }
+                }
+                break;
+            case 5136:
+                if ((UnityEngine.Object)this.selectServerPanel == (UnityEngine.Object)null)
+                {
+					// Server selection opens without closing the current login-stage screen, so it
+					// sits on top of it.
+					this.mLoginUIState = UIMsgReceive.SELECTSERV;
+                    this.OpenLoginUI(UIMsgReceive.SELECTSERV, param.param);
+                }
+                break;
+            case 5137:
+                if ((UnityEngine.Object)this.selectServerPanel != (UnityEngine.Object)null)
+                {
+					this.ClosePanel(UIMsgReceive.SELECTSERV, true);
+                }
+                break;
+            case 5138:
+                if ((UnityEngine.Object)this.loadingPanel == (UnityEngine.Object)null)
+                {
+                    this.OpenLoginUI(UIMsgReceive.LOADING, null);
+                }
+                break;
+            case 5139:
+                if ((UnityEngine.Object)this.loadingPanel != (UnityEngine.Object)null)
+                {
+                    flag2 = true;
+                    if (param.param != null)
+                    {
+                        flag2 = (bool)param.param;
+                    }
+                    this.ClosePanel(UIMsgReceive.LOADING, flag2);
+                }
+                // The loading background is always released here, even when the loading panel
+                // itself was already closed.
+                if ((UnityEngine.Object)this.loadingBgPanel != (UnityEngine.Object)null)
+                {
+                    UnityEngine.Object.Destroy(this.loadingBgPanel);
+                    this.loadingBgPanel = null;
+                    Resources.UnloadUnusedAssets();
+                }
+                break;
+			case 5140:
+				GameCameraEffect.Out = true;
+				break;
+			case 5141:
+				GameCameraEffect.InMap();
+				break;
+			case 13312:
+				GameCameraEffect.ShakeOpen = true;
+				break;
+            case 3074:
+                InterSource.Msgparam param3 = new InterSource.Msgparam();
+                param3.msgType = 4872;
+                param3.param = param.param;
+                // This goes through SendMessage on Global.mUIReceive rather than calling uiToui
+                // directly. The 4872 tip is therefore raised on whatever object that reference
+                // holds.
+                Global.mUIReceive.SendMessage("uiToui", param3);
+                break;
+			case 13568:
+				if ((UnityEngine.Object)this.livenessPanel == (UnityEngine.Object)null)
+				{
+					this.PanelOut(true);
+					this._BGController.center_x = 0f;
+					this._BGController.center_y = -7f;
+					this._BGController.width = 1113;
+					this._BGController.height = 680;
+					this._BGController.innerToTop = UIMsgReceive.TRANSACTION;
+					this._BGController.innerBGLeftX = -520f;
+					this._BGController.innerBGTopY = 285f;
+					this._BGController.innerBGWidth = 1050;
+					this._BGController.innerBGHeight = 648;
+					this._BGController.ShowBG(true, false, false, 0);
+					this._BGController.ChangeInnerBG("1-8-BG_0");
+					this.JiaZai.SetActive(true);
+					this.SecPanel = true;
+                    this.loadAssetBundle("LivenessPanel", new AssetInfo.loadAssetBundleComplete(this.loadLivenessPanel),param.msgDirection);
+				}
+				break;
+			case 13569:
+				if ((UnityEngine.Object)this.livenessPanel != (UnityEngine.Object)null)
+				{
+					LivenessController component22 = this.livenessPanel.GetComponent<LivenessController>();
+					int mFromID18 = component22.mFromID;
+					if (mFromID18 != 0)
+					{
+					}
+					else
+					{
+						this.littleMap.Activity_FuLi();
+						return;
+					}
+					if (UIMsgReceive.UIPanelState == UIMsgReceive.LIVENESS)
+					{
+						this.PanelOut(true);
+					}
+				}
+                break;
+			case 13824:
+
+				if ((UnityEngine.Object)this.transferPanel == (UnityEngine.Object)null)
+				{
+					this.PanelOut(true);
+					this.JiaZai.SetActive(true);
+					this.SecPanel = true;
+                    this.loadAssetBundle("TransferPanel", new AssetInfo.loadAssetBundleComplete(this.loadTransferPanel), param.param);
+				}
+				break;
+			case 13825:
+				if ((UnityEngine.Object)this.transferPanel != (UnityEngine.Object)null)
+				{
+					this.PanelOut(true);
+				}
+				break;
+			case 5635:
+			{
+				// param.param must be a Dictionary<string, string> containing "uid", "sessionId"
+				// and "pid". A missing key throws KeyNotFoundException before mBgState changes.
+				Dictionary<string, string> dictionary2 = (Dictionary<string, string>)param.param;
+				this._LoginController.SetSDKData(string.Empty, dictionary2["uid"], dictionary2["sessionId"], dictionary2["pid"]);
+				this.mBgState = 1;
+				if ((UnityEngine.Object)this.bgPanel == (UnityEngine.Object)null)
+				{
+                    this.loadAssetBundle("BgPanel", new AssetInfo.loadAssetBundleComplete(this.loadBgPanel), null);
+				}
+                break;
+            }
+            case 4608:
+                if ((UnityEngine.Object)this.fbcounttimePanel != (UnityEngine.Object)null)
+                {
+                    FBCOUNTTIME component23 = this.fbcounttimePanel.GetComponent<FBCOUNTTIME>();
+                    if ((UnityEngine.Object)component23.TimeAnchor != (UnityEngine.Object)null)
+                    {
+                        UnityEngine.Object.Destroy(component23.TimeAnchor);
+                    }
+                    // The time anchor is destroyed explicitly as well as the panel itself. The
+                    // open flag is reset so the countdown can be requested again.
+                    UnityEngine.Object.Destroy(this.fbcounttimePanel);
+                    this.fbcounttimePanel = null;
+                    this.fbcountopenFlag = false;
+                    Resources.UnloadUnusedAssets();
+                }
+                break;
+			case 5632:
+            {
+                bool flag3 = true;
+                if (param.param != null)
+                {
+                    flag3 = (bool)param.param;
+                }
+                // A boxed bool in param.param is forwarded to BackToLogin, defaulting to true. The
+                // tip panels are then torn down so none survive the return to login.
+                this.BackToLogin(flag3);
+                this._ChatMessage.Clear();
+                if ((UnityEngine.Object)this.changItemTipsPanel != (UnityEngine.Object)null)
+                {
+                    this._ChatMessage.ClearItemPoition();
+                    ChangItemTips component24 = this.changItemTipsPanel.GetComponent<ChangItemTips>();
+                    component24.CloseChange(true);
+                }
+                if (this.mTSTIPSList.Count > 0)
+                {
+                    // Every tip in mTSTIPSList is destroyed before the list is cleared, so the
+                    // list never holds destroyed entries.
+                    for (int i = 0; i < this.mTSTIPSList.Count; i++)
+                    {
+                        UnityEngine.Object.Destroy(this.mTSTIPSList[i]);
+                    }
+                    this.mTSTIPSList.Clear();
+                }
+                if ((UnityEngine.Object)this.equipTipsPanel != (UnityEngine.Object)null)
+                {
+                    EquipTips component25 = this.equipTipsPanel.GetComponent<EquipTips>();
+                    component25.CloseShowEquipTips(true);
+                }
+                // Returning to login or to character select (5633) ends with return rather than
+                // break, so nothing further runs for these messages.
+                return;
+            }
+			case 5633:
+				this.BackToSelectChar();
+				this._ChatMessage.Clear();
+				if ((UnityEngine.Object)this.activityTipsPanel != (UnityEngine.Object)null)
+				{
+					ActivityTips component26 = this.activityTipsPanel.GetComponent<ActivityTips>();
+					component26.CloseActivity(true);
+				}
+				if ((UnityEngine.Object)this.activateTipsPanel != (UnityEngine.Object)null)
+				{
+					ActivateTips component27 = this.activateTipsPanel.GetComponent<ActivateTips>();
+					component27.CloseActivate(true);
+				}
+				if ((UnityEngine.Object)this.changItemTipsPanel != (UnityEngine.Object)null)
+				{
+					this._ChatMessage.ClearItemPoition();
+					ChangItemTips component28 = this.changItemTipsPanel.GetComponent<ChangItemTips>();
+					component28.CloseChange(true);
+				}
+				if (this.mTSTIPSList.Count > 0)
+				{
+					for (int i = 0; i < this.mTSTIPSList.Count; i++)
+					{
+						UnityEngine.Object.Destroy(this.mTSTIPSList[i]);
+					}
+					this.mTSTIPSList.Clear();
+				}
+				if ((UnityEngine.Object)this.equipTipsPanel != (UnityEngine.Object)null)
+				{
+					EquipTips component29 = this.equipTipsPanel.GetComponent<EquipTips>();
+					component29.CloseShowEquipTips(true);
+				}
+				return;
+			case 5634:
+				if ((UnityEngine.Object)this.activityTipsPanel != (UnityEngine.Object)null)
+				{
+					ActivityTips component30 = this.activityTipsPanel.GetComponent<ActivityTips>();
+					// The optional bool in param.param feeds each tip's close call. flag2 stays
+					// true when it is absent.
+					if (param.param != null)
+					{
+						flag2 = (bool)param.param;
+					}
+					component30.CloseActivity(flag2);
+				}
+				if ((UnityEngine.Object)this.activateTipsPanel != (UnityEngine.Object)null)
+				{
+					ActivateTips component31 = this.activateTipsPanel.GetComponent<ActivateTips>();
+					if (param.param != null)
+					{
+						flag2 = (bool)param.param;
+					}
+					component31.CloseActivate(flag2);
+				}
+				if ((UnityEngine.Object)this.changItemTipsPanel != (UnityEngine.Object)null)
+				{
+					this._ChatMessage.ClearItemPoition();
+					ChangItemTips component32 = this.changItemTipsPanel.GetComponent<ChangItemTips>();
+					component32.ChangeItem_Click();
+				}
+				if (this.mTSTIPSList.Count > 0)
+				{
+					for (int i = 0; i < this.mTSTIPSList.Count; i++)
+					{
+						UnityEngine.Object.Destroy(this.mTSTIPSList[i]);
+					}
+					this.mTSTIPSList.Clear();
+				}
+				if ((UnityEngine.Object)this.equipTipsPanel != (UnityEngine.Object)null)
+				{
+					EquipTips component33 = this.equipTipsPanel.GetComponent<EquipTips>();
+					if (param.param != null)
+					{
+						flag2 = (bool)param.param;
+					}
+					component33.CloseShowEquipTips(flag2);
+				}
+                // The function preview is refreshed after all tips are closed.
+                this.FunPreNotice.Refresh();
+                break;
+            case 8192:
+                if ((UnityEngine.Object)this.noNetworkTipsPanel == (UnityEngine.Object)null)
+                {
+					this.ClosePanel(this.mLoginUIState, true);
+					this.mLoginUIState = UIMsgReceive.NONETWORKTIPS;
+                    this.OpenLoginUI(UIMsgReceive.NONETWORKTIPS, param.param);
+                }
+                break;
+            case 8193:
+                if ((UnityEngine.Object)this.noNetworkTipsPanel != (UnityEngine.Object)null)
+                {
+					this.ClosePanel(UIMsgReceive.NONETWORKTIPS, true);
+                }
+                break;
+            case 8194:
+                if ((UnityEngine.Object)this.connectAgainTipsPanel == (UnityEngine.Object)null)
+                {
+					this.ClosePanel(this.mLoginUIState, true);
+					this.mLoginUIState = UIMsgReceive.CONNECTAGAINTIPS;
+                    this.OpenLoginUI(UIMsgReceive.CONNECTAGAINTIPS, param.param);
+                }
+                break;
+            case 8196:
+                this.ShowConnectAgainTips();
+                return;
+            case 8195:
+                if ((UnityEngine.Object)this.connectAgainTipsPanel != (UnityEngine.Object)null)
+                {
+					this.ClosePanel(UIMsgReceive.CONNECTAGAINTIPS, true);
+                }
+                break;
+			case 13059:
+				if ((UnityEngine.Object)this.getSpiritTipsPanel != (UnityEngine.Object)null)
+				{
+					UnityEngine.Object.Destroy(this.getSpiritTipsPanel);
+					this.getSpiritTipsPanel = null;
+					Resources.UnloadUnusedAssets();
+				}
+                break;
+			case 13061:
+				if ((UnityEngine.Object)this.spiritTipsPanel != (UnityEngine.Object)null)
+				{
+					UnityEngine.Object.Destroy(this.spiritTipsPanel);
+					this.spiritTipsPanel = null;
+					Resources.UnloadUnusedAssets();
+				}
+                break;
+			case 14081:
+				this.mChinaLimitTipsLab.text = (string)param.param;
+				// The limit notice is raised to the NEWPLAYERTIPS depth before it is shown, so it
+				// draws above the other panels.
+				this.SetDepth(this.FCM, UIMsgReceive.NEWPLAYERTIPS, 0);
+				this.FCM.SetActive(true);
+                break;
+			case 14082:
+				this.FCM.SetActive(false);
+                break;
+
+            case 14336:
+                // The opening-activity screen is reached through 14336, and 14337 returns to the
+                // activity menu instead of closing the screen directly.
+                if ((UnityEngine.Object)this.kaifuPanel == (UnityEngine.Object)null)
+                {
+                    this.PanelOut(true);
+                    this._BGController.center_x = 0f;
+                    this._BGController.center_y = 0f;
+                    this._BGController.width = 1121;
+                    this._BGController.height = 680;
+                    this._BGController.innerToTop = TRANSACTION;
+                    this._BGController.innerBGLeftX = -530f;
+                    this._BGController.innerBGTopY = 267f;
+                    this._BGController.innerBGWidth = 1061;
+                    this._BGController.innerBGHeight = 594;
+                    this._BGController.SetInnerBG(0f);
+                    this._BGController.ShowBG(false, false, false, 1);
+                    this._BGController.ChangeInnerBG("1-8-BG_0");
+                    this.SecPanel = true;
+                    this.loadAssetBundle("KaifuActivityPanel", new AssetInfo.loadAssetBundleComplete(this.loadKaifu), param.param);
+                }
+                break;
+            case 14337:
+                    this.littleMap.Activity();
+                break;
+
+
+            case 4609:
+                // The PK countdown is loaded with SecPanel false, so it does not count as a
+                // secondary menu screen. 4610 destroys it and resets pkcountopenFlag.
+                if ((UnityEngine.Object)this.pkcounttimePanel == (UnityEngine.Object)null)
+                {
+                    this.SecPanel = false;
+                    this.loadAssetBundle("PKCOUNTTIME", new AssetInfo.loadAssetBundleComplete(this.loadPKCOUNT), param.param);
+                }
+                break;
+            case 4610:
+                if ((UnityEngine.Object)this.pkcounttimePanel != (UnityEngine.Object)null)
+                {
+                    UnityEngine.Object.Destroy(this.pkcounttimePanel);
+                    this.pkcounttimePanel = null;
+                    this.pkcountopenFlag = false;
+                    Resources.UnloadUnusedAssets();
+                }
+                break;
+			
+			case 13056://打开锻造tips界面
+				if ((UnityEngine.Object)this.smelterTipsPanel == (UnityEngine.Object)null)
+				{
+					this.SecPanel = true;
+					this.loadAssetBundle("SmelterTips", new AssetInfo.loadAssetBundleComplete(this.loadSmelterTips), param.param);
+				}
+                break;
+			case 13057:
+				if ((UnityEngine.Object)this.smelterTipsPanel != (UnityEngine.Object)null)
+				{
+					// Closing the forge tip starts CloseShortcutBar by name, stops the tip sound
+					// if present, and resumes task fetching when a task is in progress.
+					base.StartCoroutine("CloseShortcutBar");
+					UnityEngine.Object.Destroy(this.smelterTipsPanel);
+					this.smelterTipsPanel = null;
+					this.SmelterTipsFlag = false;
+					if (this._smelterTipsSound != null)
+					{
+						this._smelterTipsSound.GetComponent<AudioSource>().Stop();
+					}
+					if (DisplayMap.mIsDoTask || DisplayMap.mIsDoingTask)
+					{
+						this._xmlDataParse.StartToGetTask();
+					}	
+				}
+                break;
+
+            case 13062:
+				// Any existing guild tip is destroyed before a new one loads, so only the newest
+				// is kept.
+				if ((UnityEngine.Object)this.guildTipsPanel != (UnityEngine.Object)null)
+                {
+					this.DestroyGuildTipsPanel();
+				}
+				this.PanelOut(true);
+				this.SecPanel = true;	
+				this.loadAssetBundle("GuildTipsPanel", new AssetInfo.loadAssetBundleComplete(this.loadGuildTips), param.param);
+                break;
+		    case 13063:
+				if ((UnityEngine.Object)this.guildTipsPanel != (UnityEngine.Object)null)
+				{
+						this.DestroyGuildTipsPanel();
+					    this.PanelOut(true);
+					    // When a guild tip closes, a saved non-zero auto-fight state is restored
+					    // and target search restarts. Otherwise the task flow resumes, unless
+					    // AutoHGHYTask is set.
+					    if (this.FightStateInGuild != 0)
+					    {
+							DisplayMap.mAutoFightState = this.FightStateInGuild;
+							DisplayMap.mStartFindTarget = true;
+					    }
+                        else if (!this.AutoHGHYTask)
+                        {
+                            if (DisplayMap.mIsDoTask || DisplayMap.mIsDoingTask)
+                            {
+						        this._xmlDataParse.StartToGetTask();
+                            }
+					    }
+					
+                }
+                break;  
+                
+		case 14848:
+                   if ((UnityEngine.Object)this.rechargeActivity == (UnityEngine.Object)null)
+                   {
+                       // No panel is built locally here. The server is asked, through IconTalk, to
+                       // open recharge activities, but only while no such panel exists.
+                       Global.mInterClient.IconTalk("czhd", string.Empty, "100");
+				   }
+                break;
+		case 14849:
+				   this.littleMap.Activity();
+                break;
+        case 15105:
+                if ((UnityEngine.Object)this.offLinePanel != (UnityEngine.Object)null)
+                {
+                    // For the offline screen the origin comes from OffLineBackState rather than a
+                    // component. 0 returns to the welfare menu, any other value closes the panel
+                    // when OFFLINE is current.
+                    int mFromID19 = this.OffLineBackState;
+                    if (mFromID19 != 0)
+                    {
+                    }
+                    else
+                    {
+                        this.littleMap.Activity_FuLi();
+                        return;
+                    }
+                    if (UIMsgReceive.UIPanelState == UIMsgReceive.OFFLINE)
+                    {
+                        this.PanelOut(true);
+                    }
+                }
+                break;
+        case 16128:
+                if ((UnityEngine.Object)this.PortableShop == (UnityEngine.Object)null)
+                {
+					this.PanelOut(true);
+					this._BGController.center_x = 0f;
+					this._BGController.center_y = -7f;
+					this._BGController.width = 1123;
+					this._BGController.height = 680;
+					this._BGController.innerToTop = 116;
+					this._BGController.innerBGLeftX = -530f;
+					this._BGController.innerBGTopY = 209f;
+					this._BGController.innerBGWidth = 1070;
+					this._BGController.innerBGHeight = 540;
+					this._BGController.ShowBG(false, false, false, 0);
+					this._BGController.ChangeInnerBG("1-8-BG_0");
+					this.JiaZai.SetActive(true);
+					this.SecPanel = true;
+                    this.loadAssetBundle("PortableShop", new AssetInfo.loadAssetBundleComplete(this.loadPORTABLESHOP), null);
+                }
+                break;
+        case 16129:
+                this.PanelOut(true);
+                break;
+        case 16384:
+                // param.param must be a boxed int, the new range target.
+                this._DisplayGround.ChangeRangeTarget((int)param.param);
+                break;
+        case 16640:
+
+                // When the panel already exists, an alert is shown and the method returns. The
+                // null check below is therefore always true whenever it is reached.
+                if((UnityEngine.Object)this.eightDiagramsPanel != null){
+                             Global.Alert("请先关闭聚宝八卦界面!");
+                             return;
+                }
+				if ((UnityEngine.Object)this.eightDiagramsPanel == (UnityEngine.Object)null)
+				{
+					this.PanelOut(true);
+					this._BGController.center_x = 0f;
+					this._BGController.center_y = -5.0f;
+					this._BGController.width = 658;
+					this._BGController.height = 680;
+					this._BGController.innerToTop = UIMsgReceive.TRANSACTION;
+					this._BGController.innerBGLeftX = -280;
+					this._BGController.innerBGTopY = 270;
+					this._BGController.innerBGWidth = 570;
+					this._BGController.innerBGHeight = 600;
+					this._BGController.ShowBG(false, false, false, 0);
+					this._BGController.ChangeInnerBG("1-8-BG_0");
+					this.JiaZai.SetActive(true);
+					this.SecPanel = true;
+                    this.loadAssetBundle("EightDiagramsPanel", new AssetInfo.loadAssetBundleComplete(this.loadEightDiagrams), param.msgDirection);
+				}
+				break;
+			case 16641://返回到指引界面
+			if ((UnityEngine.Object)this.eightDiagramsPanel != (UnityEngine.Object)null)
+			{
+				EightDiagrams component34 = this.eightDiagramsPanel.GetComponent<EightDiagrams>();
+				int mFromID20 = component34.mFromID;
+				if (mFromID20 != 0)
+				{
+				}
+				else
+				{
+					this.littleMap.Activity_FuLi();
+					return;
+				}
+				if (UIMsgReceive.UIPanelState == UIMsgReceive.EIGHTDIAGRAMS)
+				{
+					this.PanelOut(true);
+				}
+			}
+			break;		
+			case 16644:
+            	EightDiagramsNotification.ApplicationStart();
+                break;
+			case 16896:
+				if ((UnityEngine.Object)this.impHegemonyPanel == (UnityEngine.Object)null)
+				{
+					this.PanelOut(true);
+					this._BGController.center_x = 0f;
+					this._BGController.center_y =-5.0f;
+					this._BGController.width = 1096;
+					this._BGController.height = 655;
+					this._BGController.innerToTop = TRANSACTION;
+					this._BGController.innerBGLeftX = -515;
+					this._BGController.innerBGTopY = 255;
+					this._BGController.innerBGWidth = 1032;
+					this._BGController.innerBGHeight = 579;
+					this._BGController.ShowBG(false, false, false, 0);
+					this._BGController.ChangeInnerBG("1-8-BG_0");
+					this.JiaZai.SetActive(true);
+					this.SecPanel = true;
+                    this.loadAssetBundle("ImperialHegemonyPanel", new AssetInfo.loadAssetBundleComplete(this.loadImperialHegemony), param.msgDirection);
+				 }
+				break;				
+				
+			case 16897://返回到指引界面
+			if ((UnityEngine.Object)this.impHegemonyPanel != (UnityEngine.Object)null)
+			{
+				ImperialHegemony component35 = this.impHegemonyPanel.GetComponent<ImperialHegemony>();
+				int mFromID21 = component35.mFromID;
+				// Unlike most close cases, the return-to-activity route here is taken when mFromID
+				// is 1, not 0.
+				if (mFromID21 != 1)
+				{
+				}
+				else
+				{
+					this.littleMap.Activity();
+					return;
+				}
+				if (UIMsgReceive.UIPanelState == UIMsgReceive.IMPERIALHEGEMONY)
+				{
+					this.PanelOut(true);
+				}
+			}
+			break;			
+		case 17152://新功能开启提示关闭
+			// When the special tip exists, this message ends it. Otherwise it clicks through any
+			// item-change tip and creates the special tip from Resources, using param.param as its
+			// text.
+			if (this.mNewFunctionTipsSpecial != null)
+			{
+				this.mNewFunctionTipsSpecial.DestroyTheEnd();
+			}
+			else
+			{
+				if ((UnityEngine.Object)this.changItemTipsPanel != (UnityEngine.Object)null)
+				{
+					ChangItemTips component36 = this.changItemTipsPanel.GetComponent<ChangItemTips>();
+					component36.ChangeItem_Click();
+				}
+				GameObject reqs = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("NewFunction/NewFunctionTipsSpecial"));
+				this.mNewFunctionTipsSpecial = reqs.GetComponent<NewFunctionTipsSpecial>();
+				this.mNewFunctionTipsSpecial.transform.parent = this.Windows.transform;
+				this.mNewFunctionTipsSpecial.transform.localScale = Vector3.one;
+				// The tip is parented under Windows, its scale reset to one and its local position
+				// set to zero, so it appears centred in that container.
+				this.mNewFunctionTipsSpecial.transform.localPosition = Vector2.zero;
+				 this.mNewFunctionTipsSpecial.Init((string)param.param);
+			}
+			break;
+		
+        case 17408://刷新所有功能预告界面
+                    this.FunPreNotice.Initialze();
+                break;
+
+            case 15873://完成任务后时弹出转生界面
+                    if ((UnityEngine.Object)this.ZhuanshengPanel != (UnityEngine.Object)null)
+                    {
+                        this.PanelOut(true);
+                    }
+                break;
+
+
+        }//end switch
+    }
+
+
+
+
+}//end class
