@@ -1,0 +1,40 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Threading;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>Frame driving shared by the tests: a fresh scene and clock, and waits on real I/O.</summary>
+public static class TestUtil
+{
+	public static void Fresh()
+	{
+		EngineLoop.Reset();
+		Application.isQuitting = false;
+		Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
+		Directory.CreateDirectory(Application.persistentDataPath);
+	}
+
+	/// <summary>Runs frames of dt until the condition holds, waiting for real network or file I/O.</summary>
+	public static bool StepUntil(Func<bool> condition, float dt = 0.02f, int timeoutMs = 10000)
+	{
+		Stopwatch watch = Stopwatch.StartNew();
+		while (!condition())
+		{
+			if (watch.ElapsedMilliseconds > timeoutMs) return false;
+			EngineLoop.Step(dt);
+			Thread.Sleep(1);
+		}
+		return true;
+	}
+
+	public static GameObject Child(GameObject parent, string name)
+	{
+		GameObject g = new GameObject(name);
+		g.transform.SetParent(parent.transform, false);
+		return g;
+	}
+}
