@@ -8,7 +8,7 @@ using Object = UnityEngine.Object;
 
     public partial class UIMsgReceive : MonoBehaviour 
     {
-		public void loadAssetBundle(string  objname,AssetInfo.loadAssetBundleComplete cbfunc, object param){
+		public void loadAssetBundle(string  objname,AssetInfo.loadAssetBundleComplete cbfunc, object param = null){
 
 			// While the smelter tips panel is open, every request is dropped except the smelter
 			// bar and the overlay panels listed here. The state falls back to the smelter (6) if

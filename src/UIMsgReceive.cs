@@ -498,7 +498,7 @@ public partial class UIMsgReceive : MonoBehaviour
     /// <summary>
     /// 界面开关状态量
     /// </summary>
-    public int UIPanelState;
+    public static int UIPanelState;
     /// <summary>
     /// 次级窗口开启
     /// </summary>
@@ -912,9 +912,9 @@ public partial class UIMsgReceive : MonoBehaviour
     //经验礼包
     private bool jyopenFlag;
     //私聊层开关量
-    private bool isChatPersonal;
+    private static bool isChatPersonal;
     //装备物品信息显示层
-    private bool isShowEquip;
+    private static bool isShowEquip;
     //趣味层开关量
     private bool funopenFlag;
     //奖励箱层开关量
