@@ -972,19 +972,19 @@ public partial class UIMsgReceive : MonoBehaviour {
         SecPanel = false;
         switch (TipsPanelState)
         {
-            case ACTIVITYTIPS:
+            case ACTIPS:
                 loadAssetBundle("ActivityTipsPanel", loadActivityTips, param);
                 break;
-            case ACTIVATETIPS:
+            case AVATIPS:
                 loadAssetBundle("ActivateTipsPanel", loadActivateTips, param);
                 break;
-            case CHANGITEMTIPS:
+            case CITIPS:
                 loadAssetBundle("ChangItemTipsPanel", loadChangItemTips, param);
                 break;
-            case EQUIPTIPS:
+            case EQTIPS:
                 loadAssetBundle("EquipTipsPanel", loadEquipTips, param);
                 break;
-            case TASKTIPS:
+            case TSTIPS:
                 loadAssetBundle("TaskTipsPanel", loadTaskTips, param);
                 break;
             // 75, 63 and 82 are literal states with no named constant. They must match what sets

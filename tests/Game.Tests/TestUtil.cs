@@ -14,6 +14,8 @@ public static class TestUtil
 	{
 		EngineLoop.Reset();
 		Application.isQuitting = false;
+		Screen.width = 1280;
+		Screen.height = 720;
 		Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
 		Directory.CreateDirectory(Application.persistentDataPath);
 	}

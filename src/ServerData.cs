@@ -1,0 +1,6 @@
+/// <summary>
+/// A game server offered on the login screen.
+/// </summary>
+public class ServerData
+{
+}
