@@ -5,7 +5,7 @@ using UnityEngine;
 /// Builds the objects that the game's scene holds, with the inspector fields that the scripts
 /// read, and adds the scripts to them: the engine's part of loading the scene.
 /// </summary>
-public static class GameScene
+public static partial class GameScene
 {
 	/// <summary>The UI hub of the scene built last.</summary>
 	public static UIMsgReceive UI;
@@ -151,10 +151,24 @@ public static class GameScene
 		ui.mTabClickSound = new AudioClip { name = "tabclick" };
 
 		SmallScripts(ui.LeftTaskPanel);
+		BuildLogin(ui);
+		BuildLittleMap(ui);
+		BuildTasks(ui);
+		BuildNotices(ui);
+		BuildDevice(ui);
+		BuildEffects(ui);
 
 		uiRoot.SetActive(true);
 		return uiRoot;
 	}
+
+	// The parts of the scene by area, each in its own file.
+	static partial void BuildLogin(UIMsgReceive ui);
+	static partial void BuildLittleMap(UIMsgReceive ui);
+	static partial void BuildTasks(UIMsgReceive ui);
+	static partial void BuildNotices(UIMsgReceive ui);
+	static partial void BuildDevice(UIMsgReceive ui);
+	static partial void BuildEffects(UIMsgReceive ui);
 
 	/// <summary>The scripts of the task side bar and the sign-in and font labels.</summary>
 	static void SmallScripts(GameObject parent)

@@ -13,6 +13,7 @@ public static class Program
 
 	public static int Main(string[] args)
 	{
+		Servers.Start();
 		GameScene.Build();
 		var input = new BlockingCollection<string>();
 		var reader = new Thread(() =>
