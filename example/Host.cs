@@ -10,7 +10,7 @@ using UnityEngine;
 /// </summary>
 public static class Host
 {
-	public const string Help = "click <path> | key <KeyCode> | pause | resume | wait <seconds> | show | quit";
+	public const string Help = "click <path> | key <KeyCode> | pause | resume | wait <seconds> | show | ui <type> [direction [param]] | server stop|start | kick <reason> | quit";
 
 	public static void Execute(string line, TextWriter output)
 	{
@@ -36,10 +36,38 @@ public static class Host
 				EngineLoop.Pause(false);
 				break;
 			case "wait":
-				EngineLoop.Run(float.Parse(arg, CultureInfo.InvariantCulture), Program.FrameStep);
+				// Frames in real time, as the start runs them, so the servers' replies arrive meanwhile.
+				int frames = (int)Math.Round(float.Parse(arg, CultureInfo.InvariantCulture) / Program.FrameStep);
+				for (int i = 0; i < frames; i++)
+				{
+					EngineLoop.Step(Program.FrameStep);
+					System.Threading.Thread.Sleep((int)(Program.FrameStep * 1000));
+				}
 				break;
 			case "show":
 				Show(output);
+				break;
+			case "server":
+				// The game server going down (dropping every connection) or coming back.
+				try
+				{
+					if (arg == "stop") Servers.Current.StopGameSocket();
+					else if (arg == "start") Servers.Current.StartGameSocket();
+					else output.WriteLine("server stop|start");
+				}
+				catch (System.Net.Sockets.SocketException e) { output.WriteLine(e.Message); }
+				break;
+			case "kick":
+				Servers.Current.Kick(arg);
+				break;
+			case "ui":
+				// A UI request as the game's own buttons send it, e.g. "ui 16896" opens the siege panel.
+				string[] ui = arg.Split(new[] { ' ' }, 3);
+				InterSource.Msgparam request = new InterSource.Msgparam();
+				if (!int.TryParse(ui[0], out request.msgType)) { output.WriteLine("ui <type> [direction [param]]"); break; }
+				if (ui.Length > 1) int.TryParse(ui[1], out request.msgDirection);
+				if (ui.Length > 2) request.param = ui[2];
+				Global.mUIReceive.GetComponent<UIMsgReceive>().uiToui(request);
 				break;
 			case "quit":
 				Application.Quit();

@@ -41,6 +41,17 @@ public class ActivityController : MonoBehaviour
 		RefreshItem();
 	}
 
+	/// <summary>
+	/// The page's mail entry: opens the mail box with mFromID 0, so closing the mail box brings
+	/// the HuoDong page back.
+	/// </summary>
+	public void OpenEmail()
+	{
+		InterSource.Msgparam msg = new InterSource.Msgparam();
+		msg.msgType = UIMsgType.SHOWEMAILPANEL;
+		_UiMsgReceive.uiToui(msg);
+	}
+
 	/// <summary>All activity flags arrived.</summary>
 	public void RecieveActivity()
 	{

@@ -15,6 +15,8 @@ public class DisplayGround : MonoBehaviour
 	public bool isingame;
 	/// <summary>How far, in tiles, auto-fight looks for a target.</summary>
 	public int mRangeTarget;
+	/// <summary>The map the minimap HUD shows.</summary>
+	private InterMsg.Client.InterMap mShownMap;
 
 	public void ChangeRangeTarget(int range)
 	{
@@ -39,7 +41,17 @@ public class DisplayGround : MonoBehaviour
 		}
 		if (!isingame)
 		{
+			mShownMap = null;
 			return;
+		}
+		// On entering and after each map change the minimap HUD names the map and, on a dungeon,
+		// offers the way out.
+		if (mShownMap != Global.mInterClient.mMap)
+		{
+			mShownMap = Global.mInterClient.mMap;
+			LittleMap hud = Global.mUIReceive.GetComponent<UIMsgReceive>().littleMap;
+			hud.Label_MapName.text = mShownMap.mMap_Name;
+			hud.mLeaveButton.SetActive(DisplayMap.IsDungeon(mShownMap.mMap_ID));
 		}
 		if (DisplayMap.mTarget != null && player != null)
 		{

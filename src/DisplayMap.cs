@@ -70,6 +70,21 @@ public class DisplayMap
 	public static bool mHidePlayer;
 	#endregion
 
+	/// <summary>Parts of the ids of the dungeon maps: those that LittleMap's leave button leaves.</summary>
+	public static readonly string[] mDungeonMaps = { "fb3", "bosstz", "ryzt", "gj", "hdzc", "ssd", "jcyx", "yzdt", "shenmiandian", "bsmz", "zd4c", "hghy", "zyz" };
+
+	public static bool IsDungeon(string mapId)
+	{
+		foreach (string part in mDungeonMaps)
+		{
+			if (mapId.Contains(part))
+			{
+				return true;
+			}
+		}
+		return false;
+	}
+
 	/// <summary>Puts the main character on the map under parent and makes it mTarget.</summary>
 	public static DisplayObjectPlayer CreateTarget(Transform parent, InterGhost player)
 	{

@@ -201,11 +201,6 @@ public class EmailController : MonoBehaviour {
 		EmailData temData = null;
 		total = mEmailDataList.Count;
 		for (int i = 0; i < mEmailDataList.Count; i++) {
-			// The unread counter is not reset here, so calling LoadEmail a second time adds to the
-			// old count instead of replacing it.
-			if(mEmailDataList[i].State == 0){
-				unread = unread + 1;
-			}
 			// Moves unread mails (State 0) ahead of read ones by swapping each unread entry one
 			// slot toward the front. One pass per i keeps the newest-first order within each group
 			// only as far as these adjacent swaps allow.
@@ -215,6 +210,11 @@ public class EmailController : MonoBehaviour {
 					mEmailDataList[j] = mEmailDataList[j-1];
 					mEmailDataList[j-1] = temData;
 				}
+			}
+			// The unread counter is not reset here, so calling LoadEmail a second time adds to the
+			// old count instead of replacing it. Slot i is counted once the swaps above have settled it.
+			if(mEmailDataList[i].State == 0){
+				unread = unread + 1;
 			}
 		}
 		SetCountLabel();

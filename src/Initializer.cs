@@ -36,10 +36,8 @@ public class Initializer
 		IpAddr[] ips = new IpAddr[hosts.Count];
 		for (int i = 0; i < hosts.Count; i++)
 		{
-			string[] parts = hosts[i].Split(':');
 			ips[i] = new IpAddr();
-			ips[i].Ip = parts[0];
-			ips[i].Port = parts.Length > 1 ? int.Parse(parts[1]) : 80;
+			ips[i].Ip = hosts[i];
 		}
 		return ips;
 	}

@@ -25,10 +25,14 @@ namespace InterMsg.Client
 	///    client's state first: ENTER carrying ENTER_SUCESS marks the client as in the game
 	///    (mInGame); the payload of INIT_ACTIVITY_MESSAGE becomes mEnable_Window, of
 	///    INIT_ACTIVITY_INFO mCountDownTime, of INIT_BLACKBOARDMSG mBlackBoardMsg, of
-	///    USER_TEAM_INFO mTeamInfo and of USER_TEAM_STA mTeamSta.
+	///    USER_TEAM_INFO mTeamInfo and of USER_TEAM_STA mTeamSta. The player described by
+	///    INIT_ANOTHER_PLAYER_EQUIP (a ghost) goes into mMap.mMiniGhosts under its id, and the
+	///    message then carries {"name", "player_id" (uint)}. INSERT_TASK carries an InterTask
+	///    (an object with its field names).
 	///  - {"set": field, "param": value} sets the client's own state and posts nothing:
-	///    mCharList (a list of ghosts), mMainCharacter (a ghost; merged into the current one),
-	///    mMap ({"mMap_ID", "mGhosts", "mMiniGhosts"}, ghosts as lists or id-keyed objects),
+	///    mCharList (a list of ghosts), mMainCharacter (a ghost; merged into the current one; one
+	///    carrying mLoadtime marks the log-on time, UIMsgReceive.LoginTime),
+	///    mMap ({"mMap_ID", "mMap_Name", "mGhosts", "mMiniGhosts"}, ghosts as lists or id-keyed objects),
 	///    mItemDesp2 (item type id -> {"mName", "mIconID", "mInnerID"}; merged), mEnable_Window,
 	///    mCountDownTime, mBlackBoardMsg, mVcoinShopNpcID, mTeamInfo, mTeamSta. A ghost is an
 	///    object with InterGhost's field names; its mInfoItems a list of {"mTypeID","mPosition"}.
@@ -325,6 +329,24 @@ namespace InterMsg.Client
 				case (int)InterSourceList.uitouimsgtype.USER_TEAM_STA:
 					mTeamSta = msg.param;
 					break;
+				case (int)InterSourceList.uitouimsgtype.INSERT_TASK:
+					// The task handler reads an InterTask: the object's fields by their names.
+					msg.param = WireValue.ToType(msg.param, typeof(InterTask));
+					break;
+				case (int)InterSourceList.uitouimsgtype.INIT_ANOTHER_PLAYER_EQUIP:
+					if (msg.param is IDictionary)
+					{
+						InterGhost other = (InterGhost)WireValue.ToType(msg.param, typeof(InterGhost));
+						lock (mMap.mMiniGhosts)
+						{
+							mMap.mMiniGhosts[other.mID] = other;
+						}
+						Dictionary<object, object> info = new Dictionary<object, object>();
+						info["name"] = other.mName;
+						info["player_id"] = other.mID;
+						msg.param = info;
+					}
+					break;
 			}
 		}
 
@@ -351,6 +373,11 @@ namespace InterMsg.Client
 					InterMainPlayer player = mMainCharacter ?? new InterMainPlayer();
 					WireValue.Fill(player, (IDictionary)value);
 					mMainCharacter = player;
+					// mLoadtime is the server time at log-on: the UI counts the seconds since then.
+					if (((IDictionary)value).Contains("mLoadtime"))
+					{
+						UIMsgReceive.LoginTime = DateTime.Now.ToUniversalTime().Ticks;
+					}
 					break;
 				case "mMap":
 					IDictionary m = (IDictionary)value;
@@ -358,6 +385,10 @@ namespace InterMsg.Client
 					if (m.Contains("mMap_ID"))
 					{
 						map.mMap_ID = (string)m["mMap_ID"];
+					}
+					if (m.Contains("mMap_Name"))
+					{
+						map.mMap_Name = (string)m["mMap_Name"];
 					}
 					if (m.Contains("mGhosts"))
 					{

@@ -9,6 +9,8 @@ namespace InterMsg.Client
 	public class InterMap
 	{
 		public string mMap_ID = string.Empty;
+		/// <summary>The name shown to the player.</summary>
+		public string mMap_Name = string.Empty;
 		/// <summary>Characters in sight, keyed by the string form of their id.</summary>
 		public Dictionary<string, InterGhost> mGhosts = new Dictionary<string, InterGhost>();
 		/// <summary>Players whose full description was asked for (InfoPlayer), keyed by id.</summary>

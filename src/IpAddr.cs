@@ -1,13 +1,13 @@
 /// <summary>
-/// A server address; written as "host:port".
+/// An address of the login service, "host:port" as a URL carries it.
 /// </summary>
 public class IpAddr
 {
+	/// <summary>"host:port"; a URL that contains it was sent to this address.</summary>
 	public string Ip;
-	public int Port;
 
 	public override string ToString()
 	{
-		return Ip + ":" + Port;
+		return Ip;
 	}
 }

@@ -13,8 +13,10 @@ using InterMsg;
 /// </summary>
 public class LoginController : MonoBehaviour
 {
-	/// <summary>Seconds without a connection, while connecting, before the no-network tip shows.</summary>
+	/// <summary>Seconds without a connection, while logging on, before the no-network tip shows.</summary>
 	public const float CHECK_NET_TIME = 10f;
+	/// <summary>Seconds between two tries to connect while there is no connection.</summary>
+	public const float RETRY_TIME = 2f;
 
 	public UILabel tipsText;
 	/// <summary>The log-on error window (its text is tipsText).</summary>
@@ -46,6 +48,7 @@ public class LoginController : MonoBehaviour
 	private string mSessionId = string.Empty;
 	private string mPid = string.Empty;
 	private float mCheckTime;
+	private float mRetryTime;
 	private bool mShownGame;
 
 	/// <summary>Keeps the account data the SDK's sign-in gave for the next log-on.</summary>
@@ -59,13 +62,20 @@ public class LoginController : MonoBehaviour
 
 	/// <summary>
 	/// Connects to the game server and logs on. The reply (LOGON) goes to the UI. Until the
-	/// server has answered, the net check runs: without a connection for CHECK_NET_TIME seconds
-	/// the no-network tip opens.
+	/// server has answered, the net check runs: without a connection it tries again every
+	/// RETRY_TIME seconds, and at log-on (not while a dropped game reconnects, whose tips keep
+	/// their own time) the no-network tip opens after CHECK_NET_TIME seconds.
 	/// </summary>
 	public void Connect()
 	{
 		mCheckNet = true;
 		mCheckTime = 0f;
+		mRetryTime = 0f;
+		Open();
+	}
+
+	void Open()
+	{
 		if (Global.mInterClient.Connect())
 		{
 			string account = mAccount.Length > 0 ? mAccount : mUid;
@@ -199,6 +209,8 @@ public class LoginController : MonoBehaviour
 				if (LittleMap != null)
 				{
 					LittleMap.SetActive(true);
+					// The minimap HUD starts afresh: badges and countdowns cleared, battery read again.
+					LittleMap.GetComponent<global::LittleMap>().Init();
 				}
 				if (mBg != null)
 				{
@@ -240,11 +252,18 @@ public class LoginController : MonoBehaviour
 			}
 		}
 
-		// No connection to the server for a while: the no-network tip takes over.
+		// No connection to the server: it is tried again, and after a while at log-on the
+		// no-network tip takes over.
 		if (mCheckNet && !Global.mInterClient.Connected)
 		{
 			mCheckTime += Time.deltaTime;
-			if (mCheckTime >= CHECK_NET_TIME)
+			mRetryTime += Time.deltaTime;
+			if (mRetryTime >= RETRY_TIME)
+			{
+				mRetryTime = 0f;
+				Open();
+			}
+			if (mCheckTime >= CHECK_NET_TIME && DisplayMap.mConnectState == 0)
 			{
 				mCheckNet = false;
 				InterSource.Msgparam tips = new InterSource.Msgparam();
@@ -258,6 +277,7 @@ public class LoginController : MonoBehaviour
 		else
 		{
 			mCheckTime = 0f;
+			mRetryTime = 0f;
 		}
 	}
 }

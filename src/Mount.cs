@@ -20,7 +20,6 @@ public class Mount : MonoBehaviour
 	/// <summary>Attribute pulse (Type.AttribluteUp), replayed in place.</summary>
 	public MountLevelUp mAttribluteUpEffect;
 
-	public UILabel mMsgLab;
 	public UILabel mCritLab;
 	public UILabel mLifeLab;
 	public UILabel mAttackLab;
@@ -36,11 +35,40 @@ public class Mount : MonoBehaviour
 	public string mSelectButtonMsg = string.Empty;
 	public string mCritMsg = string.Empty;
 
-	/// <summary>Fills the window with the message that opened it.</summary>
+	/// <summary>
+	/// Fills the window with the message that opened it: the mounts separated by "?", the fields
+	/// of a mount by "#" in MountData's order (type id, id, life, defense, defense max, magic
+	/// defense, magic defense max, attack, attack max, speed, power, star, phase, exp, exp max).
+	/// </summary>
 	public void Init(string msg)
 	{
 		mMsg = msg;
-		SetLabel(mMsgLab, msg);
+		mMountDataDic.Clear();
+		foreach (string row in msg.Split(new char[] { '?' }, System.StringSplitOptions.RemoveEmptyEntries))
+		{
+			string[] f = row.Split('#');
+			if (f.Length < 15)
+			{
+				continue;
+			}
+			MountData data = new MountData();
+			int.TryParse(f[0], out data.mMountTypeId);
+			int.TryParse(f[1], out data.mMountID);
+			int.TryParse(f[2], out data.mMountLife);
+			int.TryParse(f[3], out data.mMountDefense);
+			int.TryParse(f[4], out data.mMountDefenseMax);
+			int.TryParse(f[5], out data.mMountMagicDefense);
+			int.TryParse(f[6], out data.mMountMagicDefenseMax);
+			int.TryParse(f[7], out data.mMountAttack);
+			int.TryParse(f[8], out data.mMountAttackMax);
+			int.TryParse(f[9], out data.mMountSpeed);
+			int.TryParse(f[10], out data.mMountPower);
+			int.TryParse(f[11], out data.mMountStar);
+			int.TryParse(f[12], out data.mMountPhase);
+			float.TryParse(f[13], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out data.mMountExp);
+			float.TryParse(f[14], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out data.mMountExpMax);
+			mMountDataDic[data.mMountID] = data;
+		}
 	}
 
 	/// <summary>Selects the mount and shows its data.</summary>

@@ -16,9 +16,13 @@ public class SelectCharacter : MonoBehaviour
 	private int mSelected;
 	private LoginController mLogin;
 
-	void Start()
+	void Awake()
 	{
 		mLogin = Global.mUIReceive.GetComponent<UIMsgReceive>()._LoginController;
+	}
+
+	void Start()
+	{
 		List<InterGhost> chars = Characters();
 		for (int i = 0; i < chars.Count; i++)
 		{

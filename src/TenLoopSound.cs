@@ -1,7 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Holds the looping login music; UIMsgReceive starts and stops the AudioSource on the same object.
+/// Holds a looping sound on the AudioSource of the same object: UIMsgReceive stops it when the login
+/// screens open and plays it again when the game music has faded back in.
 /// </summary>
 public class TenLoopSound : MonoBehaviour
 {

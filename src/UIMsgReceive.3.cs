@@ -265,8 +265,10 @@ public partial class UIMsgReceive : MonoBehaviour
                 this.PanelOut(true);
                 break;
             case 2563:
+                // The UI, effect and music panels nest in the open settings window, so SecPanel is
+                // cleared: loadAssetBundle must not close the settings window (PanelOut) first.
                 this.JiaZai.SetActive(true);
-                this.SecPanel = true;
+                this.SecPanel = false;
                 this.loadAssetBundle("UISettingPanel", new AssetInfo.loadAssetBundleComplete(this.loadUISettingPanel), null);
                 break;
             case 2564:
@@ -281,7 +283,7 @@ public partial class UIMsgReceive : MonoBehaviour
                 break;
             case 2565:
                 this.JiaZai.SetActive(true);
-                this.SecPanel = true;
+                this.SecPanel = false;
                 this.loadAssetBundle("EffectSettingPanel", new AssetInfo.loadAssetBundleComplete(this.loadEffectSettingPanel), null);
                 break;
             case 2566:
@@ -294,7 +296,7 @@ public partial class UIMsgReceive : MonoBehaviour
                 break;
             case 2567:
                 this.JiaZai.SetActive(true);
-                this.SecPanel = true;
+                this.SecPanel = false;
                 this.loadAssetBundle("MusicSettingPanel", new AssetInfo.loadAssetBundleComplete(this.loadMusicSettingPanel), null);
                 break;
             case 2568:

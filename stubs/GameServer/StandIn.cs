@@ -172,7 +172,13 @@ namespace GameServer
 		StreamWriter mWriter;
 		readonly object mLock = new object();
 
-		internal GameSession(StandIn server, TcpClient client) { mServer = server; mClient = client; }
+		internal GameSession(StandIn server, TcpClient client)
+		{
+			mServer = server;
+			mClient = client;
+			// Ready to send as soon as the session is listed.
+			mWriter = new StreamWriter(client.GetStream(), new UTF8Encoding(false)) { NewLine = "\n", AutoFlush = true };
+		}
 
 		public StandIn Server { get { return mServer; } }
 
@@ -181,7 +187,6 @@ namespace GameServer
 			try
 			{
 				NetworkStream stream = mClient.GetStream();
-				mWriter = new StreamWriter(stream, new UTF8Encoding(false)) { NewLine = "\n", AutoFlush = true };
 				StreamReader reader = new StreamReader(stream, new UTF8Encoding(false));
 				string line;
 				while ((line = reader.ReadLine()) != null)
@@ -190,8 +195,7 @@ namespace GameServer
 					string op = (string)request["op"];
 					JsonData args = request.Keys.Contains("args") ? request["args"] : new JsonData();
 					lock (mServer.mRequests) mServer.mRequests.Add(op + " " + string.Join(",", Args(args)));
-					System.Reflection.MethodInfo handler = GetType().GetMethod("On" + op,
-						System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public);
+					System.Reflection.MethodInfo handler = Handler(op, args);
 					if (handler != null) handler.Invoke(this, new object[] { args });
 				}
 			}
@@ -204,6 +208,19 @@ namespace GameServer
 			}
 		}
 
+		/// <summary>
+		/// The handler of a request: On + op + its first argument when that is a string and such a
+		/// handler exists (e.g. OnIconTalkWarKing, one for each script of IconTalk), else On + op.
+		/// </summary>
+		System.Reflection.MethodInfo Handler(string op, JsonData args)
+		{
+			System.Reflection.BindingFlags flags = System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public;
+			System.Reflection.MethodInfo handler = null;
+			if (args != null && args.IsArray && args.Count > 0 && args[0] != null && args[0].IsString)
+				handler = GetType().GetMethod("On" + op + (string)args[0], flags);
+			return handler ?? GetType().GetMethod("On" + op, flags);
+		}
+
 		static IEnumerable<string> Args(JsonData args)
 		{
 			if (args == null || !args.IsArray) yield break;
@@ -213,7 +230,8 @@ namespace GameServer
 		/// <summary>Ends the connection from the server's side.</summary>
 		public void Drop()
 		{
-			try { mClient.Client.Shutdown(SocketShutdown.Both); } catch (SocketException) { } catch (ObjectDisposedException) { }
+			Socket socket = mClient.Client; // null once the connection is closed
+			try { if (socket != null) socket.Shutdown(SocketShutdown.Both); } catch (SocketException) { } catch (ObjectDisposedException) { }
 			mClient.Close();
 		}
 

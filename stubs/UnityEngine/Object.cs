@@ -308,6 +308,13 @@ namespace UnityEngine
 						foreach (object e in list) copy.Add(e is Object eo && map.TryGetValue(eo, out Object n) ? n : e);
 						f.SetValue(c, copy);
 					}
+					// Each copy gets its own dictionary, as Unity's clones never share their state.
+					else if (v is IDictionary dict && v.GetType().IsGenericType)
+					{
+						IDictionary copy = (IDictionary)Activator.CreateInstance(v.GetType());
+						foreach (DictionaryEntry e in dict) copy[e.Key] = e.Value is Object eo && map.TryGetValue(eo, out Object n) ? n : e.Value;
+						f.SetValue(c, copy);
+					}
 				}
 		}
 	}
