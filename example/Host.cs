@@ -61,12 +61,13 @@ public static class Host
 				Servers.Current.Kick(arg);
 				break;
 			case "ui":
-				// A UI request as the game's own buttons send it, e.g. "ui 16896" opens the siege panel.
+				// A UI request as the game's menus (not among these scripts) send it, e.g. "ui 16896"
+				// opens the siege panel; a number as param goes as a number.
 				string[] ui = arg.Split(new[] { ' ' }, 3);
 				InterSource.Msgparam request = new InterSource.Msgparam();
 				if (!int.TryParse(ui[0], out request.msgType)) { output.WriteLine("ui <type> [direction [param]]"); break; }
 				if (ui.Length > 1) int.TryParse(ui[1], out request.msgDirection);
-				if (ui.Length > 2) request.param = ui[2];
+				if (ui.Length > 2) request.param = int.TryParse(ui[2], out int number) ? (object)number : ui[2];
 				Global.mUIReceive.GetComponent<UIMsgReceive>().uiToui(request);
 				break;
 			case "quit":

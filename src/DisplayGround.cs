@@ -38,6 +38,10 @@ public class DisplayGround : MonoBehaviour
 			{
 				EXP.ExpUpdate();
 			}
+			// The map is on the ground: the loading screen that waited for it closes.
+			InterSource.Msgparam loaded = new InterSource.Msgparam();
+			loaded.msgType = UIMsgType.QUITLOADINGPANEL;
+			Global.mUIReceive.GetComponent<UIMsgReceive>().uiToui(loaded);
 		}
 		if (!isingame)
 		{

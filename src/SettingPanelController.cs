@@ -37,6 +37,43 @@ public class SettingPanelController : MonoBehaviour
 		}
 	}
 
+	/// <summary>
+	/// The music page's switches. Each flips the setting that UIMsgReceive.SoundInit reads at
+	/// start-up (a stored 1 mutes everything, or turns the game music or the sound effects off) and
+	/// raises the hub's fade towards the new state.
+	/// </summary>
+	public void Click_AllMusic()
+	{
+		bool off = Flip("isAllMusicOff");
+		UIMsgReceive hub = Global.mUIReceive.GetComponent<UIMsgReceive>();
+		hub.AudioListenerDown = off;
+		hub.AudioListenerUp = !off;
+	}
+
+	public void Click_GameMusic()
+	{
+		bool off = Flip("isGameMusicOn");
+		UIMsgReceive hub = Global.mUIReceive.GetComponent<UIMsgReceive>();
+		hub.GameMusicDown = off;
+		hub.GameMusicUp = !off;
+	}
+
+	public void Click_IncidentalMusic()
+	{
+		bool off = Flip("isIncidentalMusicOn");
+		UIMsgReceive hub = Global.mUIReceive.GetComponent<UIMsgReceive>();
+		hub.IncidentalMusicDown = off;
+		hub.IncidentalMusicUp = !off;
+	}
+
+	/// <summary>Stores the other value of a 0/1 setting; true when it is now 1 (off).</summary>
+	bool Flip(string key)
+	{
+		bool off = PlayerPrefs.GetInt(key) != 1;
+		PlayerPrefs.SetInt(key, off ? 1 : 0);
+		return off;
+	}
+
 	void SetPage(GameObject page, bool show)
 	{
 		if (page != null)

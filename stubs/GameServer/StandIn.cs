@@ -96,6 +96,8 @@ namespace GameServer
 			}
 			catch (SocketException) { }
 			catch (ObjectDisposedException) { }
+			// Stopped before this thread got to listen.
+			catch (InvalidOperationException) { }
 		}
 
 		internal void Ended(GameSession s) { lock (mSessions) mSessions.Remove(s); }

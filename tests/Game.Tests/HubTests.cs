@@ -72,14 +72,19 @@ public class HubTests
 	public void MusicFadesInToOneAndResumesTheTenLoopSound()
 	{
 		PlayerPrefs.SetInt("isGameMusicOn", 1);
-		Build();
+		Build(true);
 		AudioSource music = ui.GameMusic[0];
 		AudioSource tenLoop = ui._tenLoopSound.GetComponent<AudioSource>();
 		Assert.Equal(0f, music.volume);
 		Assert.False(music.enabled);
 		Assert.False(tenLoop.isPlaying);
 
-		ui.GameMusicUp = true;
+		// The settings window's game-music switch turns the music back on.
+		UiToUi(2560, null);
+		Assert.True(TestUtil.StepUntil(() => GameObject.Find("UI Root/Windows_BG/BGController/SettingPanel(Clone)/GameMusic") != null));
+		UICamera.Click(GameObject.Find("UI Root/Windows_BG/BGController/SettingPanel(Clone)/GameMusic"));
+		Assert.Equal(0, PlayerPrefs.GetInt("isGameMusicOn"));
+		Assert.True(ui.GameMusicUp);
 		EngineLoop.Run(1.2f, 0.02f);
 		Assert.Equal(1f, music.volume);
 		Assert.True(music.enabled);

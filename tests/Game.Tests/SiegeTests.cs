@@ -197,7 +197,10 @@ public class SiegeTests : IDisposable
 		config.serverRes = mServer.WebUrl + "none/"; // the parts' downloads fail
 		IHCharacter wife = Slot(ih.lordWife);
 		Assert.True(TestUtil.StepUntil(() => Text(wife.name) == "李四"));
-		EngineLoop.Frames(3);
+		// The failed downloads must have ended before the real ones are asked for.
+		var fetching = (System.Collections.Generic.HashSet<string>)typeof(NetLoader)
+			.GetField("mLoading", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(Global.netload);
+		Assert.True(TestUtil.StepUntil(() => { lock (fetching) return fetching.Count == 0; }));
 		Assert.True(wife.loading.activeSelf);
 
 		int loaded = (int)InterSourceList.uitouimsgtype.INIT_ADDBACK;
