@@ -16,6 +16,11 @@ public static class TestUtil
 		Application.isQuitting = false;
 		Screen.width = 1280;
 		Screen.height = 720;
+		// Until a test starts the stand-in servers, the server settings point at a closed port here.
+		config.server = "http://127.0.0.1:9/game_login2.php";
+		config.serverIP = "127.0.0.1";
+		config.serverPort = 9;
+		config.serverRes = "http://127.0.0.1:9/res/";
 		Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
 		Directory.CreateDirectory(Application.persistentDataPath);
 	}
