@@ -23,6 +23,8 @@ public static class TestUtil
 		config.serverRes = "http://127.0.0.1:9/res/";
 		Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
 		Directory.CreateDirectory(Application.persistentDataPath);
+		// Animations fetched from an earlier test's server are let go.
+		DisplayMap.mAnimLoader.DestroyTheEnd();
 	}
 
 	/// <summary>Runs frames of dt until the condition holds, waiting for real network or file I/O.</summary>
