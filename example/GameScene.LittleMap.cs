@@ -40,57 +40,57 @@ public static partial class GameScene
 		map.BatteryFull.spriteName = "dianliang";
 		map.BatteryPower = battery.AddComponent<UISlider>();
 		map.BatteryPower.foregroundWidget = Child(battery, "Power").AddComponent<UISprite>();
-		map.packUpButtonBg = HudButton(panel, "PackUpButton", map, "PickUpMapPanel").AddComponent<UISprite>();
+		map.packUpButtonBg = Button(panel, "PackUpButton", hud, "PickUpMapPanel").AddComponent<UISprite>();
 		map.HibeOtherButtonBg = Child(panel, "HibeOtherButton").AddComponent<UISprite>();
-		HudButton(panel, "NpcMapButton", map, "NpcMap");
-		HudButton(panel, "SoundButton", map, "ClickSound");
-		map.mLeaveButton = HudButton(panel, "LeaveButton", map, "ClickLeaveButton");
+		Button(panel, "NpcMapButton", hud, "NpcMap");
+		Button(panel, "SoundButton", hud, "ClickSound");
+		map.mLeaveButton = Button(panel, "LeaveButton", hud, "ClickLeaveButton");
 		map.mLeaveButton.SetActive(false);
 
-		map.PickUpButton = HudButton(hud, "PickUpButton", map, "PickUpMapPanel");
+		map.PickUpButton = Button(hud, "PickUpButton", hud, "PickUpMapPanel");
 		map.PickUpButton.AddComponent<BoxCollider>();
 		map.PickUpButton.SetActive(false);
 
 		map.mLeaveTips = Child(hud, "LeaveTips");
 		map.mLeaveTips.SetActive(false);
-		HudButton(map.mLeaveTips, "SureButton", map, "SureLeaveFB");
-		HudButton(map.mLeaveTips, "CancelButton", map, "CancelTips");
+		Button(map.mLeaveTips, "SureButton", hud, "SureLeaveFB");
+		Button(map.mLeaveTips, "CancelButton", hud, "CancelTips");
 
 		// The four reward buttons, each with its count and two glow effects.
 		GameObject rewards = Child(hud, "Rewards");
-		GameObject huoDong = HudButton(rewards, "HuoDong", map, "Activity");
+		GameObject huoDong = Button(rewards, "HuoDong", hud, "Activity");
 		map.Label_DisposeFlagNum_HuoDong = Label(huoDong, "Num");
 		map.VipButtonEffectObj_HuoDong = Child(huoDong, "Effect");
 		map.VipButtonEffectT_HuoDong = Child(huoDong, "EffectT");
-		GameObject liBao = HudButton(rewards, "LiBao", map, "Activity_LiBao");
+		GameObject liBao = Button(rewards, "LiBao", hud, "Activity_LiBao");
 		map.Label_DisposeFlagNum_LiBao = Label(liBao, "Num");
 		map.VipButtonEffectObj_LiBao = Child(liBao, "Effect");
 		map.VipButtonEffectT_LiBao = Child(liBao, "EffectT");
-		GameObject fuLi = HudButton(rewards, "FuLi", map, "Activity_FuLi");
+		GameObject fuLi = Button(rewards, "FuLi", hud, "Activity_FuLi");
 		map.Label_DisposeFlagNum_FuLi = Label(fuLi, "Num");
 		map.VipButtonEffectObj_FuLi = Child(fuLi, "Effect");
 		map.VipButtonEffectT_FuLi = Child(fuLi, "EffectT");
-		GameObject chongZhi = HudButton(rewards, "ChongZhi", map, "Activity_ChongZhi");
+		GameObject chongZhi = Button(rewards, "ChongZhi", hud, "Activity_ChongZhi");
 		map.Label_DisposeFlagNum_ChongZhi = Label(chongZhi, "Num");
 		map.VipButtonEffectObj_ChongZhi = Child(chongZhi, "Effect");
 		map.VipButtonEffectT_ChongZhi = Child(chongZhi, "EffectT");
-		HudButton(rewards, "Boss", map, "Activity_Boss");
-		HudButton(rewards, "XunBao", map, "Activity_XunBao");
+		Button(rewards, "Boss", hud, "Activity_Boss");
+		Button(rewards, "XunBao", hud, "Activity_XunBao");
 
 		// The countdown and offer buttons, shown by LittleMap as their states come.
 		GameObject buttons = Child(hud, "Buttons");
-		map.OffTimeButton = HudButton(buttons, "OffTimeButton", map, "OpenOffLine");
+		map.OffTimeButton = Button(buttons, "OffTimeButton", hud, "OpenOffLine");
 		map.OffTimeLabel = Label(map.OffTimeButton, "Time");
-		map.SiHuoButton = HudButton(buttons, "SiHuoButton", map, "OpenSiHuo");
+		map.SiHuoButton = Button(buttons, "SiHuoButton", hud, "OpenSiHuo");
 		map.mSiHuoTimeLabel = Label(map.SiHuoButton, "Time");
-		map.mOnlineButton = HudButton(buttons, "OnlineButton", map, "OpenOnline");
+		map.mOnlineButton = Button(buttons, "OnlineButton", hud, "OpenOnline");
 		map.mOnlineTimeObj = Child(buttons, "OnlineTime");
 		map.mOnlineLabel = Label(map.mOnlineTimeObj, "Time");
-		map.mKaiFuYouLiButton = HudButton(buttons, "KaiFuYouLiButton", map, "OpenKaiFuYouLi");
-		map.mShenQiShenJiaButton = HudButton(buttons, "ShenQiShenJiaButton", map, "OpenShenQiShenJia");
-		map.mZhongJiJiNengButton = HudButton(buttons, "ZhongJiJiNengButton", map, "OpenZhongJiJiNeng");
-		map.shouchonglibao = HudButton(buttons, "ShouChongLiBao", map, "OpenShouchonglibao");
-		map.chaozhilibao = HudButton(buttons, "ChaoZhiLiBao", map, "OpenChaozhilibao");
+		map.mKaiFuYouLiButton = Button(buttons, "KaiFuYouLiButton", hud, "OpenKaiFuYouLi");
+		map.mShenQiShenJiaButton = Button(buttons, "ShenQiShenJiaButton", hud, "OpenShenQiShenJia");
+		map.mZhongJiJiNengButton = Button(buttons, "ZhongJiJiNengButton", hud, "OpenZhongJiJiNeng");
+		map.shouchonglibao = Button(buttons, "ShouChongLiBao", hud, "OpenShouchonglibao");
+		map.chaozhilibao = Button(buttons, "ChaoZhiLiBao", hud, "OpenChaozhilibao");
 		foreach (GameObject button in new[] { map.OffTimeButton, map.SiHuoButton, map.mOnlineButton, map.mOnlineTimeObj,
 			map.mKaiFuYouLiButton, map.mShenQiShenJiaButton, map.mZhongJiJiNengButton, map.shouchonglibao, map.chaozhilibao })
 		{
@@ -99,15 +99,5 @@ public static partial class GameScene
 		map.mActivityGrid = Child(hud, "ActivityGrid").AddComponent<UIGrid>();
 		map.mActivityLittleGrid = Child(hud, "ActivityLittleGrid").AddComponent<UIGrid>();
 		map.mActivityLittleGrid.gameObject.SetActive(false);
-	}
-
-	/// <summary>A button under parent that calls the HUD's method when clicked.</summary>
-	static GameObject HudButton(GameObject parent, string name, LittleMap map, string method)
-	{
-		GameObject button = Child(parent, name);
-		UIButtonMessage message = button.AddComponent<UIButtonMessage>();
-		message.target = map.gameObject;
-		message.functionName = method;
-		return button;
 	}
 }

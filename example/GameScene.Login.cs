@@ -10,21 +10,14 @@ public static partial class GameScene
 	/// </summary>
 	static partial void BuildLogin(UIMsgReceive ui)
 	{
-		GameObject signIn = Child(ui._LoginController.mBg, "SignIn");
+		GameObject signIn = Button(ui._LoginController.mBg, "SignIn", ui.m_Recieve.gameObject, "Login");
 		signIn.AddComponent<BoxCollider>();
-		UIButtonMessage button = signIn.AddComponent<UIButtonMessage>();
-		button.target = ui.m_Recieve.gameObject;
-		button.functionName = "Login";
 		Label(signIn, "Label").text = "登录";
 
 		// The bulletin window: its text and its close button.
 		GameObject bulletin = ui._LoginController.BullentinPanel;
 		Label(bulletin, "Text");
-		GameObject close = Child(bulletin, "Close");
-		close.AddComponent<BoxCollider>();
-		UIButtonMessage closeButton = close.AddComponent<UIButtonMessage>();
-		closeButton.target = ui._LoginController.gameObject;
-		closeButton.functionName = "CloseBullentin";
+		Button(bulletin, "Close", ui._LoginController.gameObject, "CloseBullentin").AddComponent<BoxCollider>();
 
 		// The buff bar of the game screen, which leaving the game empties.
 		ui._gameMsgReceive.Buff = Child(ui._GamePanelController.gameObject, "Buff").AddComponent<BuffController>();

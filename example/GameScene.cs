@@ -218,6 +218,16 @@ public static partial class GameScene
 		return g;
 	}
 
+	/// <summary>A button under parent whose click sends method to target.</summary>
+	static GameObject Button(GameObject parent, string name, GameObject target, string method)
+	{
+		GameObject button = Child(parent, name);
+		UIButtonMessage message = button.AddComponent<UIButtonMessage>();
+		message.target = target;
+		message.functionName = method;
+		return button;
+	}
+
 	static UILabel Label(GameObject parent, string name)
 	{
 		return Child(parent, name).AddComponent<UILabel>();
