@@ -38,11 +38,7 @@ public static class Host
 			case "wait":
 				// Frames in real time, as the start runs them, so the servers' replies arrive meanwhile.
 				int frames = (int)Math.Round(float.Parse(arg, CultureInfo.InvariantCulture) / Program.FrameStep);
-				for (int i = 0; i < frames; i++)
-				{
-					EngineLoop.Step(Program.FrameStep);
-					System.Threading.Thread.Sleep((int)(Program.FrameStep * 1000));
-				}
+				for (int i = 0; i < frames; i++) Program.Frame();
 				break;
 			case "show":
 				Show(output);

@@ -27,12 +27,18 @@ public static class Program
 		Console.WriteLine("commands: " + Host.Help);
 		while (!Application.isQuitting)
 		{
-			EngineLoop.Step(FrameStep);
+			Frame();
 			while (input.TryTake(out string command))
 				Host.Execute(command, Console.Out);
 			if (input.IsCompleted) Host.Execute("quit", Console.Out);
-			Thread.Sleep((int)(FrameStep * 1000));
 		}
 		return 0;
+	}
+
+	/// <summary>Runs one frame and waits out its time, so the game runs in real time.</summary>
+	public static void Frame()
+	{
+		EngineLoop.Step(FrameStep);
+		Thread.Sleep((int)(FrameStep * 1000));
 	}
 }

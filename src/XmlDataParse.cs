@@ -154,28 +154,6 @@ public class XmlDataParse : MonoBehaviour
 		}
 	}
 
-	/// <summary>The team button: the side bar shows the team.</summary>
-	public void TeamButtonClick()
-	{
-		if (TaskButtonBG != null)
-		{
-			TaskButtonBG.spriteName = "an2";
-		}
-		if (TeamButtonBG != null)
-		{
-			TeamButtonBG.spriteName = "an1";
-		}
-		if (mTaskView != null)
-		{
-			mTaskView.SetActive(false);
-		}
-		if (mTeamView != null)
-		{
-			mTeamView.SetActive(true);
-		}
-		GetTeamData();
-	}
-
 	/// <summary>
 	/// Writes the team (the client's mTeamInfo: a list of members, each a dictionary with "name"
 	/// and "level") into the team view's labels.
