@@ -159,6 +159,8 @@ public static partial class GameScene
 		BuildEffects(ui);
 
 		uiRoot.SetActive(true);
+		// The sign-in screen: the game's panel shows on entering the game (LoginController).
+		gamePanel.SetActive(false);
 		return uiRoot;
 	}
 

@@ -6,11 +6,12 @@ using UnityEngine;
 
 /// <summary>
 /// The player's side of the start: clicks, keys, pause and resume, and "show", the renderer's
-/// stand-in, which prints the active objects and the text of the visible labels.
+/// stand-in, which prints the active objects and the text of the visible labels, or one object as
+/// it is drawn. "call" and "server send" do what the game's other menus and the game server do.
 /// </summary>
 public static class Host
 {
-	public const string Help = "click <path> | key <KeyCode> | pause | resume | wait <seconds> | show | ui <type> [direction [param]] | server stop|start | kick <reason> | quit";
+	public const string Help = "click <path> | key <KeyCode> | pause | resume | wait <seconds> | show [path] | ui <type> [direction [param]] | call <path>#<method> [arg] | server stop|start|send <type> <param JSON> | kick <reason> | quit";
 
 	public static void Execute(string line, TextWriter output)
 	{
@@ -41,15 +42,31 @@ public static class Host
 				for (int i = 0; i < frames; i++) Program.Frame();
 				break;
 			case "show":
-				Show(output);
+				if (arg.Length == 0) Show(output);
+				else ShowObject(arg, output);
+				break;
+			case "call":
+				// A call of the game's other menus on a scene object, as SendMessage makes it.
+				string[] call = arg.Split(new[] { ' ' }, 2);
+				int hash = call[0].IndexOf('#');
+				GameObject receiver = hash > 0 ? GameObject.Find(call[0].Substring(0, hash)) : null;
+				if (receiver == null) { output.WriteLine("call <path>#<method> [arg] on an active object"); break; }
+				string method = call[0].Substring(hash + 1);
+				if (call.Length == 1) receiver.SendMessage(method);
+				else receiver.SendMessage(method, Number(call[1]));
 				break;
 			case "server":
-				// The game server going down (dropping every connection) or coming back.
+				// The game server going down (dropping every connection), coming back, or sending a
+				// message (type in decimal or 0x hex, param in the client's wire form) to the player.
 				try
 				{
+					string[] server = arg.Split(new[] { ' ' }, 3);
 					if (arg == "stop") Servers.Current.StopGameSocket();
 					else if (arg == "start") Servers.Current.StartGameSocket();
-					else output.WriteLine("server stop|start");
+					else if (server[0] == "send" && server.Length > 1 && Number(server[1]) is int type)
+						foreach (GameServer.GameSession session in Servers.Current.Sessions)
+							session.Send(type, server.Length > 2 ? LitJson.JsonMapper.ToObject(server[2]) : null);
+					else output.WriteLine("server stop|start|send <type> <param JSON>");
 				}
 				catch (System.Net.Sockets.SocketException e) { output.WriteLine(e.Message); }
 				break;
@@ -63,7 +80,7 @@ public static class Host
 				InterSource.Msgparam request = new InterSource.Msgparam();
 				if (!int.TryParse(ui[0], out request.msgType)) { output.WriteLine("ui <type> [direction [param]]"); break; }
 				if (ui.Length > 1) int.TryParse(ui[1], out request.msgDirection);
-				if (ui.Length > 2) request.param = int.TryParse(ui[2], out int number) ? (object)number : ui[2];
+				if (ui.Length > 2) request.param = Number(ui[2]);
 				Global.mUIReceive.GetComponent<UIMsgReceive>().uiToui(request);
 				break;
 			case "quit":
@@ -73,6 +90,15 @@ public static class Host
 				output.WriteLine("commands: " + Help);
 				break;
 		}
+	}
+
+	/// <summary>A whole number (decimal or 0x hex) or a decimal one as such, else the text itself.</summary>
+	static object Number(string text)
+	{
+		if (int.TryParse(text, out int number)) return number;
+		if (text.StartsWith("0x") && int.TryParse(text.Substring(2), NumberStyles.HexNumber, null, out number)) return number;
+		if (float.TryParse(text, NumberStyles.Float, CultureInfo.InvariantCulture, out float real)) return real;
+		return text;
 	}
 
 	public static void Show(TextWriter output)
@@ -89,5 +115,29 @@ public static class Host
 		output.WriteLine(new string(' ', depth * 2) + t.name + text);
 		foreach (Transform child in t)
 			if (child.gameObject.activeSelf) Show(child, depth + 1, output);
+	}
+
+	/// <summary>One object, active or not, as the renderer draws it and the components it draws or plays.</summary>
+	static void ShowObject(string path, TextWriter output)
+	{
+		string[] parts = path.Split(new[] { '/' }, 2);
+		GameObject root = EngineLoop.Roots.FirstOrDefault(r => r.name == parts[0]);
+		Transform t = root == null ? null : parts.Length == 1 ? root.transform : root.transform.Find(parts[1]);
+		if (t == null) { output.WriteLine("no object " + path); return; }
+		output.WriteLine(string.Format(CultureInfo.InvariantCulture, "{0} {1} position {2} rotation {3:F1} scale {4}",
+			t.name, t.gameObject.activeInHierarchy ? "active" : "inactive", t.localPosition, t.localEulerAngles.z, t.localScale));
+		foreach (Component c in t.GetComponents<Component>())
+		{
+			string state = null;
+			if (c is UISprite sprite) state = "sprite " + sprite.spriteName + " " + sprite.color;
+			else if (c is UILabel label) state = "label \"" + label.text + "\" font " + (label.font == null ? "none" : label.font.name) + " " + label.color;
+			else if (c is UITexture texture) state = "texture " + (texture.mainTexture == null ? "none" : texture.mainTexture.name);
+			else if (c is UIScrollBar bar) state = string.Format(CultureInfo.InvariantCulture, "scroll bar value {0:F2} size {1:F2}", bar.value, bar.barSize);
+			else if (c is UISlider slider) state = string.Format(CultureInfo.InvariantCulture, "slider value {0:F2}", slider.value);
+			else if (c is AudioSource audio) state = string.Format(CultureInfo.InvariantCulture, "audio clip {0} volume {1:F2} {2} {3}",
+				audio.clip == null ? "none" : audio.clip.name, audio.volume, audio.enabled ? "enabled" : "disabled", audio.isPlaying ? "playing" : "stopped");
+			else if (c is Camera camera) state = string.Format(CultureInfo.InvariantCulture, "camera size {0:F3}", camera.orthographicSize);
+			if (state != null) output.WriteLine("  " + state);
+		}
 	}
 }

@@ -5,7 +5,8 @@ using UnityEngine;
 
 /// <summary>
 /// The start: does the engine's part. It builds the scene, runs frames at a fixed step in real
-/// time and takes the player's input from standard input, one command a line (see Host).
+/// time and takes the player's input from standard input, one command a line (see Host). Its
+/// arguments are login service addresses (host:port), tried before the stand-in's own.
 /// </summary>
 public static class Program
 {
@@ -13,7 +14,7 @@ public static class Program
 
 	public static int Main(string[] args)
 	{
-		Servers.Start();
+		Servers.Start(args);
 		GameScene.Build();
 		var input = new BlockingCollection<string>();
 		var reader = new Thread(() =>
@@ -29,7 +30,11 @@ public static class Program
 		{
 			Frame();
 			while (input.TryTake(out string command))
-				Host.Execute(command, Console.Out);
+			{
+				// A command's call into the game fails as a script does: logged, and the game goes on.
+				try { Host.Execute(command, Console.Out); }
+				catch (Exception e) { Debug.LogException(e); }
+			}
 			if (input.IsCompleted) Host.Execute("quit", Console.Out);
 		}
 		return 0;

@@ -1,7 +1,8 @@
 // Stand-in for the device's Java side that SDKApi reaches through AndroidJavaClass: the support
 // library com.brivania.library.SupportClass (notification schedule, version, battery, update) and
 // the activity that UnityPlayer.currentActivity gives. It keeps what it is told so that the host
-// and the tests can see it; there is no device.
+// and the tests can see it, and prints what a player would see or the device would act on; there
+// is no device.
 using System.Collections.Generic;
 
 namespace com.brivania.library
@@ -38,19 +39,36 @@ namespace com.brivania.library
 		}
 
 		public static string A_GetUpdateUrl() { return mUpdateUrl; }
-		public static void A_CheckUpdate(string version, string url, string description) { mUpdateOffers.Add(new[] { version, url, description }); }
+		public static void A_CheckUpdate(string version, string url, string description)
+		{
+			mUpdateOffers.Add(new[] { version, url, description });
+			UnityEngine.Debug.Log("device: update offered: version " + version + ", " + url + ", " + description);
+		}
 		public static string A_GetVersion() { return mVersion; }
 		public static float A_GetBattery() { return mBattery; }
-		public static void A_SetNotifyEnabled(bool enabled) { mNotifyEnabled = enabled; }
+		public static void A_SetNotifyEnabled(bool enabled)
+		{
+			mNotifyEnabled = enabled;
+			UnityEngine.Debug.Log("device: reminders " + (enabled ? "enabled" : "disabled"));
+		}
 		public static void A_AddNotifyAt(int hour, int minute, string title, string content)
 		{
-			mDaily.Add(new Notify { mHour = hour, mMinute = minute, mTitle = title, mContent = content });
+			Add(mDaily, new Notify { mHour = hour, mMinute = minute, mTitle = title, mContent = content });
 		}
 		public static void A_AddNotifyAfter(string title, string content, int minutesAfter)
 		{
-			mOnce.Add(new Notify { mMinutesAfter = minutesAfter, mTitle = title, mContent = content });
+			Add(mOnce, new Notify { mMinutesAfter = minutesAfter, mTitle = title, mContent = content });
 		}
-		public static void A_ClearAfterNotify() { mOnce.Clear(); }
+		static void Add(List<Notify> list, Notify n)
+		{
+			list.Add(n);
+			UnityEngine.Debug.Log("device: reminder set, " + (n.mMinutesAfter >= 0 ? "" : "daily at ") + n);
+		}
+		public static void A_ClearAfterNotify()
+		{
+			mOnce.Clear();
+			UnityEngine.Debug.Log("device: one-shot reminders cleared");
+		}
 		public static void A_ShowAllNotify()
 		{
 			foreach (Notify n in mDaily) UnityEngine.Debug.Log("notify " + n);
