@@ -34,7 +34,8 @@ namespace InterMsg.Client
 	///    carrying mLoadtime marks the log-on time, UIMsgReceive.LoginTime),
 	///    mMap ({"mMap_ID", "mMap_Name", "mGhosts", "mMiniGhosts"}, ghosts as lists or id-keyed objects),
 	///    mItemDesp2 (item type id -> {"mName", "mIconID", "mInnerID"}; merged), mEnable_Window,
-	///    mCountDownTime, mBlackBoardMsg, mVcoinShopNpcID, mTeamInfo, mTeamSta. A ghost is an
+	///    mCountDownTime, mBlackBoardMsg, mVcoinShopNpcID, mTeamInfo, mTeamSta, and mServer
+	///    ({"id", "name"} of the server logged on to: DisplayMap.mServerId, mServerName). A ghost is an
 	///    object with InterGhost's field names; its mInfoItems a list of {"mTypeID","mPosition"}.
 	///
 	/// A connection that drops while in use posts DESTORY_CONNECT with status 1 (not 0, which
@@ -417,6 +418,10 @@ namespace InterMsg.Client
 							mItemDesp2[id] = (ItemDesp)WireValue.ToType(e.Value, typeof(ItemDesp));
 						}
 					}
+					break;
+				case "mServer":
+					DisplayMap.mServerId = (string)((IDictionary)value)["id"];
+					DisplayMap.mServerName = (string)((IDictionary)value)["name"];
 					break;
 				case "mEnable_Window":
 					mEnable_Window = (Dictionary<string, object>)WireValue.ToType(value, typeof(Dictionary<string, object>));

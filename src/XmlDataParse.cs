@@ -333,6 +333,9 @@ public class XmlDataParse : MonoBehaviour
 		if (taskLabelData != null)
 		{
 			taskLabelData.ClearLabels();
+			// The rows' arrow and effect go with their text.
+			taskLabelData.arrowControl.SendMessage("HideAll");
+			taskLabelData.mtexiao.SetActive(false);
 		}
 		foreach (UILabel label in mTeamLabels)
 		{

@@ -49,10 +49,11 @@ namespace GameServer
 		/// <summary>The account logged on through this connection.</summary>
 		public string mAccount = string.Empty;
 
-		/// <summary>args: account, session, version.</summary>
+		/// <summary>args: account, session, version. The reply names this server's id and name.</summary>
 		void OnLogon(JsonData args)
 		{
 			mAccount = (string)args[0];
+			Set("mServer", StandIn.Data("server")["server"]);
 			Send(LoginMsg.LOGON, LoginMsg.SUCCESS);
 		}
 

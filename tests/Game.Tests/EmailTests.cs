@@ -7,8 +7,8 @@ using Xunit;
 
 /// <summary>
 /// The mail box (EmailController) opened with uiToui SHOWEMAILPANEL against the stand-in server,
-/// whose mails are 11 (mailtime 3000, read, "Welcome"), 12 (2000, reward, unread, "Reward") and
-/// 13 (1000, unread, "Notice").
+/// whose mails are 11 (newest, read, "Welcome"), 12 (reward, unread, "Reward") and 13 (oldest,
+/// unread, "Notice").
 /// </summary>
 public class EmailTests
 {

@@ -238,7 +238,7 @@ public class NetworkTests
 		mRecieve.ChargeCoin(100);
 		Assert.True(TestUtil.StepUntil(() => UCGameSdk.mCalls.Any(c => c.StartsWith("pay "))));
 		Assert.Contains("/uc/client.php GET_CPID", mServer.mWebRequests);
-		Assert.Equal("pay 10 c1#", UCGameSdk.mCalls.Single(c => c.StartsWith("pay ")));
+		Assert.Equal("pay 10 c1#7", UCGameSdk.mCalls.Single(c => c.StartsWith("pay ")));
 		EngineLoop.Frames(5);
 		Assert.Equal("正在获取充值服务器信息，请稍候", Global.mAlertText);
 	}

@@ -64,6 +64,14 @@ public class TaskTests : System.IDisposable
 		NewFunctionNotice[] notices = ui.mShortcutBar.NewFunctionTip.mNoticePanel.GetComponentsInChildren<NewFunctionNotice>();
 		Assert.Equal(new[] { "技能", "锻造" }, notices.Select(n => n.Key));
 		Assert.Equal("新功能开启：装备强化", notices[1].clickPanelItems.label.text);
+
+		// Leaving the game takes the rows away with their arrow and the chosen row's effect.
+		UICamera.Click(list.tasklabels[1].gameObject);
+		Assert.True(list.mtexiao.activeSelf);
+		Servers.Current.Kick("");
+		Assert.True(TestUtil.StepUntil(() => list.tasklabels[0].text == ""));
+		Assert.Equal(new bool[5], Arrows(list));
+		Assert.False(list.mtexiao.activeSelf);
 	}
 
 	[Fact]
