@@ -11,7 +11,7 @@ using UnityEngine;
 /// </summary>
 public static class Host
 {
-	public const string Help = "click <path> | key <KeyCode> | pause | resume | wait <seconds> | show [path] | ui <type> [direction [param]] | call <path>#<method> [arg] | server stop|start|send <type> <param JSON> | kick <reason> | quit";
+	public const string Help = "click <path> | key <KeyCode> | pause | resume | wait <seconds> | show [path] | ui <type> [direction [param]] | call <path>#<method> [arg|\"text\"] | battery <charge> | server stop|start|send <type> <param JSON> | kick <reason> | quit";
 
 	public static void Execute(string line, TextWriter output)
 	{
@@ -46,14 +46,19 @@ public static class Host
 				else ShowObject(arg, output);
 				break;
 			case "call":
-				// A call of the game's other menus on a scene object, as SendMessage makes it.
-				string[] call = arg.Split(new[] { ' ' }, 2);
-				int hash = call[0].IndexOf('#');
-				GameObject receiver = hash > 0 ? GameObject.Find(call[0].Substring(0, hash)) : null;
+				// A call of the game's other menus on a scene object, as SendMessage makes it; an arg
+				// between quotes goes as text even when it reads as a number.
+				int hash = arg.IndexOf('#');
+				GameObject receiver = hash > 0 ? GameObject.Find(arg.Substring(0, hash)) : null;
 				if (receiver == null) { output.WriteLine("call <path>#<method> [arg] on an active object"); break; }
-				string method = call[0].Substring(hash + 1);
-				if (call.Length == 1) receiver.SendMessage(method);
-				else receiver.SendMessage(method, Number(call[1]));
+				string[] call = arg.Substring(hash + 1).Split(new[] { ' ' }, 2);
+				if (call.Length == 1) receiver.SendMessage(call[0]);
+				else if (call[1].Length > 1 && call[1].StartsWith("\"") && call[1].EndsWith("\"")) receiver.SendMessage(call[0], call[1].Trim('"'));
+				else receiver.SendMessage(call[0], Number(call[1]));
+				break;
+			case "battery":
+				// The device's charge, from 0 to 1.
+				com.brivania.library.SupportClass.mBattery = float.Parse(arg, CultureInfo.InvariantCulture);
 				break;
 			case "server":
 				// The game server going down (dropping every connection), coming back, or sending a
@@ -124,16 +129,21 @@ public static class Host
 		GameObject root = EngineLoop.Roots.FirstOrDefault(r => r.name == parts[0]);
 		Transform t = root == null ? null : parts.Length == 1 ? root.transform : root.transform.Find(parts[1]);
 		if (t == null) { output.WriteLine("no object " + path); return; }
+		// Numbers with a point whatever the machine's language, as the rest of the line.
+		string Vector(Vector3 v) => string.Format(CultureInfo.InvariantCulture, "({0:F1}, {1:F1}, {2:F1})", v.x, v.y, v.z);
+		string Rgba(Color c) => string.Format(CultureInfo.InvariantCulture, "RGBA({0:F3}, {1:F3}, {2:F3}, {3:F3})", c.r, c.g, c.b, c.a);
 		output.WriteLine(string.Format(CultureInfo.InvariantCulture, "{0} {1} position {2} rotation {3:F1} scale {4}",
-			t.name, t.gameObject.activeInHierarchy ? "active" : "inactive", t.localPosition, t.localEulerAngles.z, t.localScale));
+			t.name, t.gameObject.activeInHierarchy ? "active" : "inactive", Vector(t.localPosition), t.localEulerAngles.z, Vector(t.localScale)));
 		foreach (Component c in t.GetComponents<Component>())
 		{
 			string state = null;
-			if (c is UISprite sprite) state = "sprite " + sprite.spriteName + " " + sprite.color;
-			else if (c is UILabel label) state = "label \"" + label.text + "\" font " + (label.font == null ? "none" : label.font.name) + " " + label.color;
+			if (c is UISprite sprite) state = "sprite " + sprite.spriteName + " " + Rgba(sprite.color);
+			else if (c is UILabel label) state = "label \"" + label.text + "\" font " + (label.font == null ? "none" : label.font.name) + " " + Rgba(label.color);
 			else if (c is UITexture texture) state = "texture " + (texture.mainTexture == null ? "none" : texture.mainTexture.name);
 			else if (c is UIScrollBar bar) state = string.Format(CultureInfo.InvariantCulture, "scroll bar value {0:F2} size {1:F2}", bar.value, bar.barSize);
-			else if (c is UISlider slider) state = string.Format(CultureInfo.InvariantCulture, "slider value {0:F2}", slider.value);
+			// A slider's size is its foreground's full size in pixels, filled to the value.
+			else if (c is UISlider slider) state = string.Format(CultureInfo.InvariantCulture, "slider value {0:F2} size {1}", slider.value,
+				slider.foregroundWidget == null ? "none" : slider.foregroundWidget.width + "x" + slider.foregroundWidget.height);
 			else if (c is AudioSource audio) state = string.Format(CultureInfo.InvariantCulture, "audio clip {0} volume {1:F2} {2} {3}",
 				audio.clip == null ? "none" : audio.clip.name, audio.volume, audio.enabled ? "enabled" : "disabled", audio.isPlaying ? "playing" : "stopped");
 			else if (c is Camera camera) state = string.Format(CultureInfo.InvariantCulture, "camera size {0:F3}", camera.orthographicSize);

@@ -112,6 +112,17 @@ public class WindowTests
 	}
 
 	[Fact]
+	public void TheRankingReplyReachesTheOpenRankingWindow()
+	{
+		Ui(2048);
+		GameObject ranking = Opened("RankingPanel");
+		var list = new Dictionary<string, object> { { "type", 100 }, { "page", 0 } };
+		mUI.netToui(new Msgparam { msgType = (int)InterSourceList.uitouimsgtype.OPEN_RANKING_PANEL, param = list });
+		EngineLoop.Step(0.02f);
+		Assert.Same(list, ranking.GetComponent<Ranking>().mData);
+	}
+
+	[Fact]
 	public void TalkWindowThreeOpensTheToastAndFeedsItUntilItIsClosed()
 	{
 		NpcTalk(3, 1, "A", 7u);
