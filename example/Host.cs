@@ -70,7 +70,7 @@ public static class Host
 					else if (arg == "start") Servers.Current.StartGameSocket();
 					else if (server[0] == "send" && server.Length > 1 && Number(server[1]) is int type)
 						foreach (GameServer.GameSession session in Servers.Current.Sessions)
-							session.Send(type, server.Length > 2 ? LitJson.JsonMapper.ToObject(server[2]) : null);
+							session.Send(type, server.Length > 2 ? LitJson.JsonMapper.ToObject("[" + server[2] + "]")[0] : null);
 					else output.WriteLine("server stop|start|send <type> <param JSON>");
 				}
 				catch (System.Net.Sockets.SocketException e) { output.WriteLine(e.Message); }

@@ -67,6 +67,7 @@ public class TryAllUrls
 		}
 		else
 		{
+			Debug.Log("TryAllUrls: " + url + " failed: " + www.error);
 			mList.Add(www);
 			SubConnect(www);
 		}

@@ -1,5 +1,5 @@
 // Stand-in for the game server's offline-reward ("lxgj") and market ("marketer") scripts as far as
-// the minimap HUD asks them, read from data/hud.json.
+// the minimap HUD asks them, and the activity windows it tells on entering, read from data/hud.json.
 using System;
 using LitJson;
 
@@ -9,6 +9,8 @@ namespace GameServer
 	static class HudMsg
 	{
 		public const int INIT_NPC_TALK_BEGIN = 0x5606;
+		public const int INIT_ACTIVITY_MESSAGE = 0x5501;
+		public const int INIT_ACTIVITY_INFO = 0x5507;
 		/// <summary>Offline reward window; its talk 3 reports the offline time.</summary>
 		public const int OFFLINE_WINDOW = 41;
 		public const int OFFLINE_REPORT = 3;
@@ -42,6 +44,24 @@ namespace GameServer
 				return;
 			}
 			HudTalk(HudMsg.SIHUO_WINDOW, HudMsg.SIHUO_TIME, (int)StandIn.Data("hud")["sihuoSeconds"] + "?");
+		}
+
+		/// <summary>
+		/// On entering: the enabled activity windows and the online reward's countdown, started now
+		/// on the client's clock (seconds since the year 1).
+		/// </summary>
+		public void SendActivities()
+		{
+			JsonData hud = StandIn.Data("hud");
+			JsonData windows = new JsonData();
+			windows["windownid"] = Typed("list<int>", hud["windows"]);
+			Send(HudMsg.INIT_ACTIVITY_MESSAGE, windows);
+			JsonData online = new JsonData();
+			online["NowTime"] = Typed("long", DateTime.UtcNow.Ticks / TimeSpan.TicksPerSecond);
+			online["delay"] = hud["onlineSeconds"];
+			JsonData countdowns = new JsonData();
+			countdowns["1"] = Typed("dict<object,object>", online);
+			Send(HudMsg.INIT_ACTIVITY_INFO, Typed("dict<object,object>", countdowns));
 		}
 
 		void HudTalk(int window, int talk, string msg)

@@ -148,6 +148,7 @@ namespace GameServer
 			Set("mMap", map);
 			Send(LoginMsg.ENTER, LoginMsg.SUCCESS);
 			SendTasks();
+			SendActivities();
 		}
 
 		/// <summary>The client leaves: the connection ends.</summary>
