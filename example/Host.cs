@@ -129,16 +129,13 @@ public static class Host
 		GameObject root = EngineLoop.Roots.FirstOrDefault(r => r.name == parts[0]);
 		Transform t = root == null ? null : parts.Length == 1 ? root.transform : root.transform.Find(parts[1]);
 		if (t == null) { output.WriteLine("no object " + path); return; }
-		// Numbers with a point whatever the machine's language, as the rest of the line.
-		string Vector(Vector3 v) => string.Format(CultureInfo.InvariantCulture, "({0:F1}, {1:F1}, {2:F1})", v.x, v.y, v.z);
-		string Rgba(Color c) => string.Format(CultureInfo.InvariantCulture, "RGBA({0:F3}, {1:F3}, {2:F3}, {3:F3})", c.r, c.g, c.b, c.a);
 		output.WriteLine(string.Format(CultureInfo.InvariantCulture, "{0} {1} position {2} rotation {3:F1} scale {4}",
-			t.name, t.gameObject.activeInHierarchy ? "active" : "inactive", Vector(t.localPosition), t.localEulerAngles.z, Vector(t.localScale)));
+			t.name, t.gameObject.activeInHierarchy ? "active" : "inactive", t.localPosition, t.localEulerAngles.z, t.localScale));
 		foreach (Component c in t.GetComponents<Component>())
 		{
 			string state = null;
-			if (c is UISprite sprite) state = "sprite " + sprite.spriteName + " " + Rgba(sprite.color);
-			else if (c is UILabel label) state = "label \"" + label.text + "\" font " + (label.font == null ? "none" : label.font.name) + " " + Rgba(label.color);
+			if (c is UISprite sprite) state = "sprite " + sprite.spriteName + " " + sprite.color;
+			else if (c is UILabel label) state = "label \"" + label.text + "\" font " + (label.font == null ? "none" : label.font.name) + " " + label.color;
 			else if (c is UITexture texture) state = "texture " + (texture.mainTexture == null ? "none" : texture.mainTexture.name);
 			else if (c is UIScrollBar bar) state = string.Format(CultureInfo.InvariantCulture, "scroll bar value {0:F2} size {1:F2}", bar.value, bar.barSize);
 			// A slider's size is its foreground's full size in pixels, filled to the value.

@@ -81,8 +81,9 @@ public static class UCGameSdk
 
 	public static void pay(bool allowContinuousPay, float amount, int serverId, string roleId, string roleName, string grade, string customInfo, string notifyUrl)
 	{
-		mCalls.Add("pay " + amount.ToString(System.Globalization.CultureInfo.InvariantCulture) + " " + customInfo);
-		UnityEngine.Debug.Log("UC SDK: " + mCalls[mCalls.Count - 1]);
+		string call = "pay " + amount.ToString(System.Globalization.CultureInfo.InvariantCulture) + " " + customInfo;
+		mCalls.Add(call);
+		UnityEngine.Debug.Log("UC SDK: " + call);
 		if (!mLogined) { Callback("Pay", -11, Str("未登录")); return; }
 		if (mPaid)
 			Callback("Pay", 0, "{\"orderId\":\"" + Guid.NewGuid().ToString("N") + "\",\"orderAmount\":" + amount.ToString(System.Globalization.CultureInfo.InvariantCulture) + ",\"payWayId\":1,\"payWayName\":\"test\"}");

@@ -20,7 +20,7 @@ namespace UnityEngine
 		public float sqrMagnitude { get { return x * x + y * y; } }
 		public override bool Equals(object o) { return o is Vector2 v && v == this; }
 		public override int GetHashCode() { return x.GetHashCode() ^ y.GetHashCode() << 2; }
-		public override string ToString() { return string.Format("({0:F1}, {1:F1})", x, y); }
+		public override string ToString() { return string.Format(System.Globalization.CultureInfo.InvariantCulture, "({0:F1}, {1:F1})", x, y); }
 	}
 
 	public struct Vector3
@@ -54,7 +54,7 @@ namespace UnityEngine
 		public static float Distance(Vector3 a, Vector3 b) { return (a - b).magnitude; }
 		public override bool Equals(object o) { return o is Vector3 v && v == this; }
 		public override int GetHashCode() { return x.GetHashCode() ^ y.GetHashCode() << 2 ^ z.GetHashCode() >> 2; }
-		public override string ToString() { return string.Format("({0:F1}, {1:F1}, {2:F1})", x, y, z); }
+		public override string ToString() { return string.Format(System.Globalization.CultureInfo.InvariantCulture, "({0:F1}, {1:F1}, {2:F1})", x, y, z); }
 	}
 
 	public struct Vector4
@@ -66,7 +66,7 @@ namespace UnityEngine
 		public static bool operator !=(Vector4 a, Vector4 b) { return !(a == b); }
 		public override bool Equals(object o) { return o is Vector4 v && v == this; }
 		public override int GetHashCode() { return x.GetHashCode() ^ y.GetHashCode() << 2 ^ z.GetHashCode() >> 2 ^ w.GetHashCode(); }
-		public override string ToString() { return string.Format("({0:F1}, {1:F1}, {2:F1}, {3:F1})", x, y, z, w); }
+		public override string ToString() { return string.Format(System.Globalization.CultureInfo.InvariantCulture, "({0:F1}, {1:F1}, {2:F1}, {3:F1})", x, y, z, w); }
 	}
 
 	public struct Quaternion
@@ -144,7 +144,7 @@ namespace UnityEngine
 		public static bool operator !=(Color x, Color y) { return !(x == y); }
 		public override bool Equals(object o) { return o is Color c && c == this; }
 		public override int GetHashCode() { return r.GetHashCode() ^ g.GetHashCode() ^ b.GetHashCode() ^ a.GetHashCode(); }
-		public override string ToString() { return string.Format("RGBA({0:F3}, {1:F3}, {2:F3}, {3:F3})", r, g, b, a); }
+		public override string ToString() { return string.Format(System.Globalization.CultureInfo.InvariantCulture, "RGBA({0:F3}, {1:F3}, {2:F3}, {3:F3})", r, g, b, a); }
 	}
 
 	public struct Rect
