@@ -52,6 +52,7 @@ public sealed class SDKApi
 			}
 		}
 
+		www.Dispose();
 		if (!string.IsNullOrEmpty(version) && !string.IsNullOrEmpty(download_url) && !string.IsNullOrEmpty(description))
 		{
 			U3D_SendToLibrary("A_CheckUpdate", version, download_url, description);
@@ -135,9 +136,10 @@ public sealed class SDKApi
 	{
 		using (AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
 		{
-			AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity");
-			
-			jo.Call(method, args);
+			using (AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity"))
+			{
+				jo.Call(method, args);
+			}
 		}
 	}
 	
@@ -145,9 +147,10 @@ public sealed class SDKApi
 	{
 		using (AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
 		{
-			AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity");
-			
-			return jo.Call<T>(method, args);
+			using (AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity"))
+			{
+				return jo.Call<T>(method, args);
+			}
 		}
 	}
 }

@@ -292,8 +292,8 @@ public partial class UIMsgReceive : MonoBehaviour {
 	// Cancel load assetbundle for _ClearData reset.
 	void InitObservers() {
 
-		// Handlers are added with +=, so each call adds another copy to _ClearData. Every earlier
-		// registration stays in place, and the same handler can run more than once per clear.
+		// The handlers are registered afresh on each call, so each runs once per clear.
+		_ClearData = null;
 		_ClearData += ClearAssetLoad;
 
 		// The notice controller is subscribed only if its singleton exists at this moment. One

@@ -851,10 +851,10 @@ public class config
 	public static TextureFormat TextureFormatMode = TextureFormat.ATC_RGBA8;
 	public static string AF_PATH = "/android/";
 	/// <summary>
-	/// Static fields initialize in textual order, so serverRes is still null here and PlatAsset
-	/// becomes just "data/android/"; moving serverRes above this line changes the value.
+	/// The platform's assets on the resource server, read from serverRes when asked for, so it
+	/// follows that setting.
 	/// </summary>
-	public static string PlatAsset = serverRes+"data/android/";
+	public static string PlatAsset { get { return serverRes+"data/android/"; } }
 	public static bool SongShen = false;
 	public static string server = "http://203.0.113.28:5001/game_login2.php";	// server url (for loging in)
 	public static int serverPort = 7867;										// login server port (usually 7878)

@@ -230,5 +230,6 @@ public partial class UIMsgReceive : MonoBehaviour
                 InvokeRepeating("CheckServerTime", 0, 1 * 60);
             }
         }
+        getData.Dispose();
     }
 }

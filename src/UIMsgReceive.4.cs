@@ -9,8 +9,8 @@ public partial class UIMsgReceive : MonoBehaviour {
     /// <summary>
     /// Runs once per frame. It works through every queued interface event, then returns. Each
     /// message is peeked under the lock, handled outside it, and only dequeued after its handler
-    /// returns, so producers are never blocked by panel work. If a handler throws, Update exits and
-    /// that message stays at the head of the queue, where the next frame handles it again.
+    /// returns, so producers are never blocked by panel work. If a handler throws, that message is
+    /// still removed and Update exits; the next frame goes on with the messages behind it.
     /// </summary>
     void Update()
 	{
@@ -41,6 +41,8 @@ public partial class UIMsgReceive : MonoBehaviour {
                 msgparam = (InterSource.Msgparam)queue.Peek(); //只取不出
             }
 
+            try
+            {
             switch(msgparam.msgType)
             {
             case((int)InterSource.InterSourceList.uitouimsgtype.EVENT_CONNECT)://网络连接请求
@@ -1358,10 +1360,12 @@ public partial class UIMsgReceive : MonoBehaviour {
                 }
             }break;
             }
-			
-            // The handled message is removed only here. Count is then re-read, so messages queued
-            // while this one was being handled are also drained in the same frame, until the queue
-            // is empty.
+            }
+            finally
+            {
+            // The handled message is removed only here, also when its case threw. Count is then
+            // re-read, so messages queued while this one was being handled are also drained in the
+            // same frame, until the queue is empty.
             lock (queue)
             {
                 if (queue.Count > 0)
@@ -1369,6 +1373,7 @@ public partial class UIMsgReceive : MonoBehaviour {
                     queue.Dequeue();
                     count = queue.Count;
                 }
+            }
             }
         }
     }

@@ -689,13 +689,14 @@ using Object = UnityEngine.Object;
 						}
 					}
 				}
-				// Setting this releases loadTesewanfaAllResource. If the version request itself
-				// fails, this stays 0 and any waiting panel load keeps polling.
+				// Setting this releases loadTesewanfaAllResource.
 				TesewanfaReady = 1;
 			}
 			else
 			{
 				Debug.Log("loadTesewanfaXmlError:" + getVersion.error);
+				// A failed version request keeps the cached lists; the waiting panel still opens.
+				TesewanfaReady = 1;
 			}
 		}
 		IEnumerator loadBossXml()
@@ -734,13 +735,14 @@ using Object = UnityEngine.Object;
 						}
 					}
 				}
-				// This is only reached when the version request succeeded. A failed request leaves
-				// BossReady at 0, and loadBossAllResource keeps waiting.
+				// Setting this releases loadBossAllResource.
 				BossReady = 1;
 			}
 			else
 			{
 				Debug.Log("loadBossXmlError:" + getVersion.error);
+				// A failed version request keeps the cached lists; the waiting panel still opens.
+				BossReady = 1;
 			}
 		}
 		private void loadTesewanfaPanel(Object prefab, object param)

@@ -483,9 +483,7 @@ public partial class UIMsgReceive : MonoBehaviour
 
 	private void loadEMAIL(Object prefab, object param)
 	{
-		// This opens regardless of UIPanelState. Only the flag and the absence of an existing
-		// panel are checked.
-		if (EmailFlag && EmailFlag && emailPanel == null)
+		if (UIPanelState == EMAIL && EmailFlag && emailPanel == null)
 		{
 			emailPanel = (GameObject)Instantiate(prefab);
 			Global.UIOpenSound();

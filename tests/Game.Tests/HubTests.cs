@@ -215,6 +215,27 @@ public class HubTests
 	}
 
 	[Fact]
+	public void AFailedVersionFetchStillOpensTheFeatureAndTheBossPanels()
+	{
+		Build(true);
+		StaticData.MAINURL = Servers.Current.WebUrl + "none/";
+		UiToUi(4167, 0, 5);
+		Assert.True(TestUtil.StepUntil(() => ui.BGController.GetComponentInChildren<TesewanfaPanel>() != null));
+		UiToUi(4169, 1, 5);
+		Assert.True(TestUtil.StepUntil(() => ui.BOSSPanel != null));
+	}
+
+	[Fact]
+	public void AMessageWhoseHandlerThrowsIsDroppedAndTheOnesBehindItAreHandled()
+	{
+		Build();
+		Post((int)InterSourceList.uitouimsgtype.DESTORY_CONNECT, "not a status");
+		Post((int)InterSourceList.uitouimsgtype.UI_ACTIVITY_LEVELCHANGE, Liveness(120, "task", 0));
+		EngineLoop.Frames(2);
+		Assert.Equal(120, DisplayMap.mAllActivityLevelPoint);
+	}
+
+	[Fact]
 	public void LivenessChangeMovesTheClipOrPlaysTheGain()
 	{
 		Build(true);
