@@ -202,11 +202,11 @@ public class EmailController : MonoBehaviour {
 		total = mEmailDataList.Count;
 		for (int i = 0; i < mEmailDataList.Count; i++) {
 			// Moves unread mails (State 0) ahead of read ones by swapping each unread entry one
-			// slot toward the front. One pass per i keeps the newest-first order within each group
-			// only as far as these adjacent swaps allow.
-			for(int j = i+1; j < mEmailDataList.Count; j++){
+			// slot toward the front, from the back down to i, so slot i ends up unread while any
+			// unread mail is left behind it. The newest-first order within each group is kept.
+			for(int j = mEmailDataList.Count - 1; j > i; j--){
 				temData = mEmailDataList[j];
-				if(mEmailDataList[j].State == 0 && mEmailDataList[i].State != 0){
+				if(mEmailDataList[j].State == 0 && mEmailDataList[j-1].State != 0){
 					mEmailDataList[j] = mEmailDataList[j-1];
 					mEmailDataList[j-1] = temData;
 				}
@@ -323,6 +323,9 @@ public class EmailController : MonoBehaviour {
 							moveDistance = pos.y;
 							isMove = true;
 							mEmailContentPanel.SetActive(false);
+							mEmailItemList.Remove(item);
+							total = total - 1;
+							SetCountLabel();
 							Destroy(trans.gameObject);
 							mSelect.SetActive(false);
 							
@@ -455,9 +458,10 @@ public class EmailController : MonoBehaviour {
 								return;
 							}
 						}
-						// Stops at the matched row, so when a row was not removed, the rows after
-						// it are never touched.
-						break;
+						// Stops at the matched row, unless it was removed: then the rows after
+						// it are moved up.
+						if(!isMove)
+							break;
 					}else if(isMove){//位置向上移动
 						Vector3 pos = trans.localPosition;
 						if(pos.y < moveDistance)
@@ -562,7 +566,7 @@ public class EmailController : MonoBehaviour {
 		{
 			item.transform.parent = mEmailListTran;
 			item.transform.localScale = Vector3.one;
-			item.transform.localPosition = new Vector3(0, 0, -1);
+			item.transform.localPosition = new Vector3(0, -18, -1);
 			UIButtonMessage button = item.GetComponent<UIButtonMessage>();
 			if(button != null)
 			{

@@ -209,6 +209,11 @@ public class IHCharacter : MonoBehaviour {
 		ClothInfo = -1;
 		HatInfo = -1;
 		WingInfo = -1;
+		// What the slot's previous holder wore is taken off; this holder's parts are put on below.
+		LoadWing = false;
+		wing.SetActive(false);
+		weapon.GetComponent<UITexture>().mainTexture = null;
+		hat.GetComponent<UITexture>().mainTexture = null;
 
 		loading.SetActive(true);
 		emptyCharacter.SetActive(false);
@@ -275,6 +280,7 @@ public class IHCharacter : MonoBehaviour {
 					case InterMsg.InterItem.ItemType.WING: // 翅膀
 						{
 							LoadWing = true;
+							wing.SetActive(true);
 							// Only a new wing icon triggers a reload; the same wing keeps its
 							// loaded animation and frame.
 							if (WingIconID != Global.mInterClient.mItemDesp2[item.mTypeID].mIconID) {
@@ -322,6 +328,12 @@ public class IHCharacter : MonoBehaviour {
 			cloth.GetComponent<UITexture>().MakePixelPerfect();
 
 		}
+
+		// A part that was ready at once may have closed the spinner before a later part was asked
+		// for, and a holder who wears nothing closed nothing, so it is decided once all are asked.
+		startLoad = true;
+		loading.SetActive(true);
+		CloseLoadingIfDone();
 	}
 
 	bool LoadWing = false;
@@ -338,7 +350,7 @@ public class IHCharacter : MonoBehaviour {
 		if (!LoadWing) {
 			return;
 		}
-		Sp_time += Time.deltaTime / Time.timeScale;
+		Sp_time += Time.unscaledDeltaTime;
 		// mTick and Sp_time both grow without reset for the life of the object.
 		while (mTick < Sp_time) {
 			if (ReLoadWing) {

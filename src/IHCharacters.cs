@@ -59,7 +59,8 @@ public class ImperialHegemony : MonoBehaviour {
 	float time = 0;
 	/// <summary>
 	/// Also stays true while the six player-info replies come in one by one; cleared only by
-	/// PlayerInfoLoadDone or a failed parse. If a reply never comes, later updates are dropped.
+	/// PlayerInfoLoadDone or a failed parse. A reply that does not come is given up after
+	/// PLAYER_INFO_WAIT seconds.
 	/// </summary>
 	bool MsgProcessing = false; // 处理皇城争霸信息时，任何接受到的皇城争霸信息都不被处理
 
@@ -123,8 +124,8 @@ public class ImperialHegemony : MonoBehaviour {
 	// 膜拜城主
 	void OnWorkshipClick(GameObject obj) {
 		if (lastState != null) {
-			// Every action button checks czflEvent, not its own event, before sending.
-			if (!string.IsNullOrEmpty(lastState.czflEvent)) {
+			// Each action button sends only when the state carries its own event.
+			if (!string.IsNullOrEmpty(lastState.mbczEvent)) {
 				Global.mInterClient.IconTalk("WarKing", string.Empty, lastState.mbczEvent);
 
 				InterSource.Msgparam msgParam = new InterSource.Msgparam();
@@ -137,7 +138,7 @@ public class ImperialHegemony : MonoBehaviour {
 	// 公会申请攻城
 	void OnApplyAttackClick(GameObject obj) {
 		if (lastState != null) {
-			if (!string.IsNullOrEmpty(lastState.czflEvent)) {
+			if (!string.IsNullOrEmpty(lastState.sqgcEvent)) {
 				Global.OpenCloseSound();
 				Global.mInterClient.IconTalk("WarKing", string.Empty, lastState.sqgcEvent);
 
@@ -151,7 +152,7 @@ public class ImperialHegemony : MonoBehaviour {
 	// 公会奖励
 	void OnGuildAwardClick(GameObject obj) {
 		if (lastState != null) {
-			if (!string.IsNullOrEmpty(lastState.czflEvent)) {
+			if (!string.IsNullOrEmpty(lastState.ghjlEvent)) {
 				Global.OpenCloseSound();
 				Global.mInterClient.IconTalk("WarKing", string.Empty, lastState.ghjlEvent);
 
@@ -248,9 +249,11 @@ public class ImperialHegemony : MonoBehaviour {
 
 	/// <summary>
 	/// Requests one player at a time; the next goes out only when UpdatePlayerShow gets the reply
-	/// for the current name. Empty names are skipped at once, and index 6 ends the chain.
+	/// for the current name, or PLAYER_INFO_WAIT seconds later without it. Empty names are skipped
+	/// at once, and index 6 ends the chain.
 	/// </summary>
 	void TryGetPlayerInfo(int playinfoIndex) {
+		CancelInvoke("SkipPlayerInfo");
 		if (playinfoIndex >= 6) {
 			if (playInfoLoadCompleted != null) { // 处理完interGhosts集合上的ghost，把皇城争霸图片上添加角色
 				playInfoLoadCompleted();
@@ -262,12 +265,22 @@ public class ImperialHegemony : MonoBehaviour {
 		// 取当前角色的信息
 		if (playerNames[playinfoIndex] != null) { // 等UpdatePlayerShow收到角色信息，再更新interGhosts集合上的ghost
 			Global.mInterClient.InfoPlayer(playerNames[playinfoIndex]);
+			// The server does not answer for a player it cannot describe; that slot stays vacant.
+			Invoke("SkipPlayerInfo", PLAYER_INFO_WAIT);
 		}
 		else { // 为空，表示不计数，继续下一个
 
 			curLoadGhost++; // 跳过：名字为空
 			TryGetPlayerInfo(curLoadGhost);
 		}
+	}
+
+	/// <summary>Seconds to wait for a player's reply before the chain goes on without him.</summary>
+	const float PLAYER_INFO_WAIT = 5f;
+
+	void SkipPlayerInfo() {
+		curLoadGhost++;
+		TryGetPlayerInfo(curLoadGhost);
 	}
 
 

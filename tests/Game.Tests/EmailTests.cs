@@ -114,6 +114,19 @@ public class EmailTests
 		Click(Row(ec, 11).gameObject, () => Row(ec, 11) == null);
 		Assert.Equal("该邮件不存在，打开失败！", Global.mAlertText);
 		Assert.False(ec.mEmailContentPanel.activeSelf);
+		Assert.Equal("[00ff00]1[-] / 2", ec.IndexCount.text);
+
+		Click(Row(ec, 12).gameObject, () => ec.mEmailContentLab.text == "Your reward.");
+	}
+
+	[Fact]
+	public void AnUnreadMailBehindTwoReadOnesIsListedFirst()
+	{
+		mSession.Mails.Find(m => (int)m["index"] == 12)["istate"] = 1;
+		EmailController ec = Open();
+
+		Assert.Equal(new[] { 13, 11, 12 }, Rows(ec).Select(r => r.mIndex));
+		Assert.Equal("[00ff00]1[-] / 3", ec.IndexCount.text);
 	}
 
 	[Fact]
@@ -152,7 +165,7 @@ public class EmailTests
 
 		Post((int)InterSource.InterSourceList.uitouimsgtype.EMAIL_ADD, new Dictionary<string, object> { { "index", 14 }, { "content_type", 0 }, { "strTitle", "New" } });
 
-		Assert.Equal(new[] { -83f, -148f, -213f, 0f }, Rows(ec).Select(r => r.transform.localPosition.y));
+		Assert.Equal(new[] { -83f, -148f, -213f, -18f }, Rows(ec).Select(r => r.transform.localPosition.y));
 		Assert.Equal("New", Row(ec, 14).mTitleLab.text);
 		Assert.Equal("[00ff00]3[-] / 4", ec.IndexCount.text);
 		Assert.Equal("3", mUI.Rotary._LeftTopController.mEmailNumLab.text);

@@ -215,4 +215,66 @@ public class SiegeTests : IDisposable
 		Assert.True(TestUtil.StepUntil(() => !wife.loading.activeSelf));
 		Assert.NotNull(wife.cloth.GetComponent<UITexture>().mainTexture);
 	}
+
+	[Fact]
+	public void EachButtonSendsWhenItsOwnEventIsThere()
+	{
+		ImperialHegemony ih = Open();
+		Assert.True(TestUtil.StepUntil(() => Loaded(ih.rightHufa, "王五")));
+
+		// No lord-benefit event: worship, award and the siege application still send theirs.
+		Talk("甲公会_1_2_______60_101__103_104");
+		EngineLoop.Frames(3);
+		Assert.Equal("1", Text(ih.worshipNum));
+		UICamera.Click(ih.worship);
+		UICamera.Click(ih.lordBenefit);
+		UICamera.Click(ih.award);
+		UICamera.Click(ih.applyFight);
+		Assert.True(TestUtil.StepUntil(() => Requests("IconTalk").Count == 4));
+		Assert.Equal(new[] { "IconTalk WarKing,,101", "IconTalk WarKing,,103", "IconTalk WarKing,,104" }, Requests("IconTalk").Skip(1));
+	}
+
+	[Fact]
+	public void AHolderTheServerDoesNotDescribeIsGivenUpAndTheChainGoesOn()
+	{
+		ImperialHegemony ih = Open();
+		Assert.True(TestUtil.StepUntil(() => Loaded(ih.rightHufa, "王五")));
+
+		Talk("新公会_5_1_赵甲___王五___30_101_102_103_104");
+		Assert.True(TestUtil.StepUntil(() => Requests("InfoPlayer").Count(r => r == "InfoPlayer 王五") == 2));
+		Assert.True(TestUtil.StepUntil(() => Text(Slot(ih.lord).name) == "虚位以待  " && Loaded(ih.rightHufa, "王五")));
+
+		Talk("新公会_7_1_______30_101_102_103_104");
+		EngineLoop.Frames(3);
+		Assert.Equal("7", Text(ih.worshipNum));
+	}
+
+	[Fact]
+	public void AHolderWearingNothingStandsBareWithoutTheWingOfTheOneBefore()
+	{
+		ImperialHegemony ih = Open();
+		IHCharacter lord = Slot(ih.lord);
+		Assert.True(TestUtil.StepUntil(() => Loaded(ih.lord, "张三") && lord.wing.GetComponent<tk2dSprite>().Collection != null));
+		lock (Global.mInterClient.mMap.mMiniGhosts)
+			Global.mInterClient.mMap.mMiniGhosts[8] = new InterMsg.InterGhost { mID = 8, mName = "孙丙", mGhostGender = 200 };
+
+		Talk("新公会_5_1_孙丙______30_101_102_103_104");
+		Assert.True(TestUtil.StepUntil(() => Requests("InfoPlayer").Contains("InfoPlayer 孙丙")));
+		Post((int)InterSourceList.uitouimsgtype.INIT_ANOTHER_PLAYER_EQUIP, new Dictionary<object, object> { { "name", "孙丙" }, { "player_id", 8u } });
+		Assert.True(TestUtil.StepUntil(() => Loaded(ih.lord, "孙丙")));
+		Assert.Same(ih.nakedMan, lord.cloth.GetComponent<UITexture>().mainTexture);
+		Assert.Null(lord.weapon.GetComponent<UITexture>().mainTexture);
+		Assert.False(lord.wing.activeSelf);
+	}
+
+	[Fact]
+	public void APartReadyAtOnceWaitsForThePartsStillDownloading()
+	{
+		// The wife's hat is here before the panel opens; her clothing is still to download.
+		Global.netload.LoadData("data/in/23002.png", 0);
+		Assert.True(TestUtil.StepUntil(() => Global.netload.LoadData("data/in/23002.png", 0) != null));
+		ImperialHegemony ih = Open();
+		IHCharacter wife = Slot(ih.lordWife);
+		Assert.True(TestUtil.StepUntil(() => Loaded(ih.lordWife, "李四") && wife.cloth.GetComponent<UITexture>().mainTexture != null));
+	}
 }
