@@ -447,7 +447,7 @@ public class LittleMap : MonoBehaviour
                 }
             }
         }
-        if (onlineOFF)
+        if (onlineOFF && Global.mInterClient.mCountDownTime != null)
         {
             mDealTime = DateTime.Now.ToUniversalTime().Ticks / 10000000L;
             lock (Global.mInterClient.mCountDownTime)
@@ -564,9 +564,9 @@ public class LittleMap : MonoBehaviour
         // The offline countdown runs only until OpenOffLine marks it closed.
         if (LittleMap.OffDeadTime > 0 && !this.OffTimeOutClose)
         {
-            // Dividing by timeScale makes the countdowns follow real time even when the game is
-            // slowed or sped up.
-            this.OffDeadLocalTime += Time.deltaTime / Time.timeScale;
+            // Unscaled time makes the countdowns follow real time even when the game is slowed,
+            // sped up or paused.
+            this.OffDeadLocalTime += Time.unscaledDeltaTime;
             // Only one second is taken per frame, and any leftover fraction carries over, so a
             // long frame catches up over the next frames.
             if (this.OffDeadLocalTime >= 1f && LittleMap.OffDeadTime > 0)
@@ -612,7 +612,7 @@ public class LittleMap : MonoBehaviour
         }
         if (this.mSiHuoTime > 0)
         {
-            this.mSiHuoLocalTime += Time.deltaTime / Time.timeScale;
+            this.mSiHuoLocalTime += Time.unscaledDeltaTime;
             if (this.mSiHuoLocalTime >= 1f)
             {
                 this.mSiHuoLocalTime -= 1f;
@@ -631,8 +631,8 @@ public class LittleMap : MonoBehaviour
         }
         if (this.OnlineTimeDelay > 0)
         {
-            this.Counttime += Time.deltaTime / Time.timeScale;
-            this.Dealtime += Time.deltaTime / Time.timeScale;
+            this.Counttime += Time.unscaledDeltaTime;
+            this.Dealtime += Time.unscaledDeltaTime;
             // The check uses a strict greater-than, so a tick needs just over one second. Only
             // whole seconds from Counttime are taken off the delay.
             if (this.Dealtime > 1f)
@@ -656,7 +656,7 @@ public class LittleMap : MonoBehaviour
                 }
             }
         }
-        this.mUpdateTime += Time.deltaTime / Time.timeScale;
+        this.mUpdateTime += Time.unscaledDeltaTime;
         // This block runs about five times a second. The clock updates on every fifth pass,
         // roughly once a second.
         if (this.mUpdateTime > 0.2f)
@@ -679,6 +679,8 @@ public class LittleMap : MonoBehaviour
                 this.Label_Coordinate.text = string.Empty;
                 this.Label_MapName.text = string.Empty;
                 this.mLeaveButton.SetActive(false);
+                // A target that comes back at the same place writes its coordinates again.
+                mOldCoordinate[0] = -1;
             }
             if (this.chaozhilibaoSet)
             {
@@ -743,7 +745,7 @@ public class LittleMap : MonoBehaviour
             {
                 if (this.mLeaveButton.activeSelf)
                 {
-                    this.CheckMapTime += Time.deltaTime / Time.timeScale;
+                    this.CheckMapTime += Time.unscaledDeltaTime;
                     if (this.CheckMapTime > 5f)
                     {
                         this.CheckMapTime = 0f;

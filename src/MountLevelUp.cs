@@ -37,9 +37,8 @@ public class MountLevelUp : MonoBehaviour {
     }
     void Update()
     {
-        // Dividing by timeScale keeps the effect at real-time speed when the game is slowed; a
-        // timeScale of zero makes this divide by zero.
-        mSp_time += Time.deltaTime / Time.timeScale;
+        // Unscaled time keeps the effect at real-time speed when the game is slowed or paused.
+        mSp_time += Time.unscaledDeltaTime;
         if (this.mAnimationType == Type.LevelUp)
         {
 

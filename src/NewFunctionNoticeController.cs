@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 
 /// <summary>
 /// Stacks up to five notices upward from y 280, spaced 112 apart; the rest wait in a queue.
@@ -144,10 +145,11 @@ public class NewFunctionNoticeController : MonoBehaviour {
     }
     private void CloseTween()
     {
-         // Notices that only ever waited are never in the shown list, so nothing is shifted for
-         // them.
+         // Notices that only ever waited are never in the shown list: they leave the queue, and
+         // nothing is shifted for them.
          if (!_showNotices.Contains(destroy))
          {
+             _waitNotices = new Queue<GameObject>(_waitNotices.Where(go => go != destroy));
              return;
          }
         _showNotices.Remove(destroy);

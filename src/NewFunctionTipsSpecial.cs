@@ -63,8 +63,8 @@ public class NewFunctionTipsSpecial : MonoBehaviour
                 mIcon.MakePixelPerfect();
                 mTitle.localPosition = new Vector3(-50, 0, 0);
 
-                // No animation is loaded for the wing branch, so drawWing does nothing until mAnim
-                // is set.
+                // The wing's animation is released again in DestroyTheEnd.
+                mAnim = mLoader.LoadAnim("in/" + 310001, false);
                 StartCoroutine(UpdateWing());
 
                 break;
@@ -189,7 +189,7 @@ public class NewFunctionTipsSpecial : MonoBehaviour
     {
         // This shares its timer fields with drawMount; only one of the two coroutines is started
         // per popup.
-        mSp_time += Time.deltaTime / Time.timeScale;
+        mSp_time += Time.unscaledDeltaTime;
         while (mTick < mSp_time)
         {
             if (mAnim != null)
@@ -221,7 +221,7 @@ public class NewFunctionTipsSpecial : MonoBehaviour
 
     void drawMount()
     {
-        mSp_time += Time.deltaTime/Time.timeScale;
+        mSp_time += Time.unscaledDeltaTime;
         while (mTick < mSp_time)
         {
             if (mAnim != null)

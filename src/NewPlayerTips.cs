@@ -73,7 +73,7 @@ public class NewPlayerTips : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        mTime += Time.deltaTime / Time.timeScale;
+        mTime += Time.unscaledDeltaTime;
         if (mTime >= 0.1f)
         {
             mTime = 0.0f;

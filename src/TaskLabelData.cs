@@ -289,14 +289,13 @@ public class TaskLabelData : MonoBehaviour
         {
             leftTaskLabel = tasklabels[0];
         }
-        else if (tasklabels.Count < mTaskMap.Count)
+        else if (mTaskMap.Count < tasklabels.Count)
         {
             //如果当前点在taskmap的元素之下
             if (tasklabels.IndexOf(leftTaskLabel) >= mTaskMap.Count)
             {
-                // Example: 5 labels, 6 tasks, click on row 5 (index 4 of 0..4) with index >= 6
-                // false, so nothing changes; the clamp only applies when the clicked index is at
-                // least the task count.
+                // Example: 5 labels, 3 tasks, click on row 5 (index 4 of 0..4): the selection
+                // moves up to row 3, the last one that gets a task.
                 leftTaskLabel = tasklabels[mTaskMap.Count - 1];
             }
         }

@@ -15,7 +15,7 @@ namespace UnityEngine
 		public static float fixedDeltaTime = 0.02f;
 		public static int frameCount;
 		public static float time { get { return mInFixed ? mTime : mTime; } }
-		public static float deltaTime { get { return mInFixed ? fixedDeltaTime : mDelta; } }
+		public static float deltaTime { get { return mInFixed ? fixedDeltaTime : mDelta * timeScale; } }
 		public static float unscaledDeltaTime { get { return mDelta; } }
 		public static float realtimeSinceStartup { get { return mRealtime; } }
 		public static float timeSinceLevelLoad { get { return mTime; } }

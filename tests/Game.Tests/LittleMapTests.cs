@@ -127,6 +127,12 @@ public class LittleMapTests
 		Assert.Equal("", mMap.Label_DisposeFlagNum_FuLi.text);
 		Assert.True(mMap.VipButtonEffectObj_LiBao.activeSelf);
 		Assert.False(mMap.VipButtonEffectObj_FuLi.activeSelf);
+
+		// The online gift (112) enabled while no countdown table has come: the badges still follow.
+		Global.mInterClient.mEnable_Window["windownid"] = new List<int> { 119, 139, 126, 112 };
+		Global.mInterClient.mCountDownTime = null;
+		Post(InterSourceList.uitouimsgtype.INIT_ACTIVITY_FLAG_MESSAGE, new Dictionary<string, int> { { "windowid", 126 }, { "flag", 5 * UIMsgReceive.GUILD } });
+		Assert.Equal("5", mMap.Label_DisposeFlagNum_ChongZhi.text);
 	}
 
 	[Fact]
@@ -140,6 +146,12 @@ public class LittleMapTests
 
 		Talk(41, 3, "2#500?");
 		Assert.Equal(119, LittleMap.OffDeadTime);
+		// A paused frame (time scale 0) leaves the countdown running.
+		Time.timeScale = 0f;
+		EngineLoop.Step(0.02f);
+		Time.timeScale = 1f;
+		EngineLoop.Run(1f);
+		Assert.Equal("01:58", mMap.OffTimeLabel.text);
 	}
 
 	[Fact]

@@ -48,6 +48,8 @@ public class SmallScriptsTests
 		var frames = new List<string>();
 		for (int i = 0; i < 20 && go != null; i++)
 		{
+			// A frame of pause (time scale 0) does not stop the effect.
+			Time.timeScale = i == 3 ? 0f : 1f;
 			EngineLoop.Step(0.1f);
 			if (frames.LastOrDefault() != effect.mEffect.spriteName) frames.Add(effect.mEffect.spriteName);
 		}

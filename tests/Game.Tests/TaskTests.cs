@@ -45,6 +45,14 @@ public class TaskTests : System.IDisposable
 
 	static string Notice(string name) { return "<NewFunction><Function><lable text=\"开启" + name + "\"/><name>" + name + "</name></Function></NewFunction>"; }
 
+	/// <summary>Six notices one after another: five stack up, 元神 waits below them.</summary>
+	static List<GameObject> SixNotices(NewFunctionPanel panel)
+	{
+		foreach (string name in new[] { "技能", "锻造", "公会", "坐骑", "排行", "元神" })
+			panel.AddNotice(Notice(name));
+		return panel.transform.Cast<Transform>().Select(t => t.gameObject).ToList();
+	}
+
 	[Fact]
 	public void TasksAndOpenedFunctionsFromTheServerFillTheBarAndTheNotices()
 	{
@@ -116,9 +124,7 @@ public class TaskTests : System.IDisposable
 		Servers.Start();
 		UIMsgReceive ui = Build();
 		NewFunctionPanel panel = ui.mShortcutBar.NewFunctionTip.mNoticePanel;
-		foreach (string name in new[] { "技能", "锻造", "公会", "坐骑", "排行", "元神" })
-			panel.AddNotice(Notice(name));
-		List<GameObject> notices = panel.transform.Cast<Transform>().Select(t => t.gameObject).ToList();
+		List<GameObject> notices = SixNotices(panel);
 		Assert.Equal(6, notices.Count);
 
 		// Close() while a notice still slides is ignored.
@@ -141,6 +147,24 @@ public class TaskTests : System.IDisposable
 		panel.AddNotice(Notice("技能"));
 		EngineLoop.Step(0.02f);
 		Assert.Equal(5, panel.transform.childCount);
+	}
+
+	[Fact]
+	public void AWaitingNoticeThatIsClosedLeavesTheQueue()
+	{
+		Servers.Start();
+		UIMsgReceive ui = Build();
+		NewFunctionPanel panel = ui.mShortcutBar.NewFunctionTip.mNoticePanel;
+		List<GameObject> notices = SixNotices(panel);
+		EngineLoop.Run(1f, 0.02f);
+
+		// 元神 waits below the five; closing it and then 公会 brings nothing in, the ones above 公会 come down.
+		UICamera.Click(notices[5]);
+		EngineLoop.Step(0.02f);
+		UICamera.Click(notices[2]);
+		EngineLoop.Run(1f, 0.02f);
+		Assert.Equal(4, panel.transform.childCount);
+		Assert.Equal(new[] { 616f, 504f, 392f, 280f }, new[] { 0, 1, 3, 4 }.Select(i => notices[i].transform.localPosition.y));
 	}
 
 	[Fact]
