@@ -36,11 +36,10 @@ public partial class UIMsgReceive : MonoBehaviour
                 this._DisplayGround._LeftTopController.RebornlevelUp();
                 break;
             case 12548://打开游戏指引界面
-				// Each open case casts to UnityEngine.Object before comparing with null so that
-				// Unity's equality applies. A panel that was destroyed but still referenced then
-				// counts as null, and the screen can be opened again. While the panel is alive,
-				// repeating the request does nothing.
-				if ((UnityEngine.Object)this.GameInstPanel == (UnityEngine.Object)null)
+				// Each open case compares the panel with null through Unity's equality. A panel
+				// that was destroyed but still referenced then counts as null, and the screen can
+				// be opened again. While the panel is alive, repeating the request does nothing.
+				if (this.GameInstPanel == null)
 				{
                     this.PanelOut(true);
                     this.JiaZai.SetActive(true);
@@ -58,7 +57,7 @@ public partial class UIMsgReceive : MonoBehaviour
 				this.uiToui(param);
                 break;
             case 12544://新手引导界面
-				if ((UnityEngine.Object)this.newPlayerTipsPanel == (UnityEngine.Object)null)
+				if (this.newPlayerTipsPanel == null)
 				{
                     this.PanelOut(true);
                     this.JiaZai.SetActive(true);
@@ -75,7 +74,7 @@ public partial class UIMsgReceive : MonoBehaviour
                 break;
             case 1024:
                
-				if ((UnityEngine.Object)this.equipPanel == (UnityEngine.Object)null)
+				if (this.equipPanel == null)
 				{
 					this.PanelOut(true);
 					this._BGController.center_x = 0f;
@@ -117,7 +116,7 @@ public partial class UIMsgReceive : MonoBehaviour
                 break;
             case 1792:
                 
-				if ((UnityEngine.Object)this.smelterPanel == (UnityEngine.Object)null)
+				if (this.smelterPanel == null)
 				{
 					this.PanelOut(true);
 					this._BGController.center_x = 0f;
@@ -142,7 +141,7 @@ public partial class UIMsgReceive : MonoBehaviour
                 break;
             case 768:
                
-				if ((UnityEngine.Object)this.attributePanel == (UnityEngine.Object)null)
+				if (this.attributePanel == null)
 				{
 					this.PanelOut(true);
 					this._BGController.center_x = 0f;
@@ -166,7 +165,7 @@ public partial class UIMsgReceive : MonoBehaviour
                 break;
             case 6912:
               
-				if ((UnityEngine.Object)this.medalPanel == (UnityEngine.Object)null)
+				if (this.medalPanel == null)
 				{
 					this.PanelOut(true);
 					this._BGController.center_x = 0f;
@@ -189,7 +188,7 @@ public partial class UIMsgReceive : MonoBehaviour
                 this.PanelOut(true);
                 break;
             case 6656:
-				((Behaviour)this._GameCameraEffect).enabled = true;
+				this._GameCameraEffect.enabled = true;
 				this.SecPanel = false;
 				if (this.RevivalPanel != null)
 				{
@@ -202,7 +201,7 @@ public partial class UIMsgReceive : MonoBehaviour
                 this.loadAssetBundle("RevivalPanel", new AssetInfo.loadAssetBundleComplete(this.loadRevival), null);
                 break;
             case 6657:
-				((Behaviour)this._GameCameraEffect).enabled = false;
+				this._GameCameraEffect.enabled = false;
 				this.WhoKillMe = string.Empty;
 				if (this.RevivalPanel != null)
 				{
@@ -219,7 +218,7 @@ public partial class UIMsgReceive : MonoBehaviour
                 break;
             case 1280:
 				
-				if ((UnityEngine.Object)this.skillPanel == (UnityEngine.Object)null)
+				if (this.skillPanel == null)
 				{
 					this.PanelOut(true);
 					this._BGController.center_x = 0f;
@@ -242,7 +241,7 @@ public partial class UIMsgReceive : MonoBehaviour
                 this.PanelOut(true);
                 break;
             case 2560:
-                if ((UnityEngine.Object)this.settingPanel == (UnityEngine.Object)null)
+                if (this.settingPanel == null)
                 {
                     this.PanelOut(true);
                     this._BGController.center_x = 0f;
@@ -312,7 +311,7 @@ public partial class UIMsgReceive : MonoBehaviour
                 break;
             case 8449:
        
-				if ((UnityEngine.Object)this.wingPanel == (UnityEngine.Object)null)
+				if (this.wingPanel == null)
 				{
 					this.PanelOut(true);
 					this._BGController.center_x = 0f;
@@ -362,7 +361,7 @@ public partial class UIMsgReceive : MonoBehaviour
                 break;
 			case 1536:
              
-				if ((UnityEngine.Object)this.guildPanel == (UnityEngine.Object)null)
+				if (this.guildPanel == null)
 				{
 					this.PanelOut(true);
 					this._BGController.center_x = 0f;
@@ -386,7 +385,7 @@ public partial class UIMsgReceive : MonoBehaviour
                 break;
             case 512:
             
-				if ((UnityEngine.Object)this.friendsPanel == (UnityEngine.Object)null)
+				if (this.friendsPanel == null)
 				{
 					this.PanelOut(true);
 					this._BGController.center_x = 0f;
@@ -434,7 +433,7 @@ public partial class UIMsgReceive : MonoBehaviour
                 Global.mInterClient.FriendChange((string)param.param, 100);
                 break;
 			case 3843://打开其他玩家属性界面
-				if ((UnityEngine.Object)this.PlayerPropertyPanel == (UnityEngine.Object)null)
+				if (this.PlayerPropertyPanel == null)
 				{
 					this.PanelOut(true);
 					this._BGController.center_x = 0f;
@@ -488,7 +487,7 @@ public partial class UIMsgReceive : MonoBehaviour
 				break;
 			case 256://打开队伍面板
                
-				if ((UnityEngine.Object)this.teamPanel == (UnityEngine.Object)null)
+				if (this.teamPanel == null)
 				{
 					this.PanelOut(true);
 					this._BGController.center_x = 0f;
@@ -517,7 +516,7 @@ public partial class UIMsgReceive : MonoBehaviour
             case 259://队伍界面请求
                 break;
             case 260://自动关闭队伍邀请界面
-                if ((UnityEngine.Object)this.teaminvitePanel != (UnityEngine.Object)null)
+                if (this.teaminvitePanel != null)
                 {
                     // The team invite popup is destroyed directly without PanelOut, so any full
                     // screen underneath stays open. Its open flag is reset so it can appear again.
@@ -528,7 +527,7 @@ public partial class UIMsgReceive : MonoBehaviour
                 }
                 break;
             case 261://自动关闭队伍请求界面
-                if ((UnityEngine.Object)this.teamreqPanel != (UnityEngine.Object)null)
+                if (this.teamreqPanel != null)
                 {
                     UnityEngine.Object.Destroy(this.teamreqPanel);
                     this.teamreqPanel = null;
@@ -538,7 +537,7 @@ public partial class UIMsgReceive : MonoBehaviour
                 break;
 			case 2048:
                 
-				if ((UnityEngine.Object)this.rankingPanel == (UnityEngine.Object)null)
+				if (this.rankingPanel == null)
 				{
 					this.PanelOut(true);
 					this._BGController.center_x = 0f;
@@ -561,7 +560,7 @@ public partial class UIMsgReceive : MonoBehaviour
                 this.PanelOut(true);
                 break;
 			case 5888:
-				if ((UnityEngine.Object)this.VIPPanel == (UnityEngine.Object)null)
+				if (this.VIPPanel == null)
 				{
 					this.PanelOut(true);
 					this._BGController.center_x = 0f;
@@ -583,7 +582,7 @@ public partial class UIMsgReceive : MonoBehaviour
 				// A close request with mFromID 0 hands control back to the shop list instead of
 				// closing. Any other origin closes the panel, but only if the VIP panel is still
 				// the current screen state.
-				if ((UnityEngine.Object)this.VIPPanel != (UnityEngine.Object)null)
+				if (this.VIPPanel != null)
 				{
 					VIP component = this.VIPPanel.GetComponent<VIP>();
 					int mFromID = component.mFromID;
@@ -606,7 +605,7 @@ public partial class UIMsgReceive : MonoBehaviour
 				}
                 break;
 			case 5890:
-				if ((UnityEngine.Object)this.BMPPanel == (UnityEngine.Object)null)
+				if (this.BMPPanel == null)
 				{
 					this.PanelOut(true);
 					this._BGController.center_x = 0f;
@@ -638,7 +637,7 @@ public partial class UIMsgReceive : MonoBehaviour
 			case 3584:
 				
 
-				if ((UnityEngine.Object)this.spiritPanel == (UnityEngine.Object)null)
+				if (this.spiritPanel == null)
 				{
 					this.PanelOut(true);
 					this._BGController.center_x = 0f;
@@ -662,7 +661,7 @@ public partial class UIMsgReceive : MonoBehaviour
                 this.PanelOut(true);
                 break;
 			case 4104://开服云拉界面
-				if ((UnityEngine.Object)this.kfylPanel == (UnityEngine.Object)null)
+				if (this.kfylPanel == null)
 				{
 					this.PanelOut(true);
 					this._BGController.center_x = 0f;
@@ -685,7 +684,7 @@ public partial class UIMsgReceive : MonoBehaviour
 			case 4105://开服云拉界面
 				// This is the shared close pattern: mFromID 0 returns to the gift-activity menu,
 				// any other value closes only if KFYL is the current screen.
-				if ((UnityEngine.Object)this.kfylPanel != (UnityEngine.Object)null)
+				if (this.kfylPanel != null)
 				{
 					KFYL component2 = this.kfylPanel.GetComponent<KFYL>();
 					int mFromID2 = component2.mFromID;
@@ -704,7 +703,7 @@ public partial class UIMsgReceive : MonoBehaviour
 				}
                 break;
 			case 4114://冲级奖励界面
-				if ((UnityEngine.Object)this.zjjnPanel == (UnityEngine.Object)null)
+				if (this.zjjnPanel == null)
 				{
 					this.PanelOut(true);
 					this._BGController.center_x = 0f;
@@ -725,7 +724,7 @@ public partial class UIMsgReceive : MonoBehaviour
 				}
                 break;
 			case 4115://冲级奖励界面
-				if ((UnityEngine.Object)this.zjjnPanel != (UnityEngine.Object)null)
+				if (this.zjjnPanel != null)
 				{
 					ZJJN component3 = this.zjjnPanel.GetComponent<ZJJN>();
 					int mFromID3 = component3.mFromID;
@@ -754,7 +753,7 @@ public partial class UIMsgReceive : MonoBehaviour
 				}
 				break;
             case 4118://转职领悟界面
-				if ((UnityEngine.Object)this.zzhyPanel == (UnityEngine.Object)null)
+				if (this.zzhyPanel == null)
 				{
 					this.PanelOut(true);
 					this._BGController.center_x = 0f;
@@ -775,7 +774,7 @@ public partial class UIMsgReceive : MonoBehaviour
 				}
 				break;
 			case 4119:
-				if ((UnityEngine.Object)this.zzhyPanel != (UnityEngine.Object)null)
+				if (this.zzhyPanel != null)
 				{
 					ZZHY component4 = this.zzhyPanel.GetComponent<ZZHY>();
 					int mFromID4 = component4.mFromID;
@@ -794,7 +793,7 @@ public partial class UIMsgReceive : MonoBehaviour
 				}
 				break;
 			case 4120:
-				if ((UnityEngine.Object)this.zgbqPanel == (UnityEngine.Object)null)
+				if (this.zgbqPanel == null)
 				{
 					this.PanelOut(true);
 					this._BGController.center_x = 0f;
@@ -815,7 +814,7 @@ public partial class UIMsgReceive : MonoBehaviour
 				}
 				break;
 			case 4121:
-				if ((UnityEngine.Object)this.zgbqPanel != (UnityEngine.Object)null)
+				if (this.zgbqPanel != null)
 				{
 					ZGBQ component5 = this.zgbqPanel.GetComponent<ZGBQ>();
 					int mFromID5 = component5.mFromID;
@@ -834,7 +833,7 @@ public partial class UIMsgReceive : MonoBehaviour
 				}
 				break;
 			case 4112://全网服务界面
-				if ((UnityEngine.Object)this.qwfwPanel == (UnityEngine.Object)null)
+				if (this.qwfwPanel == null)
 				{
 					this.PanelOut(true);
 					this._BGController.center_x = 0f;
@@ -855,7 +854,7 @@ public partial class UIMsgReceive : MonoBehaviour
 				}
 				break;
 			case 4113:
-				if ((UnityEngine.Object)this.qwfwPanel != (UnityEngine.Object)null)
+				if (this.qwfwPanel != null)
 				{
 					QWFW component6 = this.qwfwPanel.GetComponent<QWFW>();
 					int mFromID6 = component6.mFromID;
@@ -874,7 +873,7 @@ public partial class UIMsgReceive : MonoBehaviour
 				}
 				break;
 			case 4116://全服礼包界面
-				if ((UnityEngine.Object)this.qhlbPanel == (UnityEngine.Object)null)
+				if (this.qhlbPanel == null)
 				{
 					this.PanelOut(true);
 					this._BGController.center_x = 0f;
@@ -895,7 +894,7 @@ public partial class UIMsgReceive : MonoBehaviour
 				}
 				break;
 			case 4117://全服礼包界面
-				if ((UnityEngine.Object)this.qhlbPanel != (UnityEngine.Object)null)
+				if (this.qhlbPanel != null)
 				{
 					QHLB component7 = this.qhlbPanel.GetComponent<QHLB>();
 					int mFromID7 = component7.mFromID;
@@ -914,7 +913,7 @@ public partial class UIMsgReceive : MonoBehaviour
 				}
 				break;
 			case 4866://活动提示窗口界面
-				if ((UnityEngine.Object)this.activityTipsPanel == (UnityEngine.Object)null)
+				if (this.activityTipsPanel == null)
 				{
 					// Tip panels record their kind in TipsPanelState and append it to TipsNum
 					// before SetTipsPanel, which builds the panel. The activity tip is added only
@@ -935,7 +934,7 @@ public partial class UIMsgReceive : MonoBehaviour
 			case 4864:
 				// Sending 4864 a second time closes the open activate tip instead of adding
 				// another.
-				if ((UnityEngine.Object)this.activateTipsPanel == (UnityEngine.Object)null)
+				if (this.activateTipsPanel == null)
 				{
 					this.TipsPanelState = UIMsgReceive.AVATIPS;
 					this.TipsNum.Add(UIMsgReceive.AVATIPS);
@@ -950,7 +949,7 @@ public partial class UIMsgReceive : MonoBehaviour
 				this.ClosePanel(UIMsgReceive.AVATIPS, flag2);
 				break;
 			case 4870:
-				if ((UnityEngine.Object)this.equipTipsPanel == (UnityEngine.Object)null)
+				if (this.equipTipsPanel == null)
 				{
 					this.TipsPanelState = UIMsgReceive.EQTIPS;
 					this.TipsNum.Add(UIMsgReceive.EQTIPS);
@@ -986,7 +985,7 @@ public partial class UIMsgReceive : MonoBehaviour
 				{
 					return;
 				}
-				if ((UnityEngine.Object)this.changItemTipsPanel != (UnityEngine.Object)null)
+				if (this.changItemTipsPanel != null)
 				{
 					ChangItemTips component9 = this.changItemTipsPanel.GetComponent<ChangItemTips>();
 					component9.ChangeItem_Click();
@@ -999,7 +998,7 @@ public partial class UIMsgReceive : MonoBehaviour
 				this.ClosePanel(UIMsgReceive.CITIPS, flag2);
 				break;
 			case 4880:
-				if ((UnityEngine.Object)this.vipalertPanel == (UnityEngine.Object)null)
+				if (this.vipalertPanel == null)
 				{
 					this.TipsPanelState = UIMsgReceive.VIPALERT;
 					this.TipsNum.Add(UIMsgReceive.VIPALERT);
@@ -1012,7 +1011,7 @@ public partial class UIMsgReceive : MonoBehaviour
 			case 4883:
 				// An open HDTS tip is closed before a new one is shown, so each request replaces
 				// the previous tip.
-				if ((UnityEngine.Object)this.hdtsPanel != (UnityEngine.Object)null)
+				if (this.hdtsPanel != null)
 				{
 					this.ClosePanel(UIMsgReceive.HDTSMSG, flag2);
 				}
@@ -1031,7 +1030,7 @@ public partial class UIMsgReceive : MonoBehaviour
 			case 4129:
 				break;
 			case 4167://特色玩法的界面
-				if ((UnityEngine.Object)this.tesewanfaPanel == (UnityEngine.Object)null)
+				if (this.tesewanfaPanel == null)
 				{
 					this.PanelOut(true);
 					this._BGController.center_x = 0f;
@@ -1058,7 +1057,7 @@ public partial class UIMsgReceive : MonoBehaviour
 				this.littleMap.Activity();
 				break;
 			case 4169://boss界面的打开
-				if ((UnityEngine.Object)this.BOSSPanel == (UnityEngine.Object)null)
+				if (this.BOSSPanel == null)
 				{
 					this.PanelOut(true);
 					this._BGController.center_x = 0f;
@@ -1082,7 +1081,7 @@ public partial class UIMsgReceive : MonoBehaviour
 				}
 				break;
 			case 4176://boss界面的关闭
-				if ((UnityEngine.Object)this.BOSSPanel != (UnityEngine.Object)null)
+				if (this.BOSSPanel != null)
 				{
 					TesewanfaPanel component10 = this.BOSSPanel.GetComponent<TesewanfaPanel>();
 					int mFromID8 = component10.mFromID;
@@ -1102,7 +1101,7 @@ public partial class UIMsgReceive : MonoBehaviour
 				}
 				break;
 			case 13570://7天登陆打开界面
-				if ((UnityEngine.Object)this.sevendayPanel == (UnityEngine.Object)null)
+				if (this.sevendayPanel == null)
 				{
 					this.PanelOut(true);
 					this._BGController.center_x = 0f;
@@ -1123,7 +1122,7 @@ public partial class UIMsgReceive : MonoBehaviour
 				}
 				break;
 			case 13571:
-				if ((UnityEngine.Object)this.sevendayPanel != (UnityEngine.Object)null)
+				if (this.sevendayPanel != null)
 				{
 					SevenDay component11 = this.sevendayPanel.GetComponent<SevenDay>();
 					int mFromID9 = component11.mFromID;
@@ -1142,7 +1141,7 @@ public partial class UIMsgReceive : MonoBehaviour
 				}
 				break;
 			case 15616:
-				if ((UnityEngine.Object)this.CzJlPanel == (UnityEngine.Object)null)
+				if (this.CzJlPanel == null)
 				{
 					this.PanelOut(true);
 					this._BGController.center_x = 0f;
@@ -1163,7 +1162,7 @@ public partial class UIMsgReceive : MonoBehaviour
 				}
 				break;
 			case 15617:
-				if ((UnityEngine.Object)this.CzJlPanel != (UnityEngine.Object)null)
+				if (this.CzJlPanel != null)
 				{
 					SevenDayCz component12 = this.CzJlPanel.GetComponent<SevenDayCz>();
 					int mFromID10 = component12.mFromID;
@@ -1189,7 +1188,7 @@ public partial class UIMsgReceive : MonoBehaviour
 				}
 				break;
             case 13572://活动领取
-                   if ((UnityEngine.Object)this.everydayPanel == (UnityEngine.Object)null)
+                   if (this.everydayPanel == null)
                    {
 				       this.PanelOut(true);
 				       this._BGController.center_x = 0f;
@@ -1211,7 +1210,7 @@ public partial class UIMsgReceive : MonoBehaviour
                    }
                    break;
             case 13573:
-				if ((UnityEngine.Object)this.mSignIn != (UnityEngine.Object)null)
+				if (this.mSignIn != null)
 				{
 					int mFromID11 = this.mSignIn.mFromID;
 					if (mFromID11 != 0)
@@ -1238,7 +1237,7 @@ public partial class UIMsgReceive : MonoBehaviour
                 
 				// The welfare panel is rebuilt when it is absent or when it shows a different
 				// State than requested. Asking for the state already shown does nothing.
-				if ((UnityEngine.Object)this.fuliPanel == (UnityEngine.Object)null || ((UnityEngine.Object)this.fuliPanel != (UnityEngine.Object)null && this.fuliPanel.GetComponent<Fuli>().State != (int)param.param))
+				if (this.fuliPanel == null || (this.fuliPanel != null && this.fuliPanel.GetComponent<Fuli>().State != (int)param.param))
 				{
 					this.PanelOut(true);
 					this._BGController.center_x = 0f;
@@ -1259,7 +1258,7 @@ public partial class UIMsgReceive : MonoBehaviour
 				}
                 break;
             case 13577:
-				if ((UnityEngine.Object)this.fuliPanel != (UnityEngine.Object)null)
+				if (this.fuliPanel != null)
 				{
 					Fuli component13 = this.fuliPanel.GetComponent<Fuli>();
 					int mFromID12 = component13.mFromID;
@@ -1278,7 +1277,7 @@ public partial class UIMsgReceive : MonoBehaviour
 				}
 				break;
             case 13601:
-				if ((UnityEngine.Object)this.JYPanel == (UnityEngine.Object)null)
+				if (this.JYPanel == null)
 				{
 					this.PanelOut(true);
 					this._BGController.center_x = 0f;
@@ -1302,7 +1301,7 @@ public partial class UIMsgReceive : MonoBehaviour
 				this.littleMap.Activity();
                 break;
             case 13603:
-				if ((UnityEngine.Object)this.SIHUOPanel == (UnityEngine.Object)null)
+				if (this.SIHUOPanel == null)
 				{
 					this.PanelOut(true);
 					this._BGController.center_x = 0f;
@@ -1330,7 +1329,7 @@ public partial class UIMsgReceive : MonoBehaviour
                 break;
             case 13593:
 				
-				if ((UnityEngine.Object)this.jijinPanel == (UnityEngine.Object)null)
+				if (this.jijinPanel == null)
 				{
 					this.PanelOut(true);
 					this._BGController.center_x = 0f;
@@ -1351,7 +1350,7 @@ public partial class UIMsgReceive : MonoBehaviour
 				}
                 break;
             case 13600:
-				if ((UnityEngine.Object)this.jijinPanel != (UnityEngine.Object)null)
+				if (this.jijinPanel != null)
 				{
 					JiJin component14 = this.jijinPanel.GetComponent<JiJin>();
 					int mFromID13 = component14.mFromID;
@@ -1370,7 +1369,7 @@ public partial class UIMsgReceive : MonoBehaviour
 				}
                 break;
             case 13584:
-                if ((UnityEngine.Object)this.shenqiPanel == (UnityEngine.Object)null)
+                if (this.shenqiPanel == null)
                 {
                     this.PanelOut(true);
                     this._BGController.center_x = 0f;
@@ -1391,7 +1390,7 @@ public partial class UIMsgReceive : MonoBehaviour
                 }
                 break;
             case 13585:
-				if ((UnityEngine.Object)this.shenqiPanel != (UnityEngine.Object)null)
+				if (this.shenqiPanel != null)
 				{
 					ShenQiShenJia component15 = this.shenqiPanel.GetComponent<ShenQiShenJia>();
 					int mFromID14 = component15.mFromID;
@@ -1416,7 +1415,7 @@ public partial class UIMsgReceive : MonoBehaviour
                 break;
 
             case 13587:
-				if ((UnityEngine.Object)this.shouchongPanel == (UnityEngine.Object)null)
+				if (this.shouchongPanel == null)
 				{
 					this.PanelOut(true);
 					this._BGController.center_x = 0f;
@@ -1437,7 +1436,7 @@ public partial class UIMsgReceive : MonoBehaviour
 				}
                 break;
             case 13588:
-				if ((UnityEngine.Object)this.shouchongPanel != (UnityEngine.Object)null)
+				if (this.shouchongPanel != null)
 				{
 					ShouChong component16 = this.shouchongPanel.GetComponent<ShouChong>();
 					int mFromID15 = component16.mFromID;
@@ -1460,7 +1459,7 @@ public partial class UIMsgReceive : MonoBehaviour
             case 13592:
                 break;
             case 13589:
-				if ((UnityEngine.Object)this.chaozhiPanel == (UnityEngine.Object)null)
+				if (this.chaozhiPanel == null)
 				{
 					this.PanelOut(true);
 					this._BGController.center_x = 0f;
@@ -1481,7 +1480,7 @@ public partial class UIMsgReceive : MonoBehaviour
 				}
                 break;
             case 13590:
-				if ((UnityEngine.Object)this.chaozhiPanel != (UnityEngine.Object)null)
+				if (this.chaozhiPanel != null)
 				{
 					ChaoZhiHaoLi component17 = this.chaozhiPanel.GetComponent<ChaoZhiHaoLi>();
 					int mFromID16 = component17.mFromID;
@@ -1500,7 +1499,7 @@ public partial class UIMsgReceive : MonoBehaviour
 				}
                 break;
             case 4161:
-				if ((UnityEngine.Object)this.bonusPanel == (UnityEngine.Object)null)
+				if (this.bonusPanel == null)
 				{
 					this.PanelOut(true);
 					this._BGController.center_x = 0f;
@@ -1514,7 +1513,7 @@ public partial class UIMsgReceive : MonoBehaviour
 				}
                 break;
 			case 4162:
-				if ((UnityEngine.Object)this.bonusPanel != (UnityEngine.Object)null)
+				if (this.bonusPanel != null)
 				{
 					TreasureDig component18 = this.bonusPanel.GetComponent<TreasureDig>();
 					// While the main bonus sub-panel is showing, the whole screen closes. From any
@@ -1558,7 +1557,7 @@ public partial class UIMsgReceive : MonoBehaviour
                 this.uiToui(param4);
                 break;
             case 1030:
-                if ((UnityEngine.Object)this.BonusItemPanel == (UnityEngine.Object)null)
+                if (this.BonusItemPanel == null)
                 {
                     this.PanelOut(true);
                     this._BGController.center_x = 0f;
@@ -1591,7 +1590,7 @@ public partial class UIMsgReceive : MonoBehaviour
                 this.PanelOut(true);
                 break;
             case 2816:
-                if ((UnityEngine.Object)this.mallPanel == (UnityEngine.Object)null)
+                if (this.mallPanel == null)
                 {
                     this.PanelOut(true);
                     this.SecPanel = true;
@@ -1708,7 +1707,7 @@ public partial class UIMsgReceive : MonoBehaviour
                  this.PanelOut(true);
                 break;
 			case 4134:
-				if ((UnityEngine.Object)this.hookPanel == (UnityEngine.Object)null)
+				if (this.hookPanel == null)
 				{
 					this.JiaZai.SetActive(true);
 					this.SecPanel = true;
@@ -1716,7 +1715,7 @@ public partial class UIMsgReceive : MonoBehaviour
 				}
                 break;
             case 4135:
-                if ((UnityEngine.Object)this.hookPanel != (UnityEngine.Object)null)
+                if (this.hookPanel != null)
                 {
 					UnityEngine.Object.Destroy(this.hookPanel);
 					this.hookPanel = null;
@@ -1763,7 +1762,7 @@ public partial class UIMsgReceive : MonoBehaviour
                 break;
           
             case 6400://任务界面
-                if ((UnityEngine.Object)this.taskPanel == (UnityEngine.Object)null)
+                if (this.taskPanel == null)
                 {
                     this.PanelOut(true);
 					this._BGController.center_x = 0f;
@@ -1816,7 +1815,7 @@ public partial class UIMsgReceive : MonoBehaviour
 							return;
 						}
 					}
-					if ((UnityEngine.Object)this.transferPanel == (UnityEngine.Object)null)
+					if (this.transferPanel == null)
 					{
                         // When the parsed dialog contains this marker, the message is treated as
                         // an item-use dialog. param.param is replaced with the stored dialog HTML
@@ -1832,7 +1831,7 @@ public partial class UIMsgReceive : MonoBehaviour
 						// "<taskroot>" content goes to the normal dialog, "<window>" content to
 						// the special dialog, and anything else is routed by NPC name.
 						string text = param.param as string;
-						if ((UnityEngine.Object)this._dialogController != (UnityEngine.Object)null&& text.IndexOf("<taskroot>") >= 0)
+						if (this._dialogController != null&& text.IndexOf("<taskroot>") >= 0)
 						{
 							// PanelOut(false) is used for the dialog routes, unlike the
 							// PanelOut(true) used when opening full screens.
@@ -1898,7 +1897,7 @@ public partial class UIMsgReceive : MonoBehaviour
 						UIMsgReceive.UIPanelState = 0;
 						if (DisplayMap.mShowXunzhang)
 						{
-							if ((UnityEngine.Object)this._ChatMessage.ShowItemPanel != (UnityEngine.Object)null)
+							if (this._ChatMessage.ShowItemPanel != null)
 							{
 								UnityEngine.Object.Destroy(this._ChatMessage.ShowItemPanel);
 								this._ChatMessage.ShowItemPanel = null;
@@ -1917,7 +1916,7 @@ public partial class UIMsgReceive : MonoBehaviour
 					// Task data is refreshed first. The task screen is then redrawn through 6403,
 					// and only while it is open.
 					this._xmlDataParse.UpdateTaskData();
-                    if ((UnityEngine.Object)this.taskPanel != (UnityEngine.Object)null)
+                    if (this.taskPanel != null)
 					{
 						InterSource.Msgparam param2 = new InterSource.Msgparam();
 						param2.msgType = 6403;
@@ -1925,21 +1924,21 @@ public partial class UIMsgReceive : MonoBehaviour
 					}
                 break;
             case 6403://更新任务界面
-				if ((UnityEngine.Object)this.taskPanel != (UnityEngine.Object)null)
+				if (this.taskPanel != null)
 				{
 					TaskController component20 = this.taskPanel.GetComponent<TaskController>();
 					component20.UpdateTaskUI();
 				}
                 break;
 			case 6406:
-				if((UnityEngine.Object)this._dialogController != (UnityEngine.Object)null)
+				if(this._dialogController != null)
 				{
 					this._dialogController.UpdateDialogUI();
 				}
              
                 break;
 			case 14592:
-				if ((UnityEngine.Object)this.emailPanel == (UnityEngine.Object)null)
+				if (this.emailPanel == null)
 				{
 					this.PanelOut(true);
 					this._BGController.center_x = 0f;
@@ -1963,7 +1962,7 @@ public partial class UIMsgReceive : MonoBehaviour
                 break;
 			case 14593:
 			{
-				if ((UnityEngine.Object)this.emailPanel != (UnityEngine.Object)null)
+				if (this.emailPanel != null)
 				{
 					EmailController component21 = this.emailPanel.GetComponent<EmailController>();
 					int mFromID17 = component21.mFromID;
@@ -1985,13 +1984,13 @@ public partial class UIMsgReceive : MonoBehaviour
             case 5142:
                 // The login background is opened only once. 5143 closes it, with an optional bool
                 // argument.
-                if ((UnityEngine.Object)this.bgPanel == (UnityEngine.Object)null)
+                if (this.bgPanel == null)
                 {
                     OpenLoginUI(BGPANEL, null);
                 }
                 break;
             case 5143:
-                if ((UnityEngine.Object)this.bgPanel != (UnityEngine.Object)null)
+                if (this.bgPanel != null)
                 {
                     flag2 = true;
                     if (param.param != null)
@@ -2002,7 +2001,7 @@ public partial class UIMsgReceive : MonoBehaviour
                 }
                 break;
             case 5120:
-                if ((UnityEngine.Object)this.loginPanel == (UnityEngine.Object)null)
+                if (this.loginPanel == null)
                 {
 					// Login stages replace each other: the screen for the previous mLoginUIState
 					// is closed before the state is updated and the new screen opened. The same
@@ -2029,10 +2028,10 @@ public partial class UIMsgReceive : MonoBehaviour
                 }
                 break;
             case 5121:
-                if ((UnityEngine.Object)this.loginPanel != (UnityEngine.Object)null)
+                if (this.loginPanel != null)
                 {
                     this.ClosePanel(UIMsgReceive.LOGINPANEL, true);
-                    if ((UnityEngine.Object)this.bgPanel != (UnityEngine.Object)null)
+                    if (this.bgPanel != null)
                     {
                         this.bgPanel.SetActive(false);
                     }
@@ -2043,7 +2042,7 @@ public partial class UIMsgReceive : MonoBehaviour
 				this.ClosePanel(UIMsgReceive.AIFENGLOGIN, true);
                 break;
             case 5122:
-                if ((UnityEngine.Object)this.selectCharacterPanel == (UnityEngine.Object)null)
+                if (this.selectCharacterPanel == null)
                 {
 					this.ClosePanel(this.mLoginUIState, true);
 					this.mLoginUIState = UIMsgReceive.SELECTCHAR;
@@ -2051,18 +2050,18 @@ public partial class UIMsgReceive : MonoBehaviour
                 }
                 break;
             case 5123:
-                if ((UnityEngine.Object)this.selectCharacterPanel != (UnityEngine.Object)null)
+                if (this.selectCharacterPanel != null)
                 {
                     this.JiaZai.SetActive(false);
                     this.ClosePanel(UIMsgReceive.SELECTCHAR, true);
-                    if ((UnityEngine.Object)this.bgPanel != (UnityEngine.Object)null)
+                    if (this.bgPanel != null)
                     {
                         this.bgPanel.SetActive(false);
                     }
                 }
                 break;
             case 5124:
-                if ((UnityEngine.Object)this.createCharacterPanel == (UnityEngine.Object)null)
+                if (this.createCharacterPanel == null)
                 {
 					this.ClosePanel(this.mLoginUIState, true);
 					this.mLoginUIState = UIMsgReceive.CREATECHAR;
@@ -2070,17 +2069,17 @@ public partial class UIMsgReceive : MonoBehaviour
                 }
                 break;
             case 5125:
-                if ((UnityEngine.Object)this.createCharacterPanel != (UnityEngine.Object)null)
+                if (this.createCharacterPanel != null)
                 {
                     this.ClosePanel(UIMsgReceive.CREATECHAR, true);
-                    if ((UnityEngine.Object)this.bgPanel != (UnityEngine.Object)null)
+                    if (this.bgPanel != null)
                     {
                         this.bgPanel.SetActive(false);
                     }
                 }
                 break;
             case 5136:
-                if ((UnityEngine.Object)this.selectServerPanel == (UnityEngine.Object)null)
+                if (this.selectServerPanel == null)
                 {
 					// Server selection opens without closing the current login-stage screen, so it
 					// sits on top of it.
@@ -2089,19 +2088,19 @@ public partial class UIMsgReceive : MonoBehaviour
                 }
                 break;
             case 5137:
-                if ((UnityEngine.Object)this.selectServerPanel != (UnityEngine.Object)null)
+                if (this.selectServerPanel != null)
                 {
 					this.ClosePanel(UIMsgReceive.SELECTSERV, true);
                 }
                 break;
             case 5138:
-                if ((UnityEngine.Object)this.loadingPanel == (UnityEngine.Object)null)
+                if (this.loadingPanel == null)
                 {
                     this.OpenLoginUI(UIMsgReceive.LOADING, null);
                 }
                 break;
             case 5139:
-                if ((UnityEngine.Object)this.loadingPanel != (UnityEngine.Object)null)
+                if (this.loadingPanel != null)
                 {
                     flag2 = true;
                     if (param.param != null)
@@ -2112,7 +2111,7 @@ public partial class UIMsgReceive : MonoBehaviour
                 }
                 // The loading background is always released here, even when the loading panel
                 // itself was already closed.
-                if ((UnityEngine.Object)this.loadingBgPanel != (UnityEngine.Object)null)
+                if (this.loadingBgPanel != null)
                 {
                     UnityEngine.Object.Destroy(this.loadingBgPanel);
                     this.loadingBgPanel = null;
@@ -2138,7 +2137,7 @@ public partial class UIMsgReceive : MonoBehaviour
                 Global.mUIReceive.SendMessage("uiToui", param3);
                 break;
 			case 13568:
-				if ((UnityEngine.Object)this.livenessPanel == (UnityEngine.Object)null)
+				if (this.livenessPanel == null)
 				{
 					this.PanelOut(true);
 					this._BGController.center_x = 0f;
@@ -2158,7 +2157,7 @@ public partial class UIMsgReceive : MonoBehaviour
 				}
 				break;
 			case 13569:
-				if ((UnityEngine.Object)this.livenessPanel != (UnityEngine.Object)null)
+				if (this.livenessPanel != null)
 				{
 					LivenessController component22 = this.livenessPanel.GetComponent<LivenessController>();
 					int mFromID18 = component22.mFromID;
@@ -2178,7 +2177,7 @@ public partial class UIMsgReceive : MonoBehaviour
                 break;
 			case 13824:
 
-				if ((UnityEngine.Object)this.transferPanel == (UnityEngine.Object)null)
+				if (this.transferPanel == null)
 				{
 					this.PanelOut(true);
 					this.JiaZai.SetActive(true);
@@ -2187,7 +2186,7 @@ public partial class UIMsgReceive : MonoBehaviour
 				}
 				break;
 			case 13825:
-				if ((UnityEngine.Object)this.transferPanel != (UnityEngine.Object)null)
+				if (this.transferPanel != null)
 				{
 					this.PanelOut(true);
 				}
@@ -2199,17 +2198,17 @@ public partial class UIMsgReceive : MonoBehaviour
 				Dictionary<string, string> dictionary2 = (Dictionary<string, string>)param.param;
 				this._LoginController.SetSDKData(string.Empty, dictionary2["uid"], dictionary2["sessionId"], dictionary2["pid"]);
 				this.mBgState = 1;
-				if ((UnityEngine.Object)this.bgPanel == (UnityEngine.Object)null)
+				if (this.bgPanel == null)
 				{
                     this.loadAssetBundle("BgPanel", new AssetInfo.loadAssetBundleComplete(this.loadBgPanel), null);
 				}
                 break;
             }
             case 4608:
-                if ((UnityEngine.Object)this.fbcounttimePanel != (UnityEngine.Object)null)
+                if (this.fbcounttimePanel != null)
                 {
                     FBCOUNTTIME component23 = this.fbcounttimePanel.GetComponent<FBCOUNTTIME>();
-                    if ((UnityEngine.Object)component23.TimeAnchor != (UnityEngine.Object)null)
+                    if (component23.TimeAnchor != null)
                     {
                         UnityEngine.Object.Destroy(component23.TimeAnchor);
                     }
@@ -2232,7 +2231,7 @@ public partial class UIMsgReceive : MonoBehaviour
                 // tip panels are then torn down so none survive the return to login.
                 this.BackToLogin(flag3);
                 this._ChatMessage.Clear();
-                if ((UnityEngine.Object)this.changItemTipsPanel != (UnityEngine.Object)null)
+                if (this.changItemTipsPanel != null)
                 {
                     this._ChatMessage.ClearItemPoition();
                     ChangItemTips component24 = this.changItemTipsPanel.GetComponent<ChangItemTips>();
@@ -2248,7 +2247,7 @@ public partial class UIMsgReceive : MonoBehaviour
                     }
                     this.mTSTIPSList.Clear();
                 }
-                if ((UnityEngine.Object)this.equipTipsPanel != (UnityEngine.Object)null)
+                if (this.equipTipsPanel != null)
                 {
                     EquipTips component25 = this.equipTipsPanel.GetComponent<EquipTips>();
                     component25.CloseShowEquipTips(true);
@@ -2260,17 +2259,17 @@ public partial class UIMsgReceive : MonoBehaviour
 			case 5633:
 				this.BackToSelectChar();
 				this._ChatMessage.Clear();
-				if ((UnityEngine.Object)this.activityTipsPanel != (UnityEngine.Object)null)
+				if (this.activityTipsPanel != null)
 				{
 					ActivityTips component26 = this.activityTipsPanel.GetComponent<ActivityTips>();
 					component26.CloseActivity(true);
 				}
-				if ((UnityEngine.Object)this.activateTipsPanel != (UnityEngine.Object)null)
+				if (this.activateTipsPanel != null)
 				{
 					ActivateTips component27 = this.activateTipsPanel.GetComponent<ActivateTips>();
 					component27.CloseActivate(true);
 				}
-				if ((UnityEngine.Object)this.changItemTipsPanel != (UnityEngine.Object)null)
+				if (this.changItemTipsPanel != null)
 				{
 					this._ChatMessage.ClearItemPoition();
 					ChangItemTips component28 = this.changItemTipsPanel.GetComponent<ChangItemTips>();
@@ -2284,14 +2283,14 @@ public partial class UIMsgReceive : MonoBehaviour
 					}
 					this.mTSTIPSList.Clear();
 				}
-				if ((UnityEngine.Object)this.equipTipsPanel != (UnityEngine.Object)null)
+				if (this.equipTipsPanel != null)
 				{
 					EquipTips component29 = this.equipTipsPanel.GetComponent<EquipTips>();
 					component29.CloseShowEquipTips(true);
 				}
 				return;
 			case 5634:
-				if ((UnityEngine.Object)this.activityTipsPanel != (UnityEngine.Object)null)
+				if (this.activityTipsPanel != null)
 				{
 					ActivityTips component30 = this.activityTipsPanel.GetComponent<ActivityTips>();
 					// The optional bool in param.param feeds each tip's close call. flag2 stays
@@ -2302,7 +2301,7 @@ public partial class UIMsgReceive : MonoBehaviour
 					}
 					component30.CloseActivity(flag2);
 				}
-				if ((UnityEngine.Object)this.activateTipsPanel != (UnityEngine.Object)null)
+				if (this.activateTipsPanel != null)
 				{
 					ActivateTips component31 = this.activateTipsPanel.GetComponent<ActivateTips>();
 					if (param.param != null)
@@ -2311,7 +2310,7 @@ public partial class UIMsgReceive : MonoBehaviour
 					}
 					component31.CloseActivate(flag2);
 				}
-				if ((UnityEngine.Object)this.changItemTipsPanel != (UnityEngine.Object)null)
+				if (this.changItemTipsPanel != null)
 				{
 					this._ChatMessage.ClearItemPoition();
 					ChangItemTips component32 = this.changItemTipsPanel.GetComponent<ChangItemTips>();
@@ -2325,7 +2324,7 @@ public partial class UIMsgReceive : MonoBehaviour
 					}
 					this.mTSTIPSList.Clear();
 				}
-				if ((UnityEngine.Object)this.equipTipsPanel != (UnityEngine.Object)null)
+				if (this.equipTipsPanel != null)
 				{
 					EquipTips component33 = this.equipTipsPanel.GetComponent<EquipTips>();
 					if (param.param != null)
@@ -2338,7 +2337,7 @@ public partial class UIMsgReceive : MonoBehaviour
                 this.FunPreNotice.Refresh();
                 break;
             case 8192:
-                if ((UnityEngine.Object)this.noNetworkTipsPanel == (UnityEngine.Object)null)
+                if (this.noNetworkTipsPanel == null)
                 {
 					this.ClosePanel(this.mLoginUIState, true);
 					this.mLoginUIState = UIMsgReceive.NONETWORKTIPS;
@@ -2346,13 +2345,13 @@ public partial class UIMsgReceive : MonoBehaviour
                 }
                 break;
             case 8193:
-                if ((UnityEngine.Object)this.noNetworkTipsPanel != (UnityEngine.Object)null)
+                if (this.noNetworkTipsPanel != null)
                 {
 					this.ClosePanel(UIMsgReceive.NONETWORKTIPS, true);
                 }
                 break;
             case 8194:
-                if ((UnityEngine.Object)this.connectAgainTipsPanel == (UnityEngine.Object)null)
+                if (this.connectAgainTipsPanel == null)
                 {
 					this.ClosePanel(this.mLoginUIState, true);
 					this.mLoginUIState = UIMsgReceive.CONNECTAGAINTIPS;
@@ -2363,13 +2362,13 @@ public partial class UIMsgReceive : MonoBehaviour
                 this.ShowConnectAgainTips();
                 return;
             case 8195:
-                if ((UnityEngine.Object)this.connectAgainTipsPanel != (UnityEngine.Object)null)
+                if (this.connectAgainTipsPanel != null)
                 {
 					this.ClosePanel(UIMsgReceive.CONNECTAGAINTIPS, true);
                 }
                 break;
 			case 13059:
-				if ((UnityEngine.Object)this.getSpiritTipsPanel != (UnityEngine.Object)null)
+				if (this.getSpiritTipsPanel != null)
 				{
 					UnityEngine.Object.Destroy(this.getSpiritTipsPanel);
 					this.getSpiritTipsPanel = null;
@@ -2377,7 +2376,7 @@ public partial class UIMsgReceive : MonoBehaviour
 				}
                 break;
 			case 13061:
-				if ((UnityEngine.Object)this.spiritTipsPanel != (UnityEngine.Object)null)
+				if (this.spiritTipsPanel != null)
 				{
 					UnityEngine.Object.Destroy(this.spiritTipsPanel);
 					this.spiritTipsPanel = null;
@@ -2398,7 +2397,7 @@ public partial class UIMsgReceive : MonoBehaviour
             case 14336:
                 // The opening-activity screen is reached through 14336, and 14337 returns to the
                 // activity menu instead of closing the screen directly.
-                if ((UnityEngine.Object)this.kaifuPanel == (UnityEngine.Object)null)
+                if (this.kaifuPanel == null)
                 {
                     this.PanelOut(true);
                     this._BGController.center_x = 0f;
@@ -2425,14 +2424,14 @@ public partial class UIMsgReceive : MonoBehaviour
             case 4609:
                 // The PK countdown is loaded with SecPanel false, so it does not count as a
                 // secondary menu screen. 4610 destroys it and resets pkcountopenFlag.
-                if ((UnityEngine.Object)this.pkcounttimePanel == (UnityEngine.Object)null)
+                if (this.pkcounttimePanel == null)
                 {
                     this.SecPanel = false;
                     this.loadAssetBundle("PKCOUNTTIME", new AssetInfo.loadAssetBundleComplete(this.loadPKCOUNT), param.param);
                 }
                 break;
             case 4610:
-                if ((UnityEngine.Object)this.pkcounttimePanel != (UnityEngine.Object)null)
+                if (this.pkcounttimePanel != null)
                 {
                     UnityEngine.Object.Destroy(this.pkcounttimePanel);
                     this.pkcounttimePanel = null;
@@ -2442,14 +2441,14 @@ public partial class UIMsgReceive : MonoBehaviour
                 break;
 			
 			case 13056://打开锻造tips界面
-				if ((UnityEngine.Object)this.smelterTipsPanel == (UnityEngine.Object)null)
+				if (this.smelterTipsPanel == null)
 				{
 					this.SecPanel = true;
 					this.loadAssetBundle("SmelterTips", new AssetInfo.loadAssetBundleComplete(this.loadSmelterTips), param.param);
 				}
                 break;
 			case 13057:
-				if ((UnityEngine.Object)this.smelterTipsPanel != (UnityEngine.Object)null)
+				if (this.smelterTipsPanel != null)
 				{
 					// Closing the forge tip starts CloseShortcutBar by name, stops the tip sound
 					// if present, and resumes task fetching when a task is in progress.
@@ -2471,7 +2470,7 @@ public partial class UIMsgReceive : MonoBehaviour
             case 13062:
 				// Any existing guild tip is destroyed before a new one loads, so only the newest
 				// is kept.
-				if ((UnityEngine.Object)this.guildTipsPanel != (UnityEngine.Object)null)
+				if (this.guildTipsPanel != null)
                 {
 					this.DestroyGuildTipsPanel();
 				}
@@ -2480,7 +2479,7 @@ public partial class UIMsgReceive : MonoBehaviour
 				this.loadAssetBundle("GuildTipsPanel", new AssetInfo.loadAssetBundleComplete(this.loadGuildTips), param.param);
                 break;
 		    case 13063:
-				if ((UnityEngine.Object)this.guildTipsPanel != (UnityEngine.Object)null)
+				if (this.guildTipsPanel != null)
 				{
 						this.DestroyGuildTipsPanel();
 					    this.PanelOut(true);
@@ -2504,7 +2503,7 @@ public partial class UIMsgReceive : MonoBehaviour
                 break;  
                 
 		case 14848:
-                   if ((UnityEngine.Object)this.rechargeActivity == (UnityEngine.Object)null)
+                   if (this.rechargeActivity == null)
                    {
                        // No panel is built locally here. The server is asked, through IconTalk, to
                        // open recharge activities, but only while no such panel exists.
@@ -2515,7 +2514,7 @@ public partial class UIMsgReceive : MonoBehaviour
 				   this.littleMap.Activity();
                 break;
         case 15105:
-                if ((UnityEngine.Object)this.offLinePanel != (UnityEngine.Object)null)
+                if (this.offLinePanel != null)
                 {
                     // For the offline screen the origin comes from OffLineBackState rather than a
                     // component. 0 returns to the welfare menu, any other value closes the panel
@@ -2536,7 +2535,7 @@ public partial class UIMsgReceive : MonoBehaviour
                 }
                 break;
         case 16128:
-                if ((UnityEngine.Object)this.PortableShop == (UnityEngine.Object)null)
+                if (this.PortableShop == null)
                 {
 					this.PanelOut(true);
 					this._BGController.center_x = 0f;
@@ -2566,11 +2565,11 @@ public partial class UIMsgReceive : MonoBehaviour
 
                 // When the panel already exists, an alert is shown and the method returns. The
                 // null check below is therefore always true whenever it is reached.
-                if((UnityEngine.Object)this.eightDiagramsPanel != null){
+                if(this.eightDiagramsPanel != null){
                              Global.Alert("请先关闭聚宝八卦界面!");
                              return;
                 }
-				if ((UnityEngine.Object)this.eightDiagramsPanel == (UnityEngine.Object)null)
+				if (this.eightDiagramsPanel == null)
 				{
 					this.PanelOut(true);
 					this._BGController.center_x = 0f;
@@ -2590,7 +2589,7 @@ public partial class UIMsgReceive : MonoBehaviour
 				}
 				break;
 			case 16641://返回到指引界面
-			if ((UnityEngine.Object)this.eightDiagramsPanel != (UnityEngine.Object)null)
+			if (this.eightDiagramsPanel != null)
 			{
 				EightDiagrams component34 = this.eightDiagramsPanel.GetComponent<EightDiagrams>();
 				int mFromID20 = component34.mFromID;
@@ -2612,7 +2611,7 @@ public partial class UIMsgReceive : MonoBehaviour
             	EightDiagramsNotification.ApplicationStart();
                 break;
 			case 16896:
-				if ((UnityEngine.Object)this.impHegemonyPanel == (UnityEngine.Object)null)
+				if (this.impHegemonyPanel == null)
 				{
 					this.PanelOut(true);
 					this._BGController.center_x = 0f;
@@ -2633,7 +2632,7 @@ public partial class UIMsgReceive : MonoBehaviour
 				break;				
 				
 			case 16897://返回到指引界面
-			if ((UnityEngine.Object)this.impHegemonyPanel != (UnityEngine.Object)null)
+			if (this.impHegemonyPanel != null)
 			{
 				ImperialHegemony component35 = this.impHegemonyPanel.GetComponent<ImperialHegemony>();
 				int mFromID21 = component35.mFromID;
@@ -2663,7 +2662,7 @@ public partial class UIMsgReceive : MonoBehaviour
 			}
 			else
 			{
-				if ((UnityEngine.Object)this.changItemTipsPanel != (UnityEngine.Object)null)
+				if (this.changItemTipsPanel != null)
 				{
 					ChangItemTips component36 = this.changItemTipsPanel.GetComponent<ChangItemTips>();
 					component36.ChangeItem_Click();
@@ -2684,7 +2683,7 @@ public partial class UIMsgReceive : MonoBehaviour
                 break;
 
             case 15873://完成任务后时弹出转生界面
-                    if ((UnityEngine.Object)this.ZhuanshengPanel != (UnityEngine.Object)null)
+                    if (this.ZhuanshengPanel != null)
                     {
                         this.PanelOut(true);
                     }
