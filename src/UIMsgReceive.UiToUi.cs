@@ -10,7 +10,7 @@ public partial class UIMsgReceive : MonoBehaviour
 	{
 		// This is the default "close" argument passed to ClosePanel. Close cases replace it only
 		// when param.param carries a boxed bool, so a null param always means true.
-		bool flag2 = true;
+		bool gcClean = true;
 		// The argument arrives as a plain object so this can also be reached through SendMessage.
 		// Anything other than an InterSource.Msgparam throws an InvalidCastException here, before
 		// any case runs.
@@ -464,13 +464,13 @@ public partial class UIMsgReceive : MonoBehaviour
                     this.PanelOut(true);
 					if(param.param != null)
 					{
-						string str = param.param as string;
-						if(str.Contains("OpenIHAfterClose"))
+						string closeParam = param.param as string;
+						if(closeParam.Contains("OpenIHAfterClose"))
 						{
 							int point = 0;
-							if(str.Contains("_"))
+							if(closeParam.Contains("_"))
 							{
-							    int.TryParse(str.Split('_')[0], out point);
+							    int.TryParse(closeParam.Split('_')[0], out point);
 							}
 							// The same Msgparam object is changed and dispatched again, so the
 							// callee sees the original param.param string alongside the new type
@@ -584,8 +584,7 @@ public partial class UIMsgReceive : MonoBehaviour
 				// the current screen state.
 				if (this.VIPPanel != null)
 				{
-					VIP component = this.VIPPanel.GetComponent<VIP>();
-					int mFromID = component.mFromID;
+					int mFromID = this.VIPPanel.GetComponent<VIP>().mFromID;
 					if (mFromID != 0)
 					{
 					}
@@ -686,9 +685,8 @@ public partial class UIMsgReceive : MonoBehaviour
 				// any other value closes only if KFYL is the current screen.
 				if (this.kfylPanel != null)
 				{
-					KFYL component2 = this.kfylPanel.GetComponent<KFYL>();
-					int mFromID2 = component2.mFromID;
-					if (mFromID2 != 0)
+					int mFromID = this.kfylPanel.GetComponent<KFYL>().mFromID;
+					if (mFromID != 0)
 					{
 					}
 					else
@@ -726,22 +724,21 @@ public partial class UIMsgReceive : MonoBehaviour
 			case 4115://冲级奖励界面
 				if (this.zjjnPanel != null)
 				{
-					ZJJN component3 = this.zjjnPanel.GetComponent<ZJJN>();
-					int mFromID3 = component3.mFromID;
+					int mFromID = this.zjjnPanel.GetComponent<ZJJN>().mFromID;
 					// Here there are three routes back: 1 returns to the gift menu, 2 opens the
 					// skill panel (1280), and any other value simply closes the panel when ZJJN is
 					// current.
-					if (mFromID3 == 1)
+					if (mFromID == 1)
 					{
 						this.littleMap.Activity_LiBao();
 					}
-					else if(mFromID3 == 2)
+					else if(mFromID == 2)
                     {
                         // A new Msgparam is used so the skill panel opens with a null param,
                         // independent of this request.
-                        InterSource.Msgparam param1 = new InterSource.Msgparam();
-                        param1.msgType = 1280;
-                        this.uiToui(param1);
+                        InterSource.Msgparam openSkill = new InterSource.Msgparam();
+                        openSkill.msgType = 1280;
+                        this.uiToui(openSkill);
                     }
                     else
 					{
@@ -776,9 +773,8 @@ public partial class UIMsgReceive : MonoBehaviour
 			case 4119:
 				if (this.zzhyPanel != null)
 				{
-					ZZHY component4 = this.zzhyPanel.GetComponent<ZZHY>();
-					int mFromID4 = component4.mFromID;
-					if (mFromID4 != 0)
+					int mFromID = this.zzhyPanel.GetComponent<ZZHY>().mFromID;
+					if (mFromID != 0)
 					{
 					}
 					else
@@ -816,9 +812,8 @@ public partial class UIMsgReceive : MonoBehaviour
 			case 4121:
 				if (this.zgbqPanel != null)
 				{
-					ZGBQ component5 = this.zgbqPanel.GetComponent<ZGBQ>();
-					int mFromID5 = component5.mFromID;
-					if (mFromID5 != 0)
+					int mFromID = this.zgbqPanel.GetComponent<ZGBQ>().mFromID;
+					if (mFromID != 0)
 					{
 					}
 					else
@@ -856,9 +851,8 @@ public partial class UIMsgReceive : MonoBehaviour
 			case 4113:
 				if (this.qwfwPanel != null)
 				{
-					QWFW component6 = this.qwfwPanel.GetComponent<QWFW>();
-					int mFromID6 = component6.mFromID;
-					if (mFromID6 != 0)
+					int mFromID = this.qwfwPanel.GetComponent<QWFW>().mFromID;
+					if (mFromID != 0)
 					{
 					}
 					else
@@ -896,9 +890,8 @@ public partial class UIMsgReceive : MonoBehaviour
 			case 4117://全服礼包界面
 				if (this.qhlbPanel != null)
 				{
-					QHLB component7 = this.qhlbPanel.GetComponent<QHLB>();
-					int mFromID7 = component7.mFromID;
-					if (mFromID7 != 0)
+					int mFromID = this.qhlbPanel.GetComponent<QHLB>().mFromID;
+					if (mFromID != 0)
 					{
 					}
 					else
@@ -926,9 +919,9 @@ public partial class UIMsgReceive : MonoBehaviour
 			case 4867:
 				if (param.param != null)
 				{
-					flag2 = (bool)param.param;
+					gcClean = (bool)param.param;
 				}
-				this.ClosePanel(UIMsgReceive.ACTIPS, flag2);
+				this.ClosePanel(UIMsgReceive.ACTIPS, gcClean);
 				_ChatMessage.isShowingActTip = false;
 				break;
 			case 4864:
@@ -946,7 +939,7 @@ public partial class UIMsgReceive : MonoBehaviour
 				}
 				break;
 			case 4865:
-				this.ClosePanel(UIMsgReceive.AVATIPS, flag2);
+				this.ClosePanel(UIMsgReceive.AVATIPS, gcClean);
 				break;
 			case 4870:
 				if (this.equipTipsPanel == null)
@@ -959,13 +952,12 @@ public partial class UIMsgReceive : MonoBehaviour
 				{
 					// When the equipment tip is already open, it is given the new content and then
 					// closed.
-					EquipTips component8 = this.equipTipsPanel.GetComponent<EquipTips>();
-					component8.ShowEquipTips(param.param);
+					this.equipTipsPanel.GetComponent<EquipTips>().ShowEquipTips(param.param);
 					this.ClosePanel(UIMsgReceive.EQTIPS, true);
 				}
 				break;
 			case 4871:
-				this.ClosePanel(UIMsgReceive.EQTIPS, flag2);
+				this.ClosePanel(UIMsgReceive.EQTIPS, gcClean);
 				break;
 			case 4872:
 				// Every 4872 request adds another tip with no open check, so several can be shown
@@ -975,7 +967,7 @@ public partial class UIMsgReceive : MonoBehaviour
 				this.SetTipsPanel(param.param);
 				break;
 			case 4873:
-				this.ClosePanel(UIMsgReceive.TSTIPS, flag2);
+				this.ClosePanel(UIMsgReceive.TSTIPS, gcClean);
 				break;
 			case 4868:
 				// Item-change tips are suppressed while the special new-function tip exists. An
@@ -987,15 +979,14 @@ public partial class UIMsgReceive : MonoBehaviour
 				}
 				if (this.changItemTipsPanel != null)
 				{
-					ChangItemTips component9 = this.changItemTipsPanel.GetComponent<ChangItemTips>();
-					component9.ChangeItem_Click();
+					this.changItemTipsPanel.GetComponent<ChangItemTips>().ChangeItem_Click();
 				}
 				this.TipsPanelState = UIMsgReceive.CITIPS;
 				this.TipsNum.Add(UIMsgReceive.CITIPS);
 				this.SetTipsPanel(param);
 				break;
 			case 4869:
-				this.ClosePanel(UIMsgReceive.CITIPS, flag2);
+				this.ClosePanel(UIMsgReceive.CITIPS, gcClean);
 				break;
 			case 4880:
 				if (this.vipalertPanel == null)
@@ -1006,21 +997,21 @@ public partial class UIMsgReceive : MonoBehaviour
 				}
 				break;
 			case 4881:
-				this.ClosePanel(UIMsgReceive.VIPALERT, flag2);
+				this.ClosePanel(UIMsgReceive.VIPALERT, gcClean);
 				break;
 			case 4883:
 				// An open HDTS tip is closed before a new one is shown, so each request replaces
 				// the previous tip.
 				if (this.hdtsPanel != null)
 				{
-					this.ClosePanel(UIMsgReceive.HDTSMSG, flag2);
+					this.ClosePanel(UIMsgReceive.HDTSMSG, gcClean);
 				}
 				this.TipsPanelState = UIMsgReceive.HDTSMSG;
 				this.TipsNum.Add(UIMsgReceive.HDTSMSG);
 				this.SetTipsPanel(param.param);
 				break;
 			case 4884:
-				this.ClosePanel(UIMsgReceive.HDTSMSG, flag2);
+				this.ClosePanel(UIMsgReceive.HDTSMSG, gcClean);
 				break;
 			case 4882:
 				this.ClosePanel(UIMsgReceive.ZHUANSHENSUCESS, true);
@@ -1083,10 +1074,9 @@ public partial class UIMsgReceive : MonoBehaviour
 			case 4176://boss界面的关闭
 				if (this.BOSSPanel != null)
 				{
-					TesewanfaPanel component10 = this.BOSSPanel.GetComponent<TesewanfaPanel>();
-					int mFromID8 = component10.mFromID;
+					int mFromID = this.BOSSPanel.GetComponent<TesewanfaPanel>().mFromID;
 					// mFromID values other than 0 and 1 do nothing, leaving the boss panel open.
-					switch (mFromID8)
+					switch (mFromID)
 					{
 					    case 0:                                                
                             if (UIMsgReceive.UIPanelState == UIMsgReceive.BOSSITEM)
@@ -1124,9 +1114,8 @@ public partial class UIMsgReceive : MonoBehaviour
 			case 13571:
 				if (this.sevendayPanel != null)
 				{
-					SevenDay component11 = this.sevendayPanel.GetComponent<SevenDay>();
-					int mFromID9 = component11.mFromID;
-					if (mFromID9 != 0)
+					int mFromID = this.sevendayPanel.GetComponent<SevenDay>().mFromID;
+					if (mFromID != 0)
 					{
 					}
 					else
@@ -1164,12 +1153,11 @@ public partial class UIMsgReceive : MonoBehaviour
 			case 15617:
 				if (this.CzJlPanel != null)
 				{
-					SevenDayCz component12 = this.CzJlPanel.GetComponent<SevenDayCz>();
-					int mFromID10 = component12.mFromID;
+					int mFromID = this.CzJlPanel.GetComponent<SevenDayCz>().mFromID;
 					// 0 returns to recharge and 1 re-dispatches this same param as 5890, which
 					// opens the BMP panel. Any other value closes the panel only when CZJL is the
 					// current state.
-					switch (mFromID10)
+					switch (mFromID)
 					{
 					    case 0:
 						    this.littleMap.Activity_ChongZhi();
@@ -1212,8 +1200,8 @@ public partial class UIMsgReceive : MonoBehaviour
             case 13573:
 				if (this.mSignIn != null)
 				{
-					int mFromID11 = this.mSignIn.mFromID;
-					if (mFromID11 != 0)
+					int mFromID = this.mSignIn.mFromID;
+					if (mFromID != 0)
 					{
 					}
 					else
@@ -1260,9 +1248,8 @@ public partial class UIMsgReceive : MonoBehaviour
             case 13577:
 				if (this.fuliPanel != null)
 				{
-					Fuli component13 = this.fuliPanel.GetComponent<Fuli>();
-					int mFromID12 = component13.mFromID;
-					if (mFromID12 != 0)
+					int mFromID = this.fuliPanel.GetComponent<Fuli>().mFromID;
+					if (mFromID != 0)
 					{
 					}
 					else
@@ -1352,9 +1339,8 @@ public partial class UIMsgReceive : MonoBehaviour
             case 13600:
 				if (this.jijinPanel != null)
 				{
-					JiJin component14 = this.jijinPanel.GetComponent<JiJin>();
-					int mFromID13 = component14.mFromID;
-					if (mFromID13 != 0)
+					int mFromID = this.jijinPanel.GetComponent<JiJin>().mFromID;
+					if (mFromID != 0)
 					{
 					}
 					else
@@ -1392,11 +1378,10 @@ public partial class UIMsgReceive : MonoBehaviour
             case 13585:
 				if (this.shenqiPanel != null)
 				{
-					ShenQiShenJia component15 = this.shenqiPanel.GetComponent<ShenQiShenJia>();
-					int mFromID14 = component15.mFromID;
+					int mFromID = this.shenqiPanel.GetComponent<ShenQiShenJia>().mFromID;
 					// 3 returns to the gift menu and 2 reopens the shop list. Every other origin,
 					// including 0, closes the panel if SHENQI is current.
-					switch (mFromID14)
+					switch (mFromID)
 					{
 					case 3:
 						this.littleMap.Activity_LiBao();
@@ -1438,9 +1423,8 @@ public partial class UIMsgReceive : MonoBehaviour
             case 13588:
 				if (this.shouchongPanel != null)
 				{
-					ShouChong component16 = this.shouchongPanel.GetComponent<ShouChong>();
-					int mFromID15 = component16.mFromID;
-					if (mFromID15 != 0)
+					int mFromID = this.shouchongPanel.GetComponent<ShouChong>().mFromID;
+					if (mFromID != 0)
 					{
 					}
 					else
@@ -1482,9 +1466,8 @@ public partial class UIMsgReceive : MonoBehaviour
             case 13590:
 				if (this.chaozhiPanel != null)
 				{
-					ChaoZhiHaoLi component17 = this.chaozhiPanel.GetComponent<ChaoZhiHaoLi>();
-					int mFromID16 = component17.mFromID;
-					if (mFromID16 != 0)
+					int mFromID = this.chaozhiPanel.GetComponent<ChaoZhiHaoLi>().mFromID;
+					if (mFromID != 0)
 					{
 					}
 					else
@@ -1515,15 +1498,15 @@ public partial class UIMsgReceive : MonoBehaviour
 			case 4162:
 				if (this.bonusPanel != null)
 				{
-					TreasureDig component18 = this.bonusPanel.GetComponent<TreasureDig>();
+					TreasureDig treasureDig = this.bonusPanel.GetComponent<TreasureDig>();
 					// While the main bonus sub-panel is showing, the whole screen closes. From any
 					// inner view the request instead steps back to that sub-panel.
-					if (component18.BonusPanel.activeSelf)
+					if (treasureDig.BonusPanel.activeSelf)
 					{
 						this.PanelOut(true);
 						return;
 					}
-					component18.BackToBonusPanel();
+					treasureDig.BackToBonusPanel();
 				}
                 break;
             case 4163:
@@ -1551,10 +1534,10 @@ public partial class UIMsgReceive : MonoBehaviour
                 // param.param, so the bonus screen reopens after leaving the depot. 1043 does the
                 // same from the bonus-item screen.
                 this.PanelOut(true);
-                InterSource.Msgparam param4 = new InterSource.Msgparam();
-                param4.msgType = 4161;
-                param4.param = param.param;
-                this.uiToui(param4);
+                InterSource.Msgparam openBonusFromDepot = new InterSource.Msgparam();
+                openBonusFromDepot.msgType = 4161;
+                openBonusFromDepot.param = param.param;
+                this.uiToui(openBonusFromDepot);
                 break;
             case 1030:
                 if (this.BonusItemPanel == null)
@@ -1578,10 +1561,10 @@ public partial class UIMsgReceive : MonoBehaviour
                 break;
 			case 1043:
                 this.PanelOut(true);
-                InterSource.Msgparam param5 = new InterSource.Msgparam();
-                param5.msgType = 4161;
-                param5.param = param.param;
-                this.uiToui(param5);
+                InterSource.Msgparam openBonusFromItem = new InterSource.Msgparam();
+                openBonusFromItem.msgType = 4161;
+                openBonusFromItem.param = param.param;
+                this.uiToui(openBonusFromItem);
                 break;
             case 4097:
                 this.PanelOut(true);
@@ -1619,17 +1602,17 @@ public partial class UIMsgReceive : MonoBehaviour
 				// are already in place when 3072 loads the chat panel. 3076 does the same with
 				// isChatPersonal.
 				UIMsgReceive.isShowEquip = true;
-				InterSource.Msgparam param6 = new InterSource.Msgparam();
-				param6.msgType = 3072;
-				param6.param = param.param;
-				this.uiToui(param6);
+				InterSource.Msgparam openItemChat = new InterSource.Msgparam();
+				openItemChat.msgType = 3072;
+				openItemChat.param = param.param;
+				this.uiToui(openItemChat);
                 break;
             case 3076:
 				UIMsgReceive.isChatPersonal = true;
-				InterSource.Msgparam param7 = new InterSource.Msgparam();
-				param7.msgType = 3072;
-				param7.param = param.param;
-				this.uiToui(param7);
+				InterSource.Msgparam openPersonalChat = new InterSource.Msgparam();
+				openPersonalChat.msgType = 3072;
+				openPersonalChat.param = param.param;
+				this.uiToui(openPersonalChat);
                 break;
             case 3840:
                 this.openOtherPlayerPanel(param.param);
@@ -1809,8 +1792,7 @@ public partial class UIMsgReceive : MonoBehaviour
 					// An open guild tip also blocks dialogs, unless it is the LeaveFB kind.
 					if (this.GuildTipsFlag && this.guildTipsPanel != null)
 					{
-						GuildTips component19 = this.guildTipsPanel.GetComponent<GuildTips>();
-						if (component19.mType != GuildTips.GuildType.LeaveFB)
+						if (this.guildTipsPanel.GetComponent<GuildTips>().mType != GuildTips.GuildType.LeaveFB)
 						{
 							return;
 						}
@@ -1830,8 +1812,8 @@ public partial class UIMsgReceive : MonoBehaviour
 						// param.param is expected to be a string here. The routing order matters:
 						// "<taskroot>" content goes to the normal dialog, "<window>" content to
 						// the special dialog, and anything else is routed by NPC name.
-						string text = param.param as string;
-						if (this._dialogController != null&& text.IndexOf("<taskroot>") >= 0)
+						string dialogText = param.param as string;
+						if (this._dialogController != null&& dialogText.IndexOf("<taskroot>") >= 0)
 						{
 							// PanelOut(false) is used for the dialog routes, unlike the
 							// PanelOut(true) used when opening full screens.
@@ -1840,7 +1822,7 @@ public partial class UIMsgReceive : MonoBehaviour
 							this._dialogController.gameObject.SetActive(true);
 							this._dialogController.StartInsertData(_xmlDataParse.mDialogHtml);
 						}
-						else if (text.IndexOf("<window>") >= 0)
+						else if (dialogText.IndexOf("<window>") >= 0)
 						{
 							// A "<window>" dialog needs a map target. Without one, this break
 							// leaves the switch and nothing is shown.
@@ -1856,8 +1838,7 @@ public partial class UIMsgReceive : MonoBehaviour
 						}
 						else
 						{
-							string talkNPCName = _xmlDataParse.mTalkNPCName;
-							switch (talkNPCName)
+							switch (_xmlDataParse.mTalkNPCName)
 							{
 							case "传送员":
 								this.PanelOut(false);
@@ -1918,16 +1899,15 @@ public partial class UIMsgReceive : MonoBehaviour
 					this._xmlDataParse.UpdateTaskData();
                     if (this.taskPanel != null)
 					{
-						InterSource.Msgparam param2 = new InterSource.Msgparam();
-						param2.msgType = 6403;
-						this.uiToui(param2);
+						InterSource.Msgparam updateTaskUi = new InterSource.Msgparam();
+						updateTaskUi.msgType = 6403;
+						this.uiToui(updateTaskUi);
 					}
                 break;
             case 6403://更新任务界面
 				if (this.taskPanel != null)
 				{
-					TaskController component20 = this.taskPanel.GetComponent<TaskController>();
-					component20.UpdateTaskUI();
+					this.taskPanel.GetComponent<TaskController>().UpdateTaskUI();
 				}
                 break;
 			case 6406:
@@ -1964,9 +1944,8 @@ public partial class UIMsgReceive : MonoBehaviour
 			{
 				if (this.emailPanel != null)
 				{
-					EmailController component21 = this.emailPanel.GetComponent<EmailController>();
-					int mFromID17 = component21.mFromID;
-					if (mFromID17 != 0)
+					int mFromID = this.emailPanel.GetComponent<EmailController>().mFromID;
+					if (mFromID != 0)
 					{
 					}
 					else
@@ -1992,12 +1971,12 @@ public partial class UIMsgReceive : MonoBehaviour
             case 5143:
                 if (this.bgPanel != null)
                 {
-                    flag2 = true;
+                    gcClean = true;
                     if (param.param != null)
                     {
-                        flag2 = (bool)param.param;
+                        gcClean = (bool)param.param;
                     }
-                    this.ClosePanel(UIMsgReceive.BGPANEL, flag2);
+                    this.ClosePanel(UIMsgReceive.BGPANEL, gcClean);
                 }
                 break;
             case 5120:
@@ -2015,15 +1994,15 @@ public partial class UIMsgReceive : MonoBehaviour
                 {
                     // When the login panel already exists, it is re-initialised in place. A param
                     // that is not a ServerData reaches Init as null.
-                    Login componentInChildren = this.loginPanel.GetComponent<Login>();
+                    Login login = this.loginPanel.GetComponent<Login>();
                     if (param.param != null)
                     {
                         ServerData serverData = param.param as ServerData;
-                        componentInChildren.Init(serverData);
+                        login.Init(serverData);
                     }
                     else
                     {
-                        componentInChildren.Init(null);
+                        login.Init(null);
                     }
                 }
                 break;
@@ -2102,12 +2081,12 @@ public partial class UIMsgReceive : MonoBehaviour
             case 5139:
                 if (this.loadingPanel != null)
                 {
-                    flag2 = true;
+                    gcClean = true;
                     if (param.param != null)
                     {
-                        flag2 = (bool)param.param;
+                        gcClean = (bool)param.param;
                     }
-                    this.ClosePanel(UIMsgReceive.LOADING, flag2);
+                    this.ClosePanel(UIMsgReceive.LOADING, gcClean);
                 }
                 // The loading background is always released here, even when the loading panel
                 // itself was already closed.
@@ -2128,13 +2107,13 @@ public partial class UIMsgReceive : MonoBehaviour
 				GameCameraEffect.ShakeOpen = true;
 				break;
             case 3074:
-                InterSource.Msgparam param3 = new InterSource.Msgparam();
-                param3.msgType = 4872;
-                param3.param = param.param;
+                InterSource.Msgparam addTaskTip = new InterSource.Msgparam();
+                addTaskTip.msgType = 4872;
+                addTaskTip.param = param.param;
                 // This goes through SendMessage on Global.mUIReceive rather than calling uiToui
                 // directly. The 4872 tip is therefore raised on whatever object that reference
                 // holds.
-                Global.mUIReceive.SendMessage("uiToui", param3);
+                Global.mUIReceive.SendMessage("uiToui", addTaskTip);
                 break;
 			case 13568:
 				if (this.livenessPanel == null)
@@ -2159,9 +2138,8 @@ public partial class UIMsgReceive : MonoBehaviour
 			case 13569:
 				if (this.livenessPanel != null)
 				{
-					LivenessController component22 = this.livenessPanel.GetComponent<LivenessController>();
-					int mFromID18 = component22.mFromID;
-					if (mFromID18 != 0)
+					int mFromID = this.livenessPanel.GetComponent<LivenessController>().mFromID;
+					if (mFromID != 0)
 					{
 					}
 					else
@@ -2195,8 +2173,8 @@ public partial class UIMsgReceive : MonoBehaviour
 			{
 				// param.param must be a Dictionary<string, string> containing "uid", "sessionId"
 				// and "pid". A missing key throws KeyNotFoundException before mBgState changes.
-				Dictionary<string, string> dictionary2 = (Dictionary<string, string>)param.param;
-				this._LoginController.SetSDKData(string.Empty, dictionary2["uid"], dictionary2["sessionId"], dictionary2["pid"]);
+				Dictionary<string, string> sdkData = (Dictionary<string, string>)param.param;
+				this._LoginController.SetSDKData(string.Empty, sdkData["uid"], sdkData["sessionId"], sdkData["pid"]);
 				this.mBgState = 1;
 				if (this.bgPanel == null)
 				{
@@ -2207,10 +2185,10 @@ public partial class UIMsgReceive : MonoBehaviour
             case 4608:
                 if (this.fbcounttimePanel != null)
                 {
-                    FBCOUNTTIME component23 = this.fbcounttimePanel.GetComponent<FBCOUNTTIME>();
-                    if (component23.TimeAnchor != null)
+                    FBCOUNTTIME fbCountTime = this.fbcounttimePanel.GetComponent<FBCOUNTTIME>();
+                    if (fbCountTime.TimeAnchor != null)
                     {
-                        UnityEngine.Object.Destroy(component23.TimeAnchor);
+                        UnityEngine.Object.Destroy(fbCountTime.TimeAnchor);
                     }
                     // The time anchor is destroyed explicitly as well as the panel itself. The
                     // open flag is reset so the countdown can be requested again.
@@ -2222,20 +2200,19 @@ public partial class UIMsgReceive : MonoBehaviour
                 break;
 			case 5632:
             {
-                bool flag3 = true;
+                bool shouldCallLogin = true;
                 if (param.param != null)
                 {
-                    flag3 = (bool)param.param;
+                    shouldCallLogin = (bool)param.param;
                 }
                 // A boxed bool in param.param is forwarded to BackToLogin, defaulting to true. The
                 // tip panels are then torn down so none survive the return to login.
-                this.BackToLogin(flag3);
+                this.BackToLogin(shouldCallLogin);
                 this._ChatMessage.Clear();
                 if (this.changItemTipsPanel != null)
                 {
                     this._ChatMessage.ClearItemPoition();
-                    ChangItemTips component24 = this.changItemTipsPanel.GetComponent<ChangItemTips>();
-                    component24.CloseChange(true);
+                    this.changItemTipsPanel.GetComponent<ChangItemTips>().CloseChange(true);
                 }
                 if (this.mTSTIPSList.Count > 0)
                 {
@@ -2249,8 +2226,7 @@ public partial class UIMsgReceive : MonoBehaviour
                 }
                 if (this.equipTipsPanel != null)
                 {
-                    EquipTips component25 = this.equipTipsPanel.GetComponent<EquipTips>();
-                    component25.CloseShowEquipTips(true);
+                    this.equipTipsPanel.GetComponent<EquipTips>().CloseShowEquipTips(true);
                 }
                 // Returning to login or to character select (5633) ends with return rather than
                 // break, so nothing further runs for these messages.
@@ -2261,19 +2237,16 @@ public partial class UIMsgReceive : MonoBehaviour
 				this._ChatMessage.Clear();
 				if (this.activityTipsPanel != null)
 				{
-					ActivityTips component26 = this.activityTipsPanel.GetComponent<ActivityTips>();
-					component26.CloseActivity(true);
+					this.activityTipsPanel.GetComponent<ActivityTips>().CloseActivity(true);
 				}
 				if (this.activateTipsPanel != null)
 				{
-					ActivateTips component27 = this.activateTipsPanel.GetComponent<ActivateTips>();
-					component27.CloseActivate(true);
+					this.activateTipsPanel.GetComponent<ActivateTips>().CloseActivate(true);
 				}
 				if (this.changItemTipsPanel != null)
 				{
 					this._ChatMessage.ClearItemPoition();
-					ChangItemTips component28 = this.changItemTipsPanel.GetComponent<ChangItemTips>();
-					component28.CloseChange(true);
+					this.changItemTipsPanel.GetComponent<ChangItemTips>().CloseChange(true);
 				}
 				if (this.mTSTIPSList.Count > 0)
 				{
@@ -2285,36 +2258,34 @@ public partial class UIMsgReceive : MonoBehaviour
 				}
 				if (this.equipTipsPanel != null)
 				{
-					EquipTips component29 = this.equipTipsPanel.GetComponent<EquipTips>();
-					component29.CloseShowEquipTips(true);
+					this.equipTipsPanel.GetComponent<EquipTips>().CloseShowEquipTips(true);
 				}
 				return;
 			case 5634:
 				if (this.activityTipsPanel != null)
 				{
-					ActivityTips component30 = this.activityTipsPanel.GetComponent<ActivityTips>();
-					// The optional bool in param.param feeds each tip's close call. flag2 stays
+					ActivityTips activityTips = this.activityTipsPanel.GetComponent<ActivityTips>();
+					// The optional bool in param.param feeds each tip's close call. gcClean stays
 					// true when it is absent.
 					if (param.param != null)
 					{
-						flag2 = (bool)param.param;
+						gcClean = (bool)param.param;
 					}
-					component30.CloseActivity(flag2);
+					activityTips.CloseActivity(gcClean);
 				}
 				if (this.activateTipsPanel != null)
 				{
-					ActivateTips component31 = this.activateTipsPanel.GetComponent<ActivateTips>();
+					ActivateTips activateTips = this.activateTipsPanel.GetComponent<ActivateTips>();
 					if (param.param != null)
 					{
-						flag2 = (bool)param.param;
+						gcClean = (bool)param.param;
 					}
-					component31.CloseActivate(flag2);
+					activateTips.CloseActivate(gcClean);
 				}
 				if (this.changItemTipsPanel != null)
 				{
 					this._ChatMessage.ClearItemPoition();
-					ChangItemTips component32 = this.changItemTipsPanel.GetComponent<ChangItemTips>();
-					component32.ChangeItem_Click();
+					this.changItemTipsPanel.GetComponent<ChangItemTips>().ChangeItem_Click();
 				}
 				if (this.mTSTIPSList.Count > 0)
 				{
@@ -2326,12 +2297,12 @@ public partial class UIMsgReceive : MonoBehaviour
 				}
 				if (this.equipTipsPanel != null)
 				{
-					EquipTips component33 = this.equipTipsPanel.GetComponent<EquipTips>();
+					EquipTips equipTips = this.equipTipsPanel.GetComponent<EquipTips>();
 					if (param.param != null)
 					{
-						flag2 = (bool)param.param;
+						gcClean = (bool)param.param;
 					}
-					component33.CloseShowEquipTips(flag2);
+					equipTips.CloseShowEquipTips(gcClean);
 				}
                 // The function preview is refreshed after all tips are closed.
                 this.FunPreNotice.Refresh();
@@ -2519,8 +2490,8 @@ public partial class UIMsgReceive : MonoBehaviour
                     // For the offline screen the origin comes from OffLineBackState rather than a
                     // component. 0 returns to the welfare menu, any other value closes the panel
                     // when OFFLINE is current.
-                    int mFromID19 = this.OffLineBackState;
-                    if (mFromID19 != 0)
+                    int mFromID = this.OffLineBackState;
+                    if (mFromID != 0)
                     {
                     }
                     else
@@ -2591,9 +2562,8 @@ public partial class UIMsgReceive : MonoBehaviour
 			case 16641://返回到指引界面
 			if (this.eightDiagramsPanel != null)
 			{
-				EightDiagrams component34 = this.eightDiagramsPanel.GetComponent<EightDiagrams>();
-				int mFromID20 = component34.mFromID;
-				if (mFromID20 != 0)
+				int mFromID = this.eightDiagramsPanel.GetComponent<EightDiagrams>().mFromID;
+				if (mFromID != 0)
 				{
 				}
 				else
@@ -2634,11 +2604,10 @@ public partial class UIMsgReceive : MonoBehaviour
 			case 16897://返回到指引界面
 			if (this.impHegemonyPanel != null)
 			{
-				ImperialHegemony component35 = this.impHegemonyPanel.GetComponent<ImperialHegemony>();
-				int mFromID21 = component35.mFromID;
+				int mFromID = this.impHegemonyPanel.GetComponent<ImperialHegemony>().mFromID;
 				// Unlike most close cases, the return-to-activity route here is taken when mFromID
 				// is 1, not 0.
-				if (mFromID21 != 1)
+				if (mFromID != 1)
 				{
 				}
 				else
@@ -2664,11 +2633,10 @@ public partial class UIMsgReceive : MonoBehaviour
 			{
 				if (this.changItemTipsPanel != null)
 				{
-					ChangItemTips component36 = this.changItemTipsPanel.GetComponent<ChangItemTips>();
-					component36.ChangeItem_Click();
+					this.changItemTipsPanel.GetComponent<ChangItemTips>().ChangeItem_Click();
 				}
-				GameObject reqs = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("NewFunction/NewFunctionTipsSpecial"));
-				this.mNewFunctionTipsSpecial = reqs.GetComponent<NewFunctionTipsSpecial>();
+				GameObject tipObject = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("NewFunction/NewFunctionTipsSpecial"));
+				this.mNewFunctionTipsSpecial = tipObject.GetComponent<NewFunctionTipsSpecial>();
 				this.mNewFunctionTipsSpecial.transform.parent = this.Windows.transform;
 				this.mNewFunctionTipsSpecial.transform.localScale = Vector3.one;
 				// The tip is parented under Windows, its scale reset to one and its local position
