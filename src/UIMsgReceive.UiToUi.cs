@@ -17,25 +17,25 @@ public partial class UIMsgReceive : MonoBehaviour
 		InterSource.Msgparam param = (InterSource.Msgparam)obj;
 		switch (param.msgType)
         {
-            case 1://置灰快捷栏按钮
+            case UIMsgType.SHORTCUTBAR://置灰快捷栏按钮
                 this.ShortcutBar(param.msgDirection);
                 break;
-            case 2://左上角系信息置灰//血量，经验，小地图(隐藏角色信息）
+            case UIMsgType.HIDELIFTTOP://左上角系信息置灰//血量，经验，小地图(隐藏角色信息）
                 this._DisplayGround._LeftTopController.HideRolePanel(true);
                 break;
-            case 3:
+            case UIMsgType.UNHIDELIFTTOP:
                 this._DisplayGround._LeftTopController.HideRolePanel(false);
                 break;
-            case 5:
+            case UIMsgType.SETLEFTACTIVITYLIST:
                 break;
-            case 6:
+            case UIMsgType.SETLEFTACTIVITYLIST_Ac:
                 break;
             case 12288:
                 break;
             case 4://洗练升级
                 this._DisplayGround._LeftTopController.RebornlevelUp();
                 break;
-            case 12548://打开游戏指引界面
+            case UIMsgType.SHOWGAMEINST://打开游戏指引界面
 				// Each open case compares the panel with null through Unity's equality. A panel
 				// that was destroyed but still referenced then counts as null, and the screen can
 				// be opened again. While the panel is alive, repeating the request does nothing.
@@ -48,15 +48,15 @@ public partial class UIMsgReceive : MonoBehaviour
 				}
                 break;
            
-            case 12549://播放器点击打开新手界面
+            case UIMsgType.QUITGAMEINST://播放器点击打开新手界面
 				this.PanelOut(true);
 				// 12549 clears panels and then re-enters this method with a fresh Msgparam of type
 				// 12544. Only the type is set, so the tutorial panel's loader receives null.
 				param = new InterSource.Msgparam();
-				param.msgType = 12544;
+				param.msgType = UIMsgType.SHOWNEWPLAYERTIPS;
 				this.uiToui(param);
                 break;
-            case 12544://新手引导界面
+            case UIMsgType.SHOWNEWPLAYERTIPS://新手引导界面
 				if (this.newPlayerTipsPanel == null)
 				{
                     this.PanelOut(true);
@@ -65,14 +65,14 @@ public partial class UIMsgReceive : MonoBehaviour
                     this.loadAssetBundle("NewPlayerTips", new AssetInfo.loadAssetBundleComplete(this.loadNewPlayerTips), null);
 				}
                 break;
-            case 12545://清除其他界面
+            case UIMsgType.QUITNEWPLAYERTIPS://清除其他界面
 				this.PanelOut(true);
                 break;
             case 12546://技能栏从新手引导界面转移到新手任务界面
                 break;
-            case 12547:
+            case UIMsgType.QUITRCHDTIPS:
                 break;
-            case 1024:
+            case UIMsgType.SHOWEQUIPPANEL:
                
 				if (this.equipPanel == null)
 				{
@@ -105,16 +105,16 @@ public partial class UIMsgReceive : MonoBehaviour
                     this.loadAssetBundle("EquipPanel", new AssetInfo.loadAssetBundleComplete(this.loadEQUIP), param.param);
 				}
                 break;
-            case 1025:
+            case UIMsgType.QUITEQUIPPANEL:
                 this.PanelOut(true);
                 break;
-            case 1028:
+            case UIMsgType.SELLREP:
                 if (this.equipPanel != null && this.EquipPanelObj != null)
                 {
                     this.EquipPanelObj.SellRep();
                 }
                 break;
-            case 1792:
+            case UIMsgType.SHOWFURNACEPANEL:
                 
 				if (this.smelterPanel == null)
 				{
@@ -136,10 +136,10 @@ public partial class UIMsgReceive : MonoBehaviour
                     this.loadAssetBundle("smelterBar", new AssetInfo.loadAssetBundleComplete(this.loadSmelter), param);
 				}
                 break;
-            case 1793:
+            case UIMsgType.QUITFURNACEPANEL:
                 this.PanelOut(true);
                 break;
-            case 768:
+            case UIMsgType.SHOWROLEPANEL:
                
 				if (this.attributePanel == null)
 				{
@@ -160,10 +160,10 @@ public partial class UIMsgReceive : MonoBehaviour
                     this.loadAssetBundle("AttributePanel", new AssetInfo.loadAssetBundleComplete(this.loadROLE), null);
 				}
                 break;
-            case 769:
+            case UIMsgType.QUITROLEPANEL:
                 this.PanelOut(true);
                 break;
-            case 6912:
+            case UIMsgType.SHOW_MEDAL_PANEL:
               
 				if (this.medalPanel == null)
 				{
@@ -184,10 +184,10 @@ public partial class UIMsgReceive : MonoBehaviour
                     this.loadAssetBundle("MedalPanel", new AssetInfo.loadAssetBundleComplete(this.loadMEDAL), null);
 				}
                 break;
-            case 6913:
+            case UIMsgType.QUITMEDALPANEL:
                 this.PanelOut(true);
                 break;
-            case 6656:
+            case UIMsgType.SHOWRELIVEPANEL:
 				this._GameCameraEffect.enabled = true;
 				this.SecPanel = false;
 				if (this.RevivalPanel != null)
@@ -200,7 +200,7 @@ public partial class UIMsgReceive : MonoBehaviour
                 // the first panel rather than being ignored.
                 this.loadAssetBundle("RevivalPanel", new AssetInfo.loadAssetBundleComplete(this.loadRevival), null);
                 break;
-            case 6657:
+            case UIMsgType.QUITRELIVEPANEL:
 				this._GameCameraEffect.enabled = false;
 				this.WhoKillMe = string.Empty;
 				if (this.RevivalPanel != null)
@@ -216,7 +216,7 @@ public partial class UIMsgReceive : MonoBehaviour
 				this._Camera.cullingMask = 512;
 				this.DieExp.layer = 9;
                 break;
-            case 1280:
+            case UIMsgType.SHOW_SKILL_PANEL:
 				
 				if (this.skillPanel == null)
 				{
@@ -237,10 +237,10 @@ public partial class UIMsgReceive : MonoBehaviour
                     this.loadAssetBundle("SkillPanel", new AssetInfo.loadAssetBundleComplete(this.loadSKILL), null);
 				}
                 break;
-            case 1281:
+            case UIMsgType.QUITSKILLPANEL:
                 this.PanelOut(true);
                 break;
-            case 2560:
+            case UIMsgType.SHOWSETPANEL:
                 if (this.settingPanel == null)
                 {
                     this.PanelOut(true);
@@ -260,17 +260,17 @@ public partial class UIMsgReceive : MonoBehaviour
                     this.loadAssetBundle("SettingPanel", new AssetInfo.loadAssetBundleComplete(this.loadSET), null);
                 }
                 break;
-            case 2561:
+            case UIMsgType.QUITSETPANEL:
                 this.PanelOut(true);
                 break;
-            case 2563:
+            case UIMsgType.SHOWUISETPANEL:
                 // The UI, effect and music panels nest in the open settings window, so SecPanel is
                 // cleared: loadAssetBundle must not close the settings window (PanelOut) first.
                 this.JiaZai.SetActive(true);
                 this.SecPanel = false;
                 this.loadAssetBundle("UISettingPanel", new AssetInfo.loadAssetBundleComplete(this.loadUISettingPanel), null);
                 break;
-            case 2564:
+            case UIMsgType.QUITUISETPANEL:
                 // The settings sub-panels (UI, effect and music) are destroyed directly without
                 // PanelOut, so the main settings screen stays open underneath.
                 if (this.uiSettingPanel != null)
@@ -280,12 +280,12 @@ public partial class UIMsgReceive : MonoBehaviour
                     Resources.UnloadUnusedAssets();
                 }
                 break;
-            case 2565:
+            case UIMsgType.SHOWEFFECTSETTINGPANEL:
                 this.JiaZai.SetActive(true);
                 this.SecPanel = false;
                 this.loadAssetBundle("EffectSettingPanel", new AssetInfo.loadAssetBundleComplete(this.loadEffectSettingPanel), null);
                 break;
-            case 2566:
+            case UIMsgType.QUITEFFECTSETTINGPANEL:
 				if (this.effectSettingPanel != null)
 				{
 					UnityEngine.Object.Destroy(this.effectSettingPanel);
@@ -293,12 +293,12 @@ public partial class UIMsgReceive : MonoBehaviour
 					Resources.UnloadUnusedAssets();
 				}
                 break;
-            case 2567:
+            case UIMsgType.SHOWMUSICSETTINGPANEL:
                 this.JiaZai.SetActive(true);
                 this.SecPanel = false;
                 this.loadAssetBundle("MusicSettingPanel", new AssetInfo.loadAssetBundleComplete(this.loadMusicSettingPanel), null);
                 break;
-            case 2568:
+            case UIMsgType.QUITMUSICSETTINGPANEL:
 				if (this.musicSettingPanel != null)
 				{
 					UnityEngine.Object.Destroy(this.musicSettingPanel);
@@ -306,10 +306,10 @@ public partial class UIMsgReceive : MonoBehaviour
 					Resources.UnloadUnusedAssets();
 				}
                 break;
-            case 2562:
+            case UIMsgType.HIDEJOYSTICK:
                 this.ShowJoystic();
                 break;
-            case 8449:
+            case UIMsgType.SHOW_WING_PANEL:
        
 				if (this.wingPanel == null)
 				{
@@ -333,33 +333,33 @@ public partial class UIMsgReceive : MonoBehaviour
                     this.loadAssetBundle("WingPanel", new AssetInfo.loadAssetBundleComplete(this.loadWING), null);
 				}
                 break;
-            case 8450:
+            case UIMsgType.QUITWINGPANEL:
                 this.PanelOut(true);
                 break;
 
-            case 15360:
+            case UIMsgType.SHOW_MOUNT:
                 // The mount screen is likewise requested from the server by IconTalk rather than
                 // loaded here.
                 Global.mInterClient.IconTalk("MountSystem", string.Empty, "100");
                 break;
 
-            case 15361:
+            case UIMsgType.QUITMOUNT:
                 this.PanelOut(true);
                 break;
 
-            case 3331:
+            case UIMsgType.RIGHTROTARY_ADDEFFECT:
                 this.AddSkillEffect(param.param);
                 break;
 
-            case 3333:
+            case UIMsgType.RIGHTROTARY_ADD:
                 this.AddRotary(param.param);
                 break;
-            case 3332:
+            case UIMsgType.RIGHTROTARY_SKILLCD:
                 // param.param must be a boxed int, the skill id given to BeginSkillCD, and
                 // msgDirection is passed along with it.
                 this.Rotary.BeginSkillCD((int)param.param,param.msgDirection);
                 break;
-			case 1536:
+			case UIMsgType.SHOW_GUILD_PANEL:
              
 				if (this.guildPanel == null)
 				{
@@ -380,10 +380,10 @@ public partial class UIMsgReceive : MonoBehaviour
                     this.loadAssetBundle("GuildPanel", new AssetInfo.loadAssetBundleComplete(this.loadGUILD), param.param);
 				}
                 break;
-            case 1537:
+            case UIMsgType.QUITGUILDPANEL:
                 this.PanelOut(true);
                 break;
-            case 512:
+            case UIMsgType.SHOWFRIENDSPANEL:
             
 				if (this.friendsPanel == null)
 				{
@@ -424,15 +424,15 @@ public partial class UIMsgReceive : MonoBehaviour
                     this.loadAssetBundle("FriendsPanel", new AssetInfo.loadAssetBundleComplete(this.loadFRIEND), null);
 				}
                 break;
-            case 513:
+            case UIMsgType.QUITFRIENDSPANEL:
                 this.PanelOut(true);
                 break;
-            case 514:
+            case UIMsgType.ADDFRIEND:
                 // param.param must be a string, the friend name sent to the server with the fixed
                 // value 100.
                 Global.mInterClient.FriendChange((string)param.param, 100);
                 break;
-			case 3843://打开其他玩家属性界面
+			case UIMsgType.OPEN_OTHER_EQUIP://打开其他玩家属性界面
 				if (this.PlayerPropertyPanel == null)
 				{
 					this.PanelOut(true);
@@ -458,7 +458,7 @@ public partial class UIMsgReceive : MonoBehaviour
 					}
 				}
 				break;
-			case 3844://关闭其他玩家属性界面
+			case UIMsgType.QUIT_OTHER_EQUIP://关闭其他玩家属性界面
 				if(this.PlayerPropertyPanel != null)
 				{
                     this.PanelOut(true);
@@ -475,17 +475,17 @@ public partial class UIMsgReceive : MonoBehaviour
 							// The same Msgparam object is changed and dispatched again, so the
 							// callee sees the original param.param string alongside the new type
 							// and direction.
-							param.msgType = 16896;
+							param.msgType = UIMsgType.SHOW_IMPERIALHEGEMONY_PANEL;
 							param.msgDirection = point;
 							this.uiToui(param);
 						}		
 					}
 				}
 				break;
-			case 3845:
+			case UIMsgType.QUITTRADEPANEL:
 				this.PanelOut(true);
 				break;
-			case 256://打开队伍面板
+			case UIMsgType.SHOWTEAMPANEL://打开队伍面板
                
 				if (this.teamPanel == null)
 				{
@@ -507,13 +507,13 @@ public partial class UIMsgReceive : MonoBehaviour
                     this.loadAssetBundle("TeamPanel", new AssetInfo.loadAssetBundleComplete(this.loadTEAM), null);
 				}
                 break;
-            case 257://关闭队伍面板
+            case UIMsgType.QUITTEAMPANEL://关闭队伍面板
                 this.PanelOut(true);
                 break;
-            case 258://刷新队伍面板
+            case UIMsgType.INVITEJOINTEAM://刷新队伍面板
                 Global.mInterClient.FastTeam((string)param.param);
                 break;
-            case 259://队伍界面请求
+            case UIMsgType.REQJOINTEAM://队伍界面请求
                 break;
             case 260://自动关闭队伍邀请界面
                 if (this.teaminvitePanel != null)
@@ -535,7 +535,7 @@ public partial class UIMsgReceive : MonoBehaviour
                     Resources.UnloadUnusedAssets();
                 }
                 break;
-			case 2048:
+			case UIMsgType.SHOW_RANKING_PANEL:
                 
 				if (this.rankingPanel == null)
 				{
@@ -556,10 +556,10 @@ public partial class UIMsgReceive : MonoBehaviour
                     this.loadAssetBundle("RankingPanel", new AssetInfo.loadAssetBundleComplete(this.loadRANK), null);
 				}
                 break;
-            case 2049:
+            case UIMsgType.QUITRANKINGPANEL:
                 this.PanelOut(true);
                 break;
-			case 5888:
+			case UIMsgType.OPEN_VIP_PANEL:
 				if (this.VIPPanel == null)
 				{
 					this.PanelOut(true);
@@ -578,7 +578,7 @@ public partial class UIMsgReceive : MonoBehaviour
                     this.loadAssetBundle("VIPPanel", new AssetInfo.loadAssetBundleComplete(this.loadVIP), param.msgDirection);
 				}
                 break;
-            case 5889:
+            case UIMsgType.CLOSEVIPPANEL:
 				// A close request with mFromID 0 hands control back to the shop list instead of
 				// closing. Any other origin closes the panel, but only if the VIP panel is still
 				// the current screen state.
@@ -603,7 +603,7 @@ public partial class UIMsgReceive : MonoBehaviour
 					}
 				}
                 break;
-			case 5890:
+			case UIMsgType.OPENCHONGZHIPANEL:
 				if (this.BMPPanel == null)
 				{
 					this.PanelOut(true);
@@ -624,7 +624,7 @@ public partial class UIMsgReceive : MonoBehaviour
                     this.loadAssetBundle("BMPPanel", new AssetInfo.loadAssetBundleComplete(this.loadBMP), null);
 				}
                 break;
-            case 5891:
+            case UIMsgType.CLOSECHONGZHIPANEL:
                 this.PanelOut(true);
                 break;
 			case 3587:
@@ -633,7 +633,7 @@ public partial class UIMsgReceive : MonoBehaviour
 					DisplayMap.SetGhostName(Global.mInterClient.mMainCharacter, DisplayMap.mTarget);
 				}
 				break;
-			case 3584:
+			case UIMsgType.SHOW_SPIRIT_PANEL:
 				
 
 				if (this.spiritPanel == null)
@@ -656,10 +656,10 @@ public partial class UIMsgReceive : MonoBehaviour
 
 				}
                 break;
-            case 3585:
+            case UIMsgType.QUITSPIRITPANEL:
                 this.PanelOut(true);
                 break;
-			case 4104://开服云拉界面
+			case UIMsgType.SHOWKFYLPANEL://开服云拉界面
 				if (this.kfylPanel == null)
 				{
 					this.PanelOut(true);
@@ -680,7 +680,7 @@ public partial class UIMsgReceive : MonoBehaviour
                     this.loadAssetBundle("KFYL", new AssetInfo.loadAssetBundleComplete(this.loadKFYL), param.msgDirection);
 				}
                 break;
-			case 4105://开服云拉界面
+			case UIMsgType.QUITKFYLPANEL://开服云拉界面
 				// This is the shared close pattern: mFromID 0 returns to the gift-activity menu,
 				// any other value closes only if KFYL is the current screen.
 				if (this.kfylPanel != null)
@@ -700,7 +700,7 @@ public partial class UIMsgReceive : MonoBehaviour
 					}
 				}
                 break;
-			case 4114://冲级奖励界面
+			case UIMsgType.SHOWZJJNPANEL://冲级奖励界面
 				if (this.zjjnPanel == null)
 				{
 					this.PanelOut(true);
@@ -721,7 +721,7 @@ public partial class UIMsgReceive : MonoBehaviour
                     this.loadAssetBundle("ZJJN", new AssetInfo.loadAssetBundleComplete(this.loadZJJN), param.msgDirection);
 				}
                 break;
-			case 4115://冲级奖励界面
+			case UIMsgType.QUITZJJNPANEL://冲级奖励界面
 				if (this.zjjnPanel != null)
 				{
 					int mFromID = this.zjjnPanel.GetComponent<ZJJN>().mFromID;
@@ -737,7 +737,7 @@ public partial class UIMsgReceive : MonoBehaviour
                         // A new Msgparam is used so the skill panel opens with a null param,
                         // independent of this request.
                         InterSource.Msgparam openSkill = new InterSource.Msgparam();
-                        openSkill.msgType = 1280;
+                        openSkill.msgType = UIMsgType.SHOW_SKILL_PANEL;
                         this.uiToui(openSkill);
                     }
                     else
@@ -749,7 +749,7 @@ public partial class UIMsgReceive : MonoBehaviour
 					}
 				}
 				break;
-            case 4118://转职领悟界面
+            case UIMsgType.SHOW_ZZHY_PANEL://转职领悟界面
 				if (this.zzhyPanel == null)
 				{
 					this.PanelOut(true);
@@ -770,7 +770,7 @@ public partial class UIMsgReceive : MonoBehaviour
                     this.loadAssetBundle("ZZHY", new AssetInfo.loadAssetBundleComplete(this.loadZZHY), param.msgDirection);
 				}
 				break;
-			case 4119:
+			case UIMsgType.QUITZZHYPANEL:
 				if (this.zzhyPanel != null)
 				{
 					int mFromID = this.zzhyPanel.GetComponent<ZZHY>().mFromID;
@@ -788,7 +788,7 @@ public partial class UIMsgReceive : MonoBehaviour
 					}
 				}
 				break;
-			case 4120:
+			case UIMsgType.SHOW_ZGBQ_PANEL:
 				if (this.zgbqPanel == null)
 				{
 					this.PanelOut(true);
@@ -809,7 +809,7 @@ public partial class UIMsgReceive : MonoBehaviour
                     this.loadAssetBundle("ZGBQ", new AssetInfo.loadAssetBundleComplete(this.loadZGBQ), param.msgDirection);
 				}
 				break;
-			case 4121:
+			case UIMsgType.QUITZGBQPANEL:
 				if (this.zgbqPanel != null)
 				{
 					int mFromID = this.zgbqPanel.GetComponent<ZGBQ>().mFromID;
@@ -827,7 +827,7 @@ public partial class UIMsgReceive : MonoBehaviour
 					}
 				}
 				break;
-			case 4112://全网服务界面
+			case UIMsgType.SHOW_QWFW_PANEL://全网服务界面
 				if (this.qwfwPanel == null)
 				{
 					this.PanelOut(true);
@@ -848,7 +848,7 @@ public partial class UIMsgReceive : MonoBehaviour
                     this.loadAssetBundle("QWFW", new AssetInfo.loadAssetBundleComplete(this.loadQWFW), param.msgDirection);
 				}
 				break;
-			case 4113:
+			case UIMsgType.QUITQWFWPANEL:
 				if (this.qwfwPanel != null)
 				{
 					int mFromID = this.qwfwPanel.GetComponent<QWFW>().mFromID;
@@ -866,7 +866,7 @@ public partial class UIMsgReceive : MonoBehaviour
 					}
 				}
 				break;
-			case 4116://全服礼包界面
+			case UIMsgType.SHOWQHLBPANEL://全服礼包界面
 				if (this.qhlbPanel == null)
 				{
 					this.PanelOut(true);
@@ -887,7 +887,7 @@ public partial class UIMsgReceive : MonoBehaviour
                     this.loadAssetBundle("QHLB", new AssetInfo.loadAssetBundleComplete(this.loadQHLB), param.msgDirection);
 				}
 				break;
-			case 4117://全服礼包界面
+			case UIMsgType.QUITQHLBPANEL://全服礼包界面
 				if (this.qhlbPanel != null)
 				{
 					int mFromID = this.qhlbPanel.GetComponent<QHLB>().mFromID;
@@ -905,7 +905,7 @@ public partial class UIMsgReceive : MonoBehaviour
 					}
 				}
 				break;
-			case 4866://活动提示窗口界面
+			case UIMsgType.ADDACTIVITYTIPS://活动提示窗口界面
 				if (this.activityTipsPanel == null)
 				{
 					// Tip panels record their kind in TipsPanelState and append it to TipsNum
@@ -916,7 +916,7 @@ public partial class UIMsgReceive : MonoBehaviour
 					this.SetTipsPanel(param.param);
 				}
 				break;
-			case 4867:
+			case UIMsgType.CLOSEACTIVITYTIPS:
 				if (param.param != null)
 				{
 					gcClean = (bool)param.param;
@@ -924,7 +924,7 @@ public partial class UIMsgReceive : MonoBehaviour
 				this.ClosePanel(UIMsgReceive.ACTIPS, gcClean);
 				_ChatMessage.isShowingActTip = false;
 				break;
-			case 4864:
+			case UIMsgType.ADDACTIVATETIPS:
 				// Sending 4864 a second time closes the open activate tip instead of adding
 				// another.
 				if (this.activateTipsPanel == null)
@@ -938,10 +938,10 @@ public partial class UIMsgReceive : MonoBehaviour
 					this.ClosePanel(UIMsgReceive.AVATIPS, true);
 				}
 				break;
-			case 4865:
+			case UIMsgType.CLOSEACTIVATETIPS:
 				this.ClosePanel(UIMsgReceive.AVATIPS, gcClean);
 				break;
-			case 4870:
+			case UIMsgType.ADDEQUIPTIPS:
 				if (this.equipTipsPanel == null)
 				{
 					this.TipsPanelState = UIMsgReceive.EQTIPS;
@@ -956,20 +956,20 @@ public partial class UIMsgReceive : MonoBehaviour
 					this.ClosePanel(UIMsgReceive.EQTIPS, true);
 				}
 				break;
-			case 4871:
+			case UIMsgType.CLOSEEQUIPTIPS:
 				this.ClosePanel(UIMsgReceive.EQTIPS, gcClean);
 				break;
-			case 4872:
+			case UIMsgType.ADDTASKTIPS:
 				// Every 4872 request adds another tip with no open check, so several can be shown
 				// at once.
 				this.TipsPanelState = UIMsgReceive.TSTIPS;
 				this.TipsNum.Add(UIMsgReceive.TSTIPS);
 				this.SetTipsPanel(param.param);
 				break;
-			case 4873:
+			case UIMsgType.CLOSETASKTIPS:
 				this.ClosePanel(UIMsgReceive.TSTIPS, gcClean);
 				break;
-			case 4868:
+			case UIMsgType.ADDCHANGITEMTIPS:
 				// Item-change tips are suppressed while the special new-function tip exists. An
 				// open item-change tip is clicked through first, and the whole Msgparam, not just
 				// param.param, is passed on.
@@ -985,10 +985,10 @@ public partial class UIMsgReceive : MonoBehaviour
 				this.TipsNum.Add(UIMsgReceive.CITIPS);
 				this.SetTipsPanel(param);
 				break;
-			case 4869:
+			case UIMsgType.CLOSECHANGITEMTIPS:
 				this.ClosePanel(UIMsgReceive.CITIPS, gcClean);
 				break;
-			case 4880:
+			case UIMsgType.ADDVIPALERTTIPS:
 				if (this.vipalertPanel == null)
 				{
 					this.TipsPanelState = UIMsgReceive.VIPALERT;
@@ -996,10 +996,10 @@ public partial class UIMsgReceive : MonoBehaviour
 					this.SetTipsPanel(param.param);
 				}
 				break;
-			case 4881:
+			case UIMsgType.CLOSEVIPALERTTIPS:
 				this.ClosePanel(UIMsgReceive.VIPALERT, gcClean);
 				break;
-			case 4883:
+			case UIMsgType.ADDHDTSTIPS:
 				// An open HDTS tip is closed before a new one is shown, so each request replaces
 				// the previous tip.
 				if (this.hdtsPanel != null)
@@ -1010,17 +1010,17 @@ public partial class UIMsgReceive : MonoBehaviour
 				this.TipsNum.Add(UIMsgReceive.HDTSMSG);
 				this.SetTipsPanel(param.param);
 				break;
-			case 4884:
+			case UIMsgType.CLOSEHDTSTIPS:
 				this.ClosePanel(UIMsgReceive.HDTSMSG, gcClean);
 				break;
-			case 4882:
+			case UIMsgType.CLOSEREBORNSUCCESSTIPS:
 				this.ClosePanel(UIMsgReceive.ZHUANSHENSUCESS, true);
 				break;
-			case 4128:
+			case UIMsgType.SHOWRCHDPANEL:
                 break;
-			case 4129:
+			case UIMsgType.QUITRCHDPANEL:
 				break;
-			case 4167://特色玩法的界面
+			case UIMsgType.SHOWTESEWANFAPANEL://特色玩法的界面
 				if (this.tesewanfaPanel == null)
 				{
 					this.PanelOut(true);
@@ -1044,10 +1044,10 @@ public partial class UIMsgReceive : MonoBehaviour
 					this.loadAssetBundle("TeseWanfaPanel", new AssetInfo.loadAssetBundleComplete(this.loadTesewanfaPanel), param.msgDirection);
 				}
 				break;
-			case 4168:
+			case UIMsgType.QUITTESEWANFAPANEL:
 				this.littleMap.Activity();
 				break;
-			case 4169://boss界面的打开
+			case UIMsgType.SHOWBOSSPANEL://boss界面的打开
 				if (this.BOSSPanel == null)
 				{
 					this.PanelOut(true);
@@ -1071,7 +1071,7 @@ public partial class UIMsgReceive : MonoBehaviour
                     this.loadAssetBundle("TeseWanfaPanel", new AssetInfo.loadAssetBundleComplete(this.loadBossPanel), param.msgDirection);
 				}
 				break;
-			case 4176://boss界面的关闭
+			case UIMsgType.QUITBOSSPANEL://boss界面的关闭
 				if (this.BOSSPanel != null)
 				{
 					int mFromID = this.BOSSPanel.GetComponent<TesewanfaPanel>().mFromID;
@@ -1090,7 +1090,7 @@ public partial class UIMsgReceive : MonoBehaviour
 					}
 				}
 				break;
-			case 13570://7天登陆打开界面
+			case UIMsgType.SHOW_7DAY_PANEL://7天登陆打开界面
 				if (this.sevendayPanel == null)
 				{
 					this.PanelOut(true);
@@ -1111,7 +1111,7 @@ public partial class UIMsgReceive : MonoBehaviour
                     this.loadAssetBundle("7DayPanel", new AssetInfo.loadAssetBundleComplete(this.loadSEVENDAY), param.msgDirection);
 				}
 				break;
-			case 13571:
+			case UIMsgType.QUIT7DAYPANEL:
 				if (this.sevendayPanel != null)
 				{
 					int mFromID = this.sevendayPanel.GetComponent<SevenDay>().mFromID;
@@ -1129,7 +1129,7 @@ public partial class UIMsgReceive : MonoBehaviour
 					}
 				}
 				break;
-			case 15616:
+			case UIMsgType.SHOW_CZJL:
 				if (this.CzJlPanel == null)
 				{
 					this.PanelOut(true);
@@ -1150,7 +1150,7 @@ public partial class UIMsgReceive : MonoBehaviour
                     this.loadAssetBundle("CZJiangLiPanel", new AssetInfo.loadAssetBundleComplete(this.loadCzJl),param);
 				}
 				break;
-			case 15617:
+			case UIMsgType.QUITCZJL:
 				if (this.CzJlPanel != null)
 				{
 					int mFromID = this.CzJlPanel.GetComponent<SevenDayCz>().mFromID;
@@ -1163,7 +1163,7 @@ public partial class UIMsgReceive : MonoBehaviour
 						    this.littleMap.Activity_ChongZhi();
 						    break;
 					    case 1:
-							    param.msgType = 5890;
+							    param.msgType = UIMsgType.OPENCHONGZHIPANEL;
 							    this.uiToui(param);
 						    break;
 					    default:
@@ -1175,7 +1175,7 @@ public partial class UIMsgReceive : MonoBehaviour
 					}
 				}
 				break;
-            case 13572://活动领取
+            case UIMsgType.SHOW_EVERY_DAY_PANEL://活动领取
                    if (this.everydayPanel == null)
                    {
 				       this.PanelOut(true);
@@ -1197,7 +1197,7 @@ public partial class UIMsgReceive : MonoBehaviour
 				       this.loadAssetBundle("SignInPanel", new AssetInfo.loadAssetBundleComplete(this.loadEVERYDAY), param.msgDirection);
                    }
                    break;
-            case 13573:
+            case UIMsgType.QUITEVERYDAYPANEL:
 				if (this.mSignIn != null)
 				{
 					int mFromID = this.mSignIn.mFromID;
@@ -1215,7 +1215,7 @@ public partial class UIMsgReceive : MonoBehaviour
 					}
 				}
 				break;
-            case 13576:
+            case UIMsgType.SHOW_FULI_PANEL:
                 // param.param must be a boxed int here, or the unboxing casts throw. If ShowJiHuo
                 // is 1, a request for state 1 is ignored.
                 if (this.ShowJiHuo == 1 && (int)param.param == 1)
@@ -1245,7 +1245,7 @@ public partial class UIMsgReceive : MonoBehaviour
                     this.loadAssetBundle("FULIPanel", new AssetInfo.loadAssetBundleComplete(this.loadFULI), param);
 				}
                 break;
-            case 13577:
+            case UIMsgType.QUITFULIPANEL:
 				if (this.fuliPanel != null)
 				{
 					int mFromID = this.fuliPanel.GetComponent<Fuli>().mFromID;
@@ -1263,7 +1263,7 @@ public partial class UIMsgReceive : MonoBehaviour
 					}
 				}
 				break;
-            case 13601:
+            case UIMsgType.SHOWJYPANEL:
 				if (this.JYPanel == null)
 				{
 					this.PanelOut(true);
@@ -1284,10 +1284,10 @@ public partial class UIMsgReceive : MonoBehaviour
                     this.loadAssetBundle("9UGiftPanel", new AssetInfo.loadAssetBundleComplete(this.loadJY), null);
 				}
                 break;
-            case 13602:
+            case UIMsgType.QUITJYPANEL:
 				this.littleMap.Activity();
                 break;
-            case 13603:
+            case UIMsgType.SHOWSIHUOPANEL:
 				if (this.SIHUOPanel == null)
 				{
 					this.PanelOut(true);
@@ -1308,13 +1308,13 @@ public partial class UIMsgReceive : MonoBehaviour
                     this.loadAssetBundle("SiHuoPanel", new AssetInfo.loadAssetBundleComplete(this.loadSIHUO), param.param);
 				}
                 break;
-            case 13604:
+            case UIMsgType.QUITSIHUOPANEL:
 				if (UIMsgReceive.UIPanelState == UIMsgReceive.SIHUO)
 				{
 					this.littleMap.Activity_LiBao();
 				}
                 break;
-            case 13593:
+            case UIMsgType.SHOW_JIJIN_PANEL:
 				
 				if (this.jijinPanel == null)
 				{
@@ -1336,7 +1336,7 @@ public partial class UIMsgReceive : MonoBehaviour
                     this.loadAssetBundle("JiJinPanel", new AssetInfo.loadAssetBundleComplete(this.loadJIJIN), param.msgDirection);
 				}
                 break;
-            case 13600:
+            case UIMsgType.QUITJIJINPANEL:
 				if (this.jijinPanel != null)
 				{
 					int mFromID = this.jijinPanel.GetComponent<JiJin>().mFromID;
@@ -1354,7 +1354,7 @@ public partial class UIMsgReceive : MonoBehaviour
 					}
 				}
                 break;
-            case 13584:
+            case UIMsgType.SHOW_SHENQI_PANEL:
                 if (this.shenqiPanel == null)
                 {
                     this.PanelOut(true);
@@ -1375,7 +1375,7 @@ public partial class UIMsgReceive : MonoBehaviour
                     this.loadAssetBundle("SQSJPanel", new AssetInfo.loadAssetBundleComplete(this.loadSHENQI), param);
                 }
                 break;
-            case 13585:
+            case UIMsgType.QUITSHENQIPANEL:
 				if (this.shenqiPanel != null)
 				{
 					int mFromID = this.shenqiPanel.GetComponent<ShenQiShenJia>().mFromID;
@@ -1399,7 +1399,7 @@ public partial class UIMsgReceive : MonoBehaviour
 				}
                 break;
 
-            case 13587:
+            case UIMsgType.SHOWSHOUCHONGPANEL:
 				if (this.shouchongPanel == null)
 				{
 					this.PanelOut(true);
@@ -1420,7 +1420,7 @@ public partial class UIMsgReceive : MonoBehaviour
                     this.loadAssetBundle("shouchongPanel", new AssetInfo.loadAssetBundleComplete(this.loadSHOUCHONG), param.msgDirection);
 				}
                 break;
-            case 13588:
+            case UIMsgType.QUITSHOUCHONGPANEL:
 				if (this.shouchongPanel != null)
 				{
 					int mFromID = this.shouchongPanel.GetComponent<ShouChong>().mFromID;
@@ -1438,11 +1438,11 @@ public partial class UIMsgReceive : MonoBehaviour
 					}
 				}
                 break;
-            case 13591:
+            case UIMsgType.SHOWSVIPPANEL:
                 break;
-            case 13592:
+            case UIMsgType.QUITSVIPPANEL:
                 break;
-            case 13589:
+            case UIMsgType.SHOW_CHAO_ZHI_PANEL:
 				if (this.chaozhiPanel == null)
 				{
 					this.PanelOut(true);
@@ -1463,7 +1463,7 @@ public partial class UIMsgReceive : MonoBehaviour
                     this.loadAssetBundle("chaozhiPanel", new AssetInfo.loadAssetBundleComplete(this.loadCHAOZHI), param.msgDirection);
 				}
                 break;
-            case 13590:
+            case UIMsgType.QUITCHAOZHIPANEL:
 				if (this.chaozhiPanel != null)
 				{
 					int mFromID = this.chaozhiPanel.GetComponent<ChaoZhiHaoLi>().mFromID;
@@ -1481,7 +1481,7 @@ public partial class UIMsgReceive : MonoBehaviour
 					}
 				}
                 break;
-            case 4161:
+            case UIMsgType.OPENBONUS:
 				if (this.bonusPanel == null)
 				{
 					this.PanelOut(true);
@@ -1495,7 +1495,7 @@ public partial class UIMsgReceive : MonoBehaviour
                     this.loadAssetBundle("BonusPanel", new AssetInfo.loadAssetBundleComplete(this.loadBONUS), null);
 				}
                 break;
-			case 4162:
+			case UIMsgType.CLOSEBONUS:
 				if (this.bonusPanel != null)
 				{
 					TreasureDig treasureDig = this.bonusPanel.GetComponent<TreasureDig>();
@@ -1509,7 +1509,7 @@ public partial class UIMsgReceive : MonoBehaviour
 					treasureDig.BackToBonusPanel();
 				}
                 break;
-            case 4163:
+            case UIMsgType.OPENBONUSDEPOT:
 				if (this.bonusdepotPanel == null)
 				{
 					this.PanelOut(true);
@@ -1529,17 +1529,17 @@ public partial class UIMsgReceive : MonoBehaviour
                     this.loadAssetBundle("BonusDepotPanel", new AssetInfo.loadAssetBundleComplete(this.loadBONUSDEPOT), null);
 				}
                 break;
-            case 4164:
+            case UIMsgType.CLOSEBONUSDEPOT:
                 // The current screen is closed first, then 4161 is requested with the same
                 // param.param, so the bonus screen reopens after leaving the depot. 1043 does the
                 // same from the bonus-item screen.
                 this.PanelOut(true);
                 InterSource.Msgparam openBonusFromDepot = new InterSource.Msgparam();
-                openBonusFromDepot.msgType = 4161;
+                openBonusFromDepot.msgType = UIMsgType.OPENBONUS;
                 openBonusFromDepot.param = param.param;
                 this.uiToui(openBonusFromDepot);
                 break;
-            case 1030:
+            case UIMsgType.SHOWBONUSITEM:
                 if (this.BonusItemPanel == null)
                 {
                     this.PanelOut(true);
@@ -1559,20 +1559,20 @@ public partial class UIMsgReceive : MonoBehaviour
                     this.loadAssetBundle("BonusItemPanel", new AssetInfo.loadAssetBundleComplete(this.loadBONUSITEM), param.param);
                 }
                 break;
-			case 1043:
+			case UIMsgType.QUITBONUSITEM:
                 this.PanelOut(true);
                 InterSource.Msgparam openBonusFromItem = new InterSource.Msgparam();
-                openBonusFromItem.msgType = 4161;
+                openBonusFromItem.msgType = UIMsgType.OPENBONUS;
                 openBonusFromItem.param = param.param;
                 this.uiToui(openBonusFromItem);
                 break;
-            case 4097:
+            case UIMsgType.WINDOW_CLOSETOAST:
                 this.PanelOut(true);
                 break;
-            case 4151:
+            case UIMsgType.WINDOW_CLOSENPCSHOP:
                 this.PanelOut(true);
                 break;
-            case 2816:
+            case UIMsgType.SHOWMALLPANEL:
                 if (this.mallPanel == null)
                 {
                     this.PanelOut(true);
@@ -1580,10 +1580,10 @@ public partial class UIMsgReceive : MonoBehaviour
                     this.loadAssetBundle("MallPanel", new AssetInfo.loadAssetBundleComplete(this.loadMALL), param.param);
                 }
                 break;
-            case 2817:
+            case UIMsgType.QUITMALLPANEL:
                 this.PanelOut(true);
                 break;
-            case 3072:
+            case UIMsgType.SHOWCHATPANEL:
                 
 				if (this.chatPanel == null)
 				{
@@ -1593,31 +1593,31 @@ public partial class UIMsgReceive : MonoBehaviour
                     this.loadAssetBundle("ChattingPanel", new AssetInfo.loadAssetBundleComplete(this.loadChat), param.param);
 				}
                 break;
-            case 3073:
+            case UIMsgType.QUITCHATPANEL:
 				this.PanelOut(true);
 				this._ChatMessage.OpenChatButton();
                 break;
-            case 3075:
+            case UIMsgType.SHOWITEMCHATPANEL:
 				// These static flags are set before the chat open request is dispatched, so they
 				// are already in place when 3072 loads the chat panel. 3076 does the same with
 				// isChatPersonal.
 				UIMsgReceive.isShowEquip = true;
 				InterSource.Msgparam openItemChat = new InterSource.Msgparam();
-				openItemChat.msgType = 3072;
+				openItemChat.msgType = UIMsgType.SHOWCHATPANEL;
 				openItemChat.param = param.param;
 				this.uiToui(openItemChat);
                 break;
-            case 3076:
+            case UIMsgType.SHOWPERSONALCHATPANEL:
 				UIMsgReceive.isChatPersonal = true;
 				InterSource.Msgparam openPersonalChat = new InterSource.Msgparam();
-				openPersonalChat.msgType = 3072;
+				openPersonalChat.msgType = UIMsgType.SHOWCHATPANEL;
 				openPersonalChat.param = param.param;
 				this.uiToui(openPersonalChat);
                 break;
-            case 3840:
+            case UIMsgType.OPEN_OTHER_PANEL:
                 this.openOtherPlayerPanel(param.param);
                 break;
-            case 4353:
+            case UIMsgType.SHOWSDEPOTPANEL:
 
 				if (this.DepotPanel == null)
 				{
@@ -1638,10 +1638,10 @@ public partial class UIMsgReceive : MonoBehaviour
                     this.loadAssetBundle("DepotPanel", new AssetInfo.loadAssetBundleComplete(this.loadDEPOT), null);
 				}
                 break;
-            case 4354:
+            case UIMsgType.QUITSDEPOTPANEL:
 				this.PanelOut(true);
                 break;
-			case 4130:
+			case UIMsgType.SHOWSPRITETOWERPANEL:
 				if (this.spriteTowerPanel == null)
 				{
 					this.PanelOut(true);
@@ -1662,11 +1662,11 @@ public partial class UIMsgReceive : MonoBehaviour
 				}
 			break;
 
-			case 4131:
+			case UIMsgType.QUITSPRITETOWERPANEL:
 				this.PanelOut(true);
 				break;
 
-			case 4132:
+			case UIMsgType.SHOWNPCMAPPANEL:
 				if (this.npcMapPanel == null)
 				{
 					this.PanelOut(true);
@@ -1686,10 +1686,10 @@ public partial class UIMsgReceive : MonoBehaviour
                     this.loadAssetBundle("NpcMapPanel", new AssetInfo.loadAssetBundleComplete(this.loadNpcMap), param.param);
 				}
                 break;
-            case 4133:
+            case UIMsgType.QUITNPCMAPPANEL:
                  this.PanelOut(true);
                 break;
-			case 4134:
+			case UIMsgType.SHOWHOOKPANEL:
 				if (this.hookPanel == null)
 				{
 					this.JiaZai.SetActive(true);
@@ -1697,7 +1697,7 @@ public partial class UIMsgReceive : MonoBehaviour
                     this.loadAssetBundle("HookPanel", new AssetInfo.loadAssetBundleComplete(this.loadHookPanel), null);
 				}
                 break;
-            case 4135:
+            case UIMsgType.QUITHOOKPANEL:
                 if (this.hookPanel != null)
                 {
 					UnityEngine.Object.Destroy(this.hookPanel);
@@ -1705,7 +1705,7 @@ public partial class UIMsgReceive : MonoBehaviour
 					Resources.UnloadUnusedAssets();
                 }
                 break;
-			case 4136:
+			case UIMsgType.SHOWGIFTPANEL:
 				if (this.giftPanel == null)
 				{
 					this.PanelOut(true);
@@ -1714,10 +1714,10 @@ public partial class UIMsgReceive : MonoBehaviour
                     this.loadAssetBundle("GiftPanel", new AssetInfo.loadAssetBundleComplete(this.loadGiftPanel), null);
 				}
                 break;
-            case 4137:
+            case UIMsgType.QUITGIFTPANEL:
                 this.PanelOut(true);
                 break;
-            case 4165:
+            case UIMsgType.OPENACTIVITYPANEL:
                 
 				// The activity panel is reloaded when the requested activity type differs from the
 				// one loaded. param.param must be a boxed int.
@@ -1740,11 +1740,11 @@ public partial class UIMsgReceive : MonoBehaviour
                     this.loadAssetBundle("ActivityPanel", new AssetInfo.loadAssetBundleComplete(this.loadActivate), param.param);
                 }
                 break;
-            case 4166:
+            case UIMsgType.QUITACTIVITYPANEL:
                 this.PanelOut(true);
                 break;
           
-            case 6400://任务界面
+            case UIMsgType.SHOWTASKPANEL://任务界面
                 if (this.taskPanel == null)
                 {
                     this.PanelOut(true);
@@ -1778,10 +1778,10 @@ public partial class UIMsgReceive : MonoBehaviour
                     this.JiaZai.SetActive(false);
                 }
                 break;
-            case 6401://任务界面
+            case UIMsgType.QUITTASKPANEL://任务界面
                 this.PanelOut(true);
                 break;
-            case 6404:
+            case UIMsgType.SHOWDIALOGPANEL:
 					
 					// Dialogs are suppressed while a new-function effect or the special
 					// new-function tip is showing.
@@ -1867,7 +1867,7 @@ public partial class UIMsgReceive : MonoBehaviour
 						}
 					}
                 break;
-            case 6405:
+            case UIMsgType.QUITDIALOGPANEL:
 					// Only one dialog is closed, and the normal dialog is checked first.
 					// UIPanelState is reset to 0 in either branch, and unused assets are unloaded
 					// even when neither dialog was open.
@@ -1893,31 +1893,31 @@ public partial class UIMsgReceive : MonoBehaviour
 					}
 					Resources.UnloadUnusedAssets();
                 break;
-			case 6402://重新加载dialog内容
+			case UIMsgType.UPDATETASKDATA://重新加载dialog内容
 					// Task data is refreshed first. The task screen is then redrawn through 6403,
 					// and only while it is open.
 					this._xmlDataParse.UpdateTaskData();
                     if (this.taskPanel != null)
 					{
 						InterSource.Msgparam updateTaskUi = new InterSource.Msgparam();
-						updateTaskUi.msgType = 6403;
+						updateTaskUi.msgType = UIMsgType.UPDATETASKUI;
 						this.uiToui(updateTaskUi);
 					}
                 break;
-            case 6403://更新任务界面
+            case UIMsgType.UPDATETASKUI://更新任务界面
 				if (this.taskPanel != null)
 				{
 					this.taskPanel.GetComponent<TaskController>().UpdateTaskUI();
 				}
                 break;
-			case 6406:
+			case UIMsgType.UPDATEDIALOGUI:
 				if(this._dialogController != null)
 				{
 					this._dialogController.UpdateDialogUI();
 				}
              
                 break;
-			case 14592:
+			case UIMsgType.SHOWEMAILPANEL:
 				if (this.emailPanel == null)
 				{
 					this.PanelOut(true);
@@ -1940,7 +1940,7 @@ public partial class UIMsgReceive : MonoBehaviour
                     this.loadAssetBundle("EmailPanel", new AssetInfo.loadAssetBundleComplete(this.loadEMAIL), param.msgDirection);
 				}
                 break;
-			case 14593:
+			case UIMsgType.QUITEMAILPANEL:
 			{
 				if (this.emailPanel != null)
 				{
@@ -1960,7 +1960,7 @@ public partial class UIMsgReceive : MonoBehaviour
 				}
                 break;
             }
-            case 5142:
+            case UIMsgType.BGPANEL:
                 // The login background is opened only once. 5143 closes it, with an optional bool
                 // argument.
                 if (this.bgPanel == null)
@@ -1968,7 +1968,7 @@ public partial class UIMsgReceive : MonoBehaviour
                     OpenLoginUI(BGPANEL, null);
                 }
                 break;
-            case 5143:
+            case UIMsgType.QUITBGPANEL:
                 if (this.bgPanel != null)
                 {
                     gcClean = true;
@@ -1979,7 +1979,7 @@ public partial class UIMsgReceive : MonoBehaviour
                     this.ClosePanel(UIMsgReceive.BGPANEL, gcClean);
                 }
                 break;
-            case 5120:
+            case UIMsgType.LOGINPANEL:
                 if (this.loginPanel == null)
                 {
 					// Login stages replace each other: the screen for the previous mLoginUIState
@@ -2006,7 +2006,7 @@ public partial class UIMsgReceive : MonoBehaviour
                     }
                 }
                 break;
-            case 5121:
+            case UIMsgType.QUITLOGINPANEL:
                 if (this.loginPanel != null)
                 {
                     this.ClosePanel(UIMsgReceive.LOGINPANEL, true);
@@ -2017,10 +2017,10 @@ public partial class UIMsgReceive : MonoBehaviour
                     _LoginController.ShowStaticBG();
                 }
                 break;
-            case 5145:
+            case UIMsgType.CLOSEAIFENGLOGIN:
 				this.ClosePanel(UIMsgReceive.AIFENGLOGIN, true);
                 break;
-            case 5122:
+            case UIMsgType.SELECTCHARACTERPANEL:
                 if (this.selectCharacterPanel == null)
                 {
 					this.ClosePanel(this.mLoginUIState, true);
@@ -2028,7 +2028,7 @@ public partial class UIMsgReceive : MonoBehaviour
                     this.OpenLoginUI(UIMsgReceive.SELECTCHAR, param.param);
                 }
                 break;
-            case 5123:
+            case UIMsgType.QUITSELECTCHARACTERPANEL:
                 if (this.selectCharacterPanel != null)
                 {
                     this.JiaZai.SetActive(false);
@@ -2039,7 +2039,7 @@ public partial class UIMsgReceive : MonoBehaviour
                     }
                 }
                 break;
-            case 5124:
+            case UIMsgType.CREATECHARACTERPANEL:
                 if (this.createCharacterPanel == null)
                 {
 					this.ClosePanel(this.mLoginUIState, true);
@@ -2047,7 +2047,7 @@ public partial class UIMsgReceive : MonoBehaviour
                     this.OpenLoginUI(UIMsgReceive.CREATECHAR, param.param);
                 }
                 break;
-            case 5125:
+            case UIMsgType.QUITCREATECHARACTERPANEL:
                 if (this.createCharacterPanel != null)
                 {
                     this.ClosePanel(UIMsgReceive.CREATECHAR, true);
@@ -2057,7 +2057,7 @@ public partial class UIMsgReceive : MonoBehaviour
                     }
                 }
                 break;
-            case 5136:
+            case UIMsgType.SELECTSERVERPANEL:
                 if (this.selectServerPanel == null)
                 {
 					// Server selection opens without closing the current login-stage screen, so it
@@ -2066,19 +2066,19 @@ public partial class UIMsgReceive : MonoBehaviour
                     this.OpenLoginUI(UIMsgReceive.SELECTSERV, param.param);
                 }
                 break;
-            case 5137:
+            case UIMsgType.QUITSELECTSERVERPANEL:
                 if (this.selectServerPanel != null)
                 {
 					this.ClosePanel(UIMsgReceive.SELECTSERV, true);
                 }
                 break;
-            case 5138:
+            case UIMsgType.LOADINGPANEL:
                 if (this.loadingPanel == null)
                 {
                     this.OpenLoginUI(UIMsgReceive.LOADING, null);
                 }
                 break;
-            case 5139:
+            case UIMsgType.QUITLOADINGPANEL:
                 if (this.loadingPanel != null)
                 {
                     gcClean = true;
@@ -2097,25 +2097,25 @@ public partial class UIMsgReceive : MonoBehaviour
                     Resources.UnloadUnusedAssets();
                 }
                 break;
-			case 5140:
+			case UIMsgType.OPENMAPLOADING:
 				GameCameraEffect.Out = true;
 				break;
-			case 5141:
+			case UIMsgType.QUITMAPLOADING:
 				GameCameraEffect.InMap();
 				break;
-			case 13312:
+			case UIMsgType.CANERASHAKE:
 				GameCameraEffect.ShakeOpen = true;
 				break;
-            case 3074:
+            case UIMsgType.SHOWALERT:
                 InterSource.Msgparam addTaskTip = new InterSource.Msgparam();
-                addTaskTip.msgType = 4872;
+                addTaskTip.msgType = UIMsgType.ADDTASKTIPS;
                 addTaskTip.param = param.param;
                 // This goes through SendMessage on Global.mUIReceive rather than calling uiToui
                 // directly. The 4872 tip is therefore raised on whatever object that reference
                 // holds.
                 Global.mUIReceive.SendMessage("uiToui", addTaskTip);
                 break;
-			case 13568:
+			case UIMsgType.SHOW_LIVENESS_PANEL:
 				if (this.livenessPanel == null)
 				{
 					this.PanelOut(true);
@@ -2135,7 +2135,7 @@ public partial class UIMsgReceive : MonoBehaviour
                     this.loadAssetBundle("LivenessPanel", new AssetInfo.loadAssetBundleComplete(this.loadLivenessPanel),param.msgDirection);
 				}
 				break;
-			case 13569:
+			case UIMsgType.QUITLIVENESSPANEL:
 				if (this.livenessPanel != null)
 				{
 					int mFromID = this.livenessPanel.GetComponent<LivenessController>().mFromID;
@@ -2153,7 +2153,7 @@ public partial class UIMsgReceive : MonoBehaviour
 					}
 				}
                 break;
-			case 13824:
+			case UIMsgType.SHOWTRANSFERPANEL:
 
 				if (this.transferPanel == null)
 				{
@@ -2163,13 +2163,13 @@ public partial class UIMsgReceive : MonoBehaviour
                     this.loadAssetBundle("TransferPanel", new AssetInfo.loadAssetBundleComplete(this.loadTransferPanel), param.param);
 				}
 				break;
-			case 13825:
+			case UIMsgType.QUITTRANSFERPANEL:
 				if (this.transferPanel != null)
 				{
 					this.PanelOut(true);
 				}
 				break;
-			case 5635:
+			case UIMsgType.GETUSEID:
 			{
 				// param.param must be a Dictionary<string, string> containing "uid", "sessionId"
 				// and "pid". A missing key throws KeyNotFoundException before mBgState changes.
@@ -2182,7 +2182,7 @@ public partial class UIMsgReceive : MonoBehaviour
 				}
                 break;
             }
-            case 4608:
+            case UIMsgType.FBCOUNTSTOP:
                 if (this.fbcounttimePanel != null)
                 {
                     FBCOUNTTIME fbCountTime = this.fbcounttimePanel.GetComponent<FBCOUNTTIME>();
@@ -2198,7 +2198,7 @@ public partial class UIMsgReceive : MonoBehaviour
                     Resources.UnloadUnusedAssets();
                 }
                 break;
-			case 5632:
+			case UIMsgType.BACKLOGIN:
             {
                 bool shouldCallLogin = true;
                 if (param.param != null)
@@ -2232,7 +2232,7 @@ public partial class UIMsgReceive : MonoBehaviour
                 // break, so nothing further runs for these messages.
                 return;
             }
-			case 5633:
+			case UIMsgType.BACKSELECTCHAR:
 				this.BackToSelectChar();
 				this._ChatMessage.Clear();
 				if (this.activityTipsPanel != null)
@@ -2261,7 +2261,7 @@ public partial class UIMsgReceive : MonoBehaviour
 					this.equipTipsPanel.GetComponent<EquipTips>().CloseShowEquipTips(true);
 				}
 				return;
-			case 5634:
+			case UIMsgType.ChANGEMAP:
 				if (this.activityTipsPanel != null)
 				{
 					ActivityTips activityTips = this.activityTipsPanel.GetComponent<ActivityTips>();
@@ -2307,7 +2307,7 @@ public partial class UIMsgReceive : MonoBehaviour
                 // The function preview is refreshed after all tips are closed.
                 this.FunPreNotice.Refresh();
                 break;
-            case 8192:
+            case UIMsgType.SHOWNONETWORKTIPS:
                 if (this.noNetworkTipsPanel == null)
                 {
 					this.ClosePanel(this.mLoginUIState, true);
@@ -2315,13 +2315,13 @@ public partial class UIMsgReceive : MonoBehaviour
                     this.OpenLoginUI(UIMsgReceive.NONETWORKTIPS, param.param);
                 }
                 break;
-            case 8193:
+            case UIMsgType.QUITNONETWORKTIPS:
                 if (this.noNetworkTipsPanel != null)
                 {
 					this.ClosePanel(UIMsgReceive.NONETWORKTIPS, true);
                 }
                 break;
-            case 8194:
+            case UIMsgType.SHOWCONNECTAGAINTIPS:
                 if (this.connectAgainTipsPanel == null)
                 {
 					this.ClosePanel(this.mLoginUIState, true);
@@ -2329,16 +2329,16 @@ public partial class UIMsgReceive : MonoBehaviour
                     this.OpenLoginUI(UIMsgReceive.CONNECTAGAINTIPS, param.param);
                 }
                 break;
-            case 8196:
+            case UIMsgType.CONNECTAGAINTIPS:
                 this.ShowConnectAgainTips();
                 return;
-            case 8195:
+            case UIMsgType.QUITCONNECTAGAINTIPS:
                 if (this.connectAgainTipsPanel != null)
                 {
 					this.ClosePanel(UIMsgReceive.CONNECTAGAINTIPS, true);
                 }
                 break;
-			case 13059:
+			case UIMsgType.QUITGETSPIRITTIPS:
 				if (this.getSpiritTipsPanel != null)
 				{
 					UnityEngine.Object.Destroy(this.getSpiritTipsPanel);
@@ -2346,7 +2346,7 @@ public partial class UIMsgReceive : MonoBehaviour
 					Resources.UnloadUnusedAssets();
 				}
                 break;
-			case 13061:
+			case UIMsgType.QUITSPIRITTIPS:
 				if (this.spiritTipsPanel != null)
 				{
 					UnityEngine.Object.Destroy(this.spiritTipsPanel);
@@ -2354,18 +2354,18 @@ public partial class UIMsgReceive : MonoBehaviour
 					Resources.UnloadUnusedAssets();
 				}
                 break;
-			case 14081:
+			case UIMsgType.SHOWFCM:
 				this.mChinaLimitTipsLab.text = (string)param.param;
 				// The limit notice is raised to the NEWPLAYERTIPS depth before it is shown, so it
 				// draws above the other panels.
 				this.SetDepth(this.FCM, UIMsgReceive.NEWPLAYERTIPS, 0);
 				this.FCM.SetActive(true);
                 break;
-			case 14082:
+			case UIMsgType.QUITFCM:
 				this.FCM.SetActive(false);
                 break;
 
-            case 14336:
+            case UIMsgType.SHOWKAIFU:
                 // The opening-activity screen is reached through 14336, and 14337 returns to the
                 // activity menu instead of closing the screen directly.
                 if (this.kaifuPanel == null)
@@ -2387,12 +2387,12 @@ public partial class UIMsgReceive : MonoBehaviour
                     this.loadAssetBundle("KaifuActivityPanel", new AssetInfo.loadAssetBundleComplete(this.loadKaifu), param.param);
                 }
                 break;
-            case 14337:
+            case UIMsgType.QUITKAIFU:
                     this.littleMap.Activity();
                 break;
 
 
-            case 4609:
+            case UIMsgType.PKCOUNTSTART:
                 // The PK countdown is loaded with SecPanel false, so it does not count as a
                 // secondary menu screen. 4610 destroys it and resets pkcountopenFlag.
                 if (this.pkcounttimePanel == null)
@@ -2401,7 +2401,7 @@ public partial class UIMsgReceive : MonoBehaviour
                     this.loadAssetBundle("PKCOUNTTIME", new AssetInfo.loadAssetBundleComplete(this.loadPKCOUNT), param.param);
                 }
                 break;
-            case 4610:
+            case UIMsgType.PKCOUNTSTOP:
                 if (this.pkcounttimePanel != null)
                 {
                     UnityEngine.Object.Destroy(this.pkcounttimePanel);
@@ -2411,14 +2411,14 @@ public partial class UIMsgReceive : MonoBehaviour
                 }
                 break;
 			
-			case 13056://打开锻造tips界面
+			case UIMsgType.SHOWSMELTERTIPS://打开锻造tips界面
 				if (this.smelterTipsPanel == null)
 				{
 					this.SecPanel = true;
 					this.loadAssetBundle("SmelterTips", new AssetInfo.loadAssetBundleComplete(this.loadSmelterTips), param.param);
 				}
                 break;
-			case 13057:
+			case UIMsgType.QUITSMELTERTIPS:
 				if (this.smelterTipsPanel != null)
 				{
 					// Closing the forge tip starts CloseShortcutBar by name, stops the tip sound
@@ -2438,7 +2438,7 @@ public partial class UIMsgReceive : MonoBehaviour
 				}
                 break;
 
-            case 13062:
+            case UIMsgType.SHOWGUILDTIPS:
 				// Any existing guild tip is destroyed before a new one loads, so only the newest
 				// is kept.
 				if (this.guildTipsPanel != null)
@@ -2449,7 +2449,7 @@ public partial class UIMsgReceive : MonoBehaviour
 				this.SecPanel = true;	
 				this.loadAssetBundle("GuildTipsPanel", new AssetInfo.loadAssetBundleComplete(this.loadGuildTips), param.param);
                 break;
-		    case 13063:
+		    case UIMsgType.QUITGUILDTIPS:
 				if (this.guildTipsPanel != null)
 				{
 						this.DestroyGuildTipsPanel();
@@ -2473,7 +2473,7 @@ public partial class UIMsgReceive : MonoBehaviour
                 }
                 break;  
                 
-		case 14848:
+		case UIMsgType.SHOWRECHARGEACTIVITY:
                    if (this.rechargeActivity == null)
                    {
                        // No panel is built locally here. The server is asked, through IconTalk, to
@@ -2481,10 +2481,10 @@ public partial class UIMsgReceive : MonoBehaviour
                        Global.mInterClient.IconTalk("czhd", string.Empty, "100");
 				   }
                 break;
-		case 14849:
+		case UIMsgType.QUITRECHARGEACTIVITY:
 				   this.littleMap.Activity();
                 break;
-        case 15105:
+        case UIMsgType.QUITOFFLINE:
                 if (this.offLinePanel != null)
                 {
                     // For the offline screen the origin comes from OffLineBackState rather than a
@@ -2505,7 +2505,7 @@ public partial class UIMsgReceive : MonoBehaviour
                     }
                 }
                 break;
-        case 16128:
+        case UIMsgType.SHOW_PORTABLE_SHOP:
                 if (this.PortableShop == null)
                 {
 					this.PanelOut(true);
@@ -2525,14 +2525,14 @@ public partial class UIMsgReceive : MonoBehaviour
                     this.loadAssetBundle("PortableShop", new AssetInfo.loadAssetBundleComplete(this.loadPORTABLESHOP), null);
                 }
                 break;
-        case 16129:
+        case UIMsgType.QUITPORTABLESHOP:
                 this.PanelOut(true);
                 break;
-        case 16384:
+        case UIMsgType.TAB_TARGET:
                 // param.param must be a boxed int, the new range target.
                 this._DisplayGround.ChangeRangeTarget((int)param.param);
                 break;
-        case 16640:
+        case UIMsgType.SHOW_EIGHTDIAGRAMS_PANEL:
 
                 // When the panel already exists, an alert is shown and the method returns. The
                 // null check below is therefore always true whenever it is reached.
@@ -2559,7 +2559,7 @@ public partial class UIMsgReceive : MonoBehaviour
                     this.loadAssetBundle("EightDiagramsPanel", new AssetInfo.loadAssetBundleComplete(this.loadEightDiagrams), param.msgDirection);
 				}
 				break;
-			case 16641://返回到指引界面
+			case UIMsgType.QUIT_EIGHTDIAGRAMS_PANEL://返回到指引界面
 			if (this.eightDiagramsPanel != null)
 			{
 				int mFromID = this.eightDiagramsPanel.GetComponent<EightDiagrams>().mFromID;
@@ -2577,10 +2577,10 @@ public partial class UIMsgReceive : MonoBehaviour
 				}
 			}
 			break;		
-			case 16644:
+			case UIMsgType.EIGHTDIAGRAMS_NOTIFICATION:
             	EightDiagramsNotification.ApplicationStart();
                 break;
-			case 16896:
+			case UIMsgType.SHOW_IMPERIALHEGEMONY_PANEL:
 				if (this.impHegemonyPanel == null)
 				{
 					this.PanelOut(true);
@@ -2601,7 +2601,7 @@ public partial class UIMsgReceive : MonoBehaviour
 				 }
 				break;				
 				
-			case 16897://返回到指引界面
+			case UIMsgType.QUIT_IMPERIALHEGEMONY_PANEL://返回到指引界面
 			if (this.impHegemonyPanel != null)
 			{
 				int mFromID = this.impHegemonyPanel.GetComponent<ImperialHegemony>().mFromID;
@@ -2621,7 +2621,7 @@ public partial class UIMsgReceive : MonoBehaviour
 				}
 			}
 			break;			
-		case 17152://新功能开启提示关闭
+		case UIMsgType.SHOW_NEWFUNCTION_SPECIAL://新功能开启提示关闭
 			// When the special tip exists, this message ends it. Otherwise it clicks through any
 			// item-change tip and creates the special tip from Resources, using param.param as its
 			// text.
@@ -2646,11 +2646,11 @@ public partial class UIMsgReceive : MonoBehaviour
 			}
 			break;
 		
-        case 17408://刷新所有功能预告界面
+        case UIMsgType.FUNPRETIP_INITIALIZE://刷新所有功能预告界面
                     this.FunPreNotice.Initialze();
                 break;
 
-            case 15873://完成任务后时弹出转生界面
+            case UIMsgType.ZHUANSHENG_CLOSE://完成任务后时弹出转生界面
                     if (this.ZhuanshengPanel != null)
                     {
                         this.PanelOut(true);
