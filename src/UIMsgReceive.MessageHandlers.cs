@@ -987,15 +987,13 @@ public partial class UIMsgReceive : MonoBehaviour {
             case TSTIPS:
                 loadAssetBundle("TaskTipsPanel", loadTaskTips, param);
                 break;
-            // 75, 63 and 82 are literal states with no named constant. They must match what sets
-            // TipsPanelState.
-            case 75:
+            case VIPALERT:
                 loadAssetBundle("VIPAlertPanel", loadVipAlertTips, param);
                 break;
-            case 63:
+            case HDTSMSG:
                 loadAssetBundle("HDTSPanel", loadHDTSTips, param);
                 break;
-            case 82:
+            case ZHUANSHENSUCESS:
                 loadAssetBundle("ZhuanShengSuccessPrefab", loadZhuangShengSuccessTip, param);
                 break;
             default:
