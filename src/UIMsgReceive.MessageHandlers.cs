@@ -389,8 +389,7 @@ public partial class UIMsgReceive : MonoBehaviour {
 
                 if (bonusPanel != null)
                 {
-                    TreasureDig vTreasureDig = bonusPanel.GetComponent<TreasureDig>();
-                    vTreasureDig.Update_Icon(vData.url);
+                    bonusPanel.GetComponent<TreasureDig>().Update_Icon(vData.url);
                 }
                 break;
 
@@ -398,8 +397,7 @@ public partial class UIMsgReceive : MonoBehaviour {
 
                 if (BonusItemPanel != null)
                 {
-                    TreasureItem vTreasureItem = BonusItemPanel.GetComponent<TreasureItem>();
-                    vTreasureItem.Update_Icon(vData.url);
+                    BonusItemPanel.GetComponent<TreasureItem>().Update_Icon(vData.url);
                 }
 
                 break;
@@ -407,16 +405,14 @@ public partial class UIMsgReceive : MonoBehaviour {
             case (int)UpdateMsgType.M_JingYangInstancePanel:
                 if (JYPanel != null)
                 {
-                    JYGift vJYGift = JYPanel.GetComponent<JYGift>();
-                    vJYGift.Update_Icon(vData.url);
+                    JYPanel.GetComponent<JYGift>().Update_Icon(vData.url);
                 }
                 break;
 
             case (int)UpdateMsgType.M_MylspPanel:
                 if (SIHUOPanel != null)
                 {
-                    SiHuo vSihuo = SIHUOPanel.GetComponent<SiHuo>();
-                    vSihuo.Update_Icon(vData.url);
+                    SIHUOPanel.GetComponent<SiHuo>().Update_Icon(vData.url);
                 }
                 break;
 
@@ -447,8 +443,7 @@ public partial class UIMsgReceive : MonoBehaviour {
             case (int)UpdateMsgType.M_EveryDay_Icon:
                 if (everydayPanel != null)
                 {
-                    EveryDay vEveryDay = everydayPanel.GetComponent<EveryDay>();
-                    vEveryDay.Update_Icon(vData.url);
+                    everydayPanel.GetComponent<EveryDay>().Update_Icon(vData.url);
                 }
                 break;
 
@@ -456,8 +451,7 @@ public partial class UIMsgReceive : MonoBehaviour {
             case (int)UpdateMsgType.M_ShouChong:
                 if (shouchongPanel != null)
                 {
-                    ShouChong vShouchong = shouchongPanel.GetComponent<ShouChong>();
-                    vShouchong.Update_Icon(vData.url);
+                    shouchongPanel.GetComponent<ShouChong>().Update_Icon(vData.url);
                 }
                 break;
 
@@ -475,8 +469,7 @@ public partial class UIMsgReceive : MonoBehaviour {
             case (int)UpdateMsgType.M_ChaoZhiPanel:
                 if (chaozhiPanel != null)
                 {
-                    ChaoZhiHaoLi vChaoZhiHaoLi = chaozhiPanel.GetComponent<ChaoZhiHaoLi>();
-                    vChaoZhiHaoLi.Update_Icon(vData.url);
+                    chaozhiPanel.GetComponent<ChaoZhiHaoLi>().Update_Icon(vData.url);
                 }
                 break;
 
@@ -487,16 +480,14 @@ public partial class UIMsgReceive : MonoBehaviour {
             case (int)UpdateMsgType.M_ChangeItemTips_Icon:
                 if (changItemTipsPanel != null)
                 {
-                    ChangItemTips vChangItemTips = changItemTipsPanel.GetComponent<ChangItemTips>();
-                    vChangItemTips.Update_RoleIcon(vData.url);
+                    changItemTipsPanel.GetComponent<ChangItemTips>().Update_RoleIcon(vData.url);
                 }
                 break;
 
             case (int)UpdateMsgType.M_ChatPanel:
                 if (chatPanel != null)
                 {
-                    Chat vChat = chatPanel.GetComponent<Chat>();
-                    vChat.Update_RoleIcon(vData.url);
+                    chatPanel.GetComponent<Chat>().Update_RoleIcon(vData.url);
                 }
                 break;
 
@@ -510,8 +501,7 @@ public partial class UIMsgReceive : MonoBehaviour {
                     Smelter vSmelter = smelterPanel.GetComponent<Smelter>();
                     if (vSmelter.ZBQHPanel != null)
                     {
-                        QiangHua vQiang = vSmelter.ZBQHPanel.GetComponent<QiangHua>();
-                        vQiang.Update_StoneIcon(vData.url);
+                        vSmelter.ZBQHPanel.GetComponent<QiangHua>().Update_StoneIcon(vData.url);
                     }
                 }
                 break;
@@ -519,8 +509,7 @@ public partial class UIMsgReceive : MonoBehaviour {
             case (int)UpdateMsgType.M_Smelter_RoleIcon:
                 if (smelterPanel != null)
                 {
-                    Smelter vSmelter = smelterPanel.GetComponent<Smelter>();
-                    vSmelter.Update_ItemIcon(vData.url);
+                    smelterPanel.GetComponent<Smelter>().Update_ItemIcon(vData.url);
                 }
                 break;
 
@@ -543,16 +532,14 @@ public partial class UIMsgReceive : MonoBehaviour {
             case (int)UpdateMsgType.M_ActivateTips:
                 if (activateTipsPanel != null)
                 {
-                    ActivateTips vActivateTips = activateTipsPanel.GetComponent<ActivateTips>();
-                    vActivateTips.Update_SkillIcon(vData.url);
+                    activateTipsPanel.GetComponent<ActivateTips>().Update_SkillIcon(vData.url);
                 }
                 break;
 
             case (int)UpdateMsgType.M_SmelterPanel_RoleIcon:
                 if (smelterPanel != null)
                 {
-                    Smelter vSmelter = smelterPanel.GetComponent<Smelter>();
-                    vSmelter.Update_RoleIcon(vData.url);
+                    smelterPanel.GetComponent<Smelter>().Update_RoleIcon(vData.url);
                 }
                 break;
 
@@ -561,33 +548,27 @@ public partial class UIMsgReceive : MonoBehaviour {
             case (int)UpdateMsgType.M_QHLBPanel_RoleIcon:
                 if (qhlbPanel != null)//强化礼包
                 {
-                    QHLB vQHLB = qhlbPanel.GetComponent<QHLB>();
-                    vQHLB.Update_RoleIcon(vData.url);
+                    qhlbPanel.GetComponent<QHLB>().Update_RoleIcon(vData.url);
                 }
                 if (zzhyPanel != null)//转职回馈
                 {
-                    ZZHY vZZHY = zzhyPanel.GetComponent<ZZHY>();
-                    vZZHY.Update_RoleIcon(vData.url);
+                    zzhyPanel.GetComponent<ZZHY>().Update_RoleIcon(vData.url);
                 }
                 if (kfylPanel != null)//开服盈利
                 {
-                    KFYL vKFYL = kfylPanel.GetComponent<KFYL>();
-                    vKFYL.Update_RoleIcon(vData.url);
+                    kfylPanel.GetComponent<KFYL>().Update_RoleIcon(vData.url);
                 }
                 if (zjjnPanel != null)//战绩酒柜
                 {
-                    ZJJN vZJJN = zjjnPanel.GetComponent<ZJJN>();
-                    vZJJN.Update_RoleIcon(vData.url);
+                    zjjnPanel.GetComponent<ZJJN>().Update_RoleIcon(vData.url);
                 }
                 if (zgbqPanel != null)//战斗宝器
                 {
-                    ZGBQ vZGBQ = zgbqPanel.GetComponent<ZGBQ>();
-                    vZGBQ.Update_RoleIcon(vData.url);
+                    zgbqPanel.GetComponent<ZGBQ>().Update_RoleIcon(vData.url);
                 }
                 if (qwfwPanel != null)//气魄符文
                 {
-                    QWFW vQWFW = qwfwPanel.GetComponent<QWFW>();
-                    vQWFW.Update_RoleIcon(vData.url);
+                    qwfwPanel.GetComponent<QWFW>().Update_RoleIcon(vData.url);
                 }
                 break;
 
@@ -608,8 +589,7 @@ public partial class UIMsgReceive : MonoBehaviour {
             case (int)UpdateMsgType.M_MallPanel_RoleIcon:
                 if (mallPanel != null)
                 {
-                    Mall vMall = mallPanel.GetComponent<Mall>();
-                    vMall.Update_ShopIcon(vData.url);
+                    mallPanel.GetComponent<Mall>().Update_ShopIcon(vData.url);
                 }
                 break;
 
@@ -650,8 +630,7 @@ public partial class UIMsgReceive : MonoBehaviour {
             case (int)UpdateMsgType.M_Zsze_Icon:
                 if (tesewanfaPanel != null)
                 {
-                    TesewanfaPanel vtsDT = tesewanfaPanel.GetComponent<TesewanfaPanel>();
-                    vtsDT.UpdateRewardImg();
+                    tesewanfaPanel.GetComponent<TesewanfaPanel>().UpdateRewardImg();
                 }
                 else if (_dialogController != null)
                 {
@@ -884,8 +863,7 @@ public partial class UIMsgReceive : MonoBehaviour {
                 {
                     if (kfylPanel != null)
                     {
-                        KFYL vKfyl = kfylPanel.GetComponent<KFYL>();
-                        vKfyl.SetData(param);
+                        kfylPanel.GetComponent<KFYL>().SetData(param);
                     }
                 }
                 else if ((string)vDic["msg"] != "bagshop")
