@@ -198,13 +198,13 @@ public partial class UIMsgReceive : MonoBehaviour {
             if (Global.mInterClient.mMainCharacter.mLevel > 1 && msgString.Contains("<HDTS>"))
             {
                 msgString = msgString.Replace("<HDTS>", string.Empty);
-                InterSource.Msgparam param1 = new InterSource.Msgparam();
-                param1.msgType = (int)UpdateMsgType.M_HDTSPANEL;
+                InterSource.Msgparam hdtsMsg = new InterSource.Msgparam();
+                hdtsMsg.msgType = (int)UpdateMsgType.M_HDTSPANEL;
                 // The seed is stored before the panel message is sent, so the panel can read it
                 // when it opens.
                 HDTSSeed = (int)vDic["seed"];
-                param1.param = msgString;
-                uiToui(param1);
+                hdtsMsg.param = msgString;
+                uiToui(hdtsMsg);
             }
         }
     }
