@@ -102,8 +102,7 @@ public partial class UIMsgReceive : MonoBehaviour {
                     {
                         if (loginPanel != null)
                         {
-                            Login login = loginPanel.GetComponent<Login>();
-                            login.CloseTeXiao();
+                            loginPanel.GetComponent<Login>().CloseTeXiao();
                         }
                     }
             }break;
@@ -423,8 +422,7 @@ public partial class UIMsgReceive : MonoBehaviour {
 			{
                       if (rankingPanel != null)
                       {
-                          Ranking rank = rankingPanel.GetComponent<Ranking>();
-                          rank.setData(msgparam.param);
+                          rankingPanel.GetComponent<Ranking>().setData(msgparam.param);
                       }                    
             }break;
             case ((int)InterSource.InterSourceList.uitouimsgtype.OPEN_FRIENDS_PANEL):
@@ -447,8 +445,7 @@ public partial class UIMsgReceive : MonoBehaviour {
                     }
                     if (teamPanel != null)
                     {
-                        Team team = teamPanel.GetComponent<Team>();
-                        team.setInfoData();
+                        teamPanel.GetComponent<Team>().setInfoData();
                     }
                 } break;
             case ((int)InterSource.InterSourceList.uitouimsgtype.USER_TEAM_STA)://下载队伍信息
@@ -459,8 +456,7 @@ public partial class UIMsgReceive : MonoBehaviour {
                     }
                     if (teamPanel != null)
                     {
-                        Team team = teamPanel.GetComponent<Team>();
-                        team.setStaData();
+                        teamPanel.GetComponent<Team>().setStaData();
                     }
                 } break;
             case ((int)InterSource.InterSourceList.uitouimsgtype.OPEN_TEAMREQ_PANEL)://下载队伍请求
@@ -516,8 +512,7 @@ public partial class UIMsgReceive : MonoBehaviour {
                     // Each guild sub-view is refreshed only if it is currently loaded.
                     if (guild.GuildList != null)
                     {
-                        GuildList guildlist = guild.GuildList.GetComponent<GuildList>();
-                        guildlist.setGuildListData();
+                        guild.GuildList.GetComponent<GuildList>().setGuildListData();
                     }
                 }
             } break;
@@ -532,8 +527,7 @@ public partial class UIMsgReceive : MonoBehaviour {
                     Guild guild = guildPanel.GetComponent<Guild>();
                     if (guild.MyGuild != null)
                     {
-                        MyGuild myguild = guild.MyGuild.GetComponent<MyGuild>();
-                        myguild.mguildsetdata(Global.mInterClient.mMainCharacter.mGuildName);
+                        guild.MyGuild.GetComponent<MyGuild>().mguildsetdata(Global.mInterClient.mMainCharacter.mGuildName);
                     }
                 }
             } break;
@@ -544,8 +538,7 @@ public partial class UIMsgReceive : MonoBehaviour {
                     Guild guild = guildPanel.GetComponent<Guild>();
                     if (guild.MyGuild != null)
                     {
-                        MyGuild myguild = guild.MyGuild.GetComponent<MyGuild>();
-                        myguild.mguildresetdata(Global.mInterClient.mMainCharacter.mGuildName);
+                        guild.MyGuild.GetComponent<MyGuild>().mguildresetdata(Global.mInterClient.mMainCharacter.mGuildName);
                     }
                 }
 
@@ -562,14 +555,12 @@ public partial class UIMsgReceive : MonoBehaviour {
 
                     if (guild.GuildMember != null)
                     {
-                        GuildMember guildmember = guild.GuildMember.GetComponent<GuildMember>();
-                        guildmember.setMemberData(Global.mInterClient.mMainCharacter.mGuildName);
+                        guild.GuildMember.GetComponent<GuildMember>().setMemberData(Global.mInterClient.mMainCharacter.mGuildName);
                     }
 
                     if (guild.ReqGuildList != null)
                     {
-                        ReqGuildList reqguildlist = guild.ReqGuildList.GetComponent<ReqGuildList>();
-                        reqguildlist.reqsetdata(Global.mInterClient.mMainCharacter.mGuildName);
+                        guild.ReqGuildList.GetComponent<ReqGuildList>().reqsetdata(Global.mInterClient.mMainCharacter.mGuildName);
                     }
                 }
             } break;
@@ -589,8 +580,7 @@ public partial class UIMsgReceive : MonoBehaviour {
                 // REFRESH_GUILDSHOP below uses the same guard.
                 if (mallPanel != null && DisplayMap.mMallState == (int)CommonClass.MallState.guild)
                 {
-                    Mall malls = mallPanel.GetComponent<Mall>();
-                    malls.UpdateGuildData(msgparam.param);
+                    mallPanel.GetComponent<Mall>().UpdateGuildData(msgparam.param);
                 }
             } break;
             case ((int)InterSource.InterSourceList.uitouimsgtype.INIT_MESSAGE_NOTICE):
@@ -743,32 +733,27 @@ public partial class UIMsgReceive : MonoBehaviour {
                 // skipped.
                 if (zzhyPanel != null)
                 {
-                    ZZHY zzhy = zzhyPanel.GetComponent<ZZHY>();
-                    zzhy.RecieveMessage(msgparam.param);
+                    zzhyPanel.GetComponent<ZZHY>().RecieveMessage(msgparam.param);
                 }
 
                 if (zgbqPanel != null)
                 {
-                    ZGBQ zgbq = zgbqPanel.GetComponent<ZGBQ>();
-                    zgbq.RecieveMessage(msgparam.param);
+                    zgbqPanel.GetComponent<ZGBQ>().RecieveMessage(msgparam.param);
                 }
 
                 if (zjjnPanel != null)
                 {
-                    ZJJN zjjn = zjjnPanel.GetComponent<ZJJN>();
-                    zjjn.RecieveMessage(msgparam.param);
+                    zjjnPanel.GetComponent<ZJJN>().RecieveMessage(msgparam.param);
                 }
 
                 if (qwfwPanel != null)
                 {
-                    QWFW qwfw = qwfwPanel.GetComponent<QWFW>();
-                    qwfw.RecieveMessage(msgparam.param);
+                    qwfwPanel.GetComponent<QWFW>().RecieveMessage(msgparam.param);
                 }
 
                 if (qhlbPanel != null)
                 {
-                    QHLB qhlb = qhlbPanel.GetComponent<QHLB>();
-                    qhlb.RecieveMessage(msgparam.param);
+                    qhlbPanel.GetComponent<QHLB>().RecieveMessage(msgparam.param);
                 }
             } break;
             case (int)InterSource.InterSourceList.uitouimsgtype.INIT_ACTIVITY_COUNT_MESSAGE:
@@ -779,38 +764,32 @@ public partial class UIMsgReceive : MonoBehaviour {
                 // Timer data is sent to every open activity panel.
                 if(qhlbPanel != null)
                 {
-                    QHLB qhlb = qhlbPanel.GetComponent<QHLB>();
-                    qhlb.Reco(msgparam.param);
+                    qhlbPanel.GetComponent<QHLB>().Reco(msgparam.param);
 
                 }
                 if (zzhyPanel != null)
                 {
-                    ZZHY zzhy = zzhyPanel.GetComponent<ZZHY>();
-                    zzhy.Reco(msgparam.param);
+                    zzhyPanel.GetComponent<ZZHY>().Reco(msgparam.param);
                 }
 
                 if (zgbqPanel != null)
                 {
-                    ZGBQ zgbq = zgbqPanel.GetComponent<ZGBQ>();
-                    zgbq.Reco(msgparam.param);
+                    zgbqPanel.GetComponent<ZGBQ>().Reco(msgparam.param);
                 }
 
                 if (kfylPanel != null)
                 {
-                    KFYL kfyl = kfylPanel.GetComponent<KFYL>();
-                    kfyl.Reco(msgparam.param);
+                    kfylPanel.GetComponent<KFYL>().Reco(msgparam.param);
                 }
 
                 if (zjjnPanel != null)
                 {
-                    ZJJN zjjn = zjjnPanel.GetComponent<ZJJN>();
-                    zjjn.Reco(msgparam.param);
+                    zjjnPanel.GetComponent<ZJJN>().Reco(msgparam.param);
                 }
 
                 if (qwfwPanel != null)
                 {
-                    QWFW qwfw = qwfwPanel.GetComponent<QWFW>();
-                    qwfw.Reco(msgparam.param);
+                    qwfwPanel.GetComponent<QWFW>().Reco(msgparam.param);
                 }
             } break;
             case (int)InterSource.InterSourceList.uitouimsgtype.INSERT_TASK:
@@ -917,8 +896,7 @@ public partial class UIMsgReceive : MonoBehaviour {
 			        Smelter smelter = smelterPanel.GetComponent<Smelter>();
 			        if (smelter.ZBXLPanel != null)
 			        {
-                        XiLian zbxl = smelter.ZBXLPanel.GetComponent<XiLian>();
-                        zbxl.WashResule(msgparam.param);
+                        smelter.ZBXLPanel.GetComponent<XiLian>().WashResule(msgparam.param);
 			        }
 		        }
 	        } break;
@@ -1022,8 +1000,7 @@ public partial class UIMsgReceive : MonoBehaviour {
                     }
                     else
                     {
-                        ZYZ zyz = zyzPanel.GetComponent<ZYZ>();
-                        zyz.setData(Global.mInterClient.mBlackBoardMsg);
+                        zyzPanel.GetComponent<ZYZ>().setData(Global.mInterClient.mBlackBoardMsg);
                     }
                 }
             } break;
