@@ -311,7 +311,7 @@ public partial class UIMsgReceive : MonoBehaviour {
                 break;
             case((int)InterSource.InterSourceList.uitouimsgtype.SHOW_RANKING_PANELl)://显示排行
             {
-                Dictionary<object, object> tAvaTarArr = (Dictionary<object, object>)msgparam.param;
+                Dictionary<object, object> rankingData = (Dictionary<object, object>)msgparam.param;
             }break;
             case ((int)InterSource.InterSourceList.uitouimsgtype.VIP_TIME):
             {
@@ -613,16 +613,16 @@ public partial class UIMsgReceive : MonoBehaviour {
             case ((int)InterSource.InterSourceList.uitouimsgtype.INIT_MESSAGE_STATE):
             {
                 //特殊处理的地方
-                Dictionary<object, object> objDic = (Dictionary<object, object>)msgparam.param;
-                string str = (string)objDic["msg"];
-                if(Global.mInterClient.mMainCharacter.mLevel > 1 && str.Contains("<HDTS>"))
+                Dictionary<object, object> stateData = (Dictionary<object, object>)msgparam.param;
+                string message = (string)stateData["msg"];
+                if(Global.mInterClient.mMainCharacter.mLevel > 1 && message.Contains("<HDTS>"))
                 {
-                    str = str.Replace("<HDTS>", string.Empty);
-					InterSource.Msgparam msgUID = new InterSource.Msgparam();
-					msgUID.msgType = (int)InterSource.InterSourceList.uitouimsgtype.HDTS;
+                    message = message.Replace("<HDTS>", string.Empty);
+					InterSource.Msgparam hdtsMsg = new InterSource.Msgparam();
+					hdtsMsg.msgType = (int)InterSource.InterSourceList.uitouimsgtype.HDTS;
                     HDTSSeed = -1;
-					msgUID.param = str;
-					uiToui(msgUID);
+					hdtsMsg.param = message;
+					uiToui(hdtsMsg);
                 }
                 else
                 {
@@ -663,7 +663,7 @@ public partial class UIMsgReceive : MonoBehaviour {
             case (int)InterSource.InterSourceList.uitouimsgtype.INIT_ACTIVITY_FLAG_MESSAGE:  //单个
             {
                 // An "as" cast, so a payload of another type is treated as absent.
-                Dictionary<string, int> dec = msgparam.param as Dictionary<string, int>;
+                Dictionary<string, int> flagData = msgparam.param as Dictionary<string, int>;
 
                 // Both maps are created lazily here, even when the payload turns out to be null.
                 if(mDisposeFlag == null)
@@ -676,10 +676,10 @@ public partial class UIMsgReceive : MonoBehaviour {
                     mActivityNum = new Dictionary<int, int>();
                 }
 
-                if (dec != null)
+                if (flagData != null)
                 {
-                    int winid = dec["windowid"];
-                    int actFlag = dec["flag"];
+                    int winid = flagData["windowid"];
+                    int actFlag = flagData["flag"];
 
                     int flagVal = actFlag % GUILD;
                     int numVal = actFlag / GUILD;
@@ -1149,14 +1149,14 @@ public partial class UIMsgReceive : MonoBehaviour {
 
                 // Unread mail is counted as entries whose "istate" is 0. For example, states 0, 1,
                 // 0 show "2".
-                List<Dictionary<string, int>> arr = (List<Dictionary<string, int>>)msgparam.param;
+                List<Dictionary<string, int>> mails = (List<Dictionary<string, int>>)msgparam.param;
 
-                if (arr != null)
+                if (mails != null)
                 {
                     int wenhaoNum = 0;
-                    for (int i = 0; i < arr.Count; i++)
+                    for (int i = 0; i < mails.Count; i++)
                     {
-                        if (arr[i]["istate"] == 0)
+                        if (mails[i]["istate"] == 0)
                         {
                             wenhaoNum++;
                         }
@@ -1166,19 +1166,19 @@ public partial class UIMsgReceive : MonoBehaviour {
                     littleMap.SetActivityParam();
 
                     // The mail button tip is on exactly when at least one unread mail exists.
-                    Dictionary<string, bool> renber = new Dictionary<string, bool>();
+                    Dictionary<string, bool> buttonTips = new Dictionary<string, bool>();
                     if (wenhaoNum == 0)
                     {
-                        renber.Add("EMail", false);
+                        buttonTips.Add("EMail", false);
                     }
                     else
                     {
-                        renber.Add("EMail", true);
+                        buttonTips.Add("EMail", true);
                     }
-                    InterSource.Msgparam buf = new InterSource.Msgparam();
-                    buf.msgType = (int)InterSource.InterSourceList.unetouitype.BUTTON_TIPS;
-                    buf.param = renber;
-                    uiToui(buf);
+                    InterSource.Msgparam tipsMsg = new InterSource.Msgparam();
+                    tipsMsg.msgType = (int)InterSource.InterSourceList.unetouitype.BUTTON_TIPS;
+                    tipsMsg.param = buttonTips;
+                    uiToui(tipsMsg);
                 }
             } break;
             case (int)InterSource.InterSourceList.uitouimsgtype.EMAIL_TITLELIST:
@@ -1216,18 +1216,18 @@ public partial class UIMsgReceive : MonoBehaviour {
                 Rotary._LeftTopController.mEmailNumLab.text = wenhaoNum.ToString();
 
                 littleMap.SetActivityParam();
-                Dictionary<string, bool> renber = new Dictionary<string, bool>();
+                Dictionary<string, bool> buttonTips = new Dictionary<string, bool>();
 
                 // A new mail always turns the tip on, whether or not the mail panel is open.
-                renber.Add("EMail", true);
+                buttonTips.Add("EMail", true);
 
-                InterSource.Msgparam buf = new InterSource.Msgparam();
+                InterSource.Msgparam tipsMsg = new InterSource.Msgparam();
 
-                buf.msgType = (int)InterSource.InterSourceList.unetouitype.BUTTON_TIPS;
+                tipsMsg.msgType = (int)InterSource.InterSourceList.unetouitype.BUTTON_TIPS;
 
-                buf.param = renber;
+                tipsMsg.param = buttonTips;
 
-                uiToui(buf);
+                uiToui(tipsMsg);
 
                 if (emailPanel != null)
                 {
@@ -1281,10 +1281,10 @@ public partial class UIMsgReceive : MonoBehaviour {
             // InvalidCastException.
             case ((int)InterSource.InterSourceList.uitouimsgtype.ZHUANSHENG_SUCCESS):
             {
-                uint mParam = (uint)msgparam.param;
+                uint ghostId = (uint)msgparam.param;
                 // An event for the current target toggles the success tip: it opens if absent and
                 // closes if already open. For anyone else, only the name label is rebuilt.
-                if (DisplayMap.mTarget != null && mParam.Equals(DisplayMap.mTarget.mParam))
+                if (DisplayMap.mTarget != null && ghostId.Equals(DisplayMap.mTarget.mParam))
                 {
                     if (ZhuanshengSuccessTip == null)
                     {
@@ -1306,20 +1306,20 @@ public partial class UIMsgReceive : MonoBehaviour {
                 {
                     if (DisplayMap.mLayerMid != null)
                     {
-                        DisplayPixesObject doh = DisplayMap.mLayerMid.find_object(mParam);
+                        DisplayPixesObject displayObject = DisplayMap.mLayerMid.find_object(ghostId);
                         InterGhost ghost = null;
                         lock (Global.mInterClient.mMap.mGhosts)
                         {
                             // Ghosts are keyed by the id's string form. The name is set only when
                             // both the display object and the ghost exist.
-                            if (Global.mInterClient.mMap.mGhosts.ContainsKey(mParam.ToString()))
+                            if (Global.mInterClient.mMap.mGhosts.ContainsKey(ghostId.ToString()))
                             {
-                                ghost = Global.mInterClient.mMap.mGhosts[mParam.ToString()];
+                                ghost = Global.mInterClient.mMap.mGhosts[ghostId.ToString()];
                             }
                         }
-                        if (doh != null && ghost != null)
+                        if (displayObject != null && ghost != null)
                         {
-                            DisplayMap.SetGhostName(ghost, (DisplayObjectPlayer)(object)doh);
+                            DisplayMap.SetGhostName(ghost, (DisplayObjectPlayer)(object)displayObject);
                         }
                     }
                 }
