@@ -1319,7 +1319,7 @@ public partial class UIMsgReceive : MonoBehaviour {
                         }
                         if (displayObject != null && ghost != null)
                         {
-                            DisplayMap.SetGhostName(ghost, (DisplayObjectPlayer)(object)displayObject);
+                            DisplayMap.SetGhostName(ghost, (DisplayObjectPlayer)displayObject);
                         }
                     }
                 }
