@@ -57,8 +57,7 @@ public partial class UIMsgReceive : MonoBehaviour
                             uiToui(tmpmsg);
                             break;
                         case 1:
-                            Toast tmptoast = toastPanel.GetComponent<Toast>();
-                            tmptoast.setData((string)param["msg"], (uint)param["srcid"]);
+                            toastPanel.GetComponent<Toast>().setData((string)param["msg"], (uint)param["srcid"]);
                             break;
                     }
                 }
@@ -73,8 +72,7 @@ public partial class UIMsgReceive : MonoBehaviour
                     case 1:
                         if (null != spiritPanel)
                         {
-                            Spirit tmpSpirit = spiritPanel.GetComponent<Spirit>();
-                            tmpSpirit.setData((string)param["msg"]);
+                            spiritPanel.GetComponent<Spirit>().setData((string)param["msg"]);
                         }
                         if (null != attributePanel && null != _Attribute)
                         {
@@ -88,16 +86,14 @@ public partial class UIMsgReceive : MonoBehaviour
                     case 3:
                         if (null != spiritPanel)
                         {
-                            Spirit tmpSpirit = spiritPanel.GetComponent<Spirit>();
-                            tmpSpirit.zbSetData((string)param["msg"]);
+                            spiritPanel.GetComponent<Spirit>().zbSetData((string)param["msg"]);
                         }
                         break;
 
                     case 4:
                         if (null != spiritPanel)
                         {
-                            Spirit tmpSpirit = spiritPanel.GetComponent<Spirit>();
-                            tmpSpirit.QuickBuy((string)param["msg"]);
+                            spiritPanel.GetComponent<Spirit>().QuickBuy((string)param["msg"]);
                         }
                         break;
                 }
@@ -821,8 +817,7 @@ public partial class UIMsgReceive : MonoBehaviour
                             Smelter tmpsmelter = smelterPanel.GetComponent<Smelter>();
                             if (null != tmpsmelter.DJHCPanel)
                             {
-                                HeCheng tmphc = tmpsmelter.DJHCPanel.GetComponent<HeCheng>();
-                                tmphc.AllLuckInit((string)param["msg"]);
+                                tmpsmelter.DJHCPanel.GetComponent<HeCheng>().AllLuckInit((string)param["msg"]);
                             }
                         }
                         break;
@@ -834,8 +829,7 @@ public partial class UIMsgReceive : MonoBehaviour
                             Smelter tmpsmelter = smelterPanel.GetComponent<Smelter>();
                             if (null != tmpsmelter.DJHCPanel)
                             {
-                                HeCheng tmphc = tmpsmelter.DJHCPanel.GetComponent<HeCheng>();
-                                tmphc.HeChengResult((string)param["msg"]);
+                                tmpsmelter.DJHCPanel.GetComponent<HeCheng>().HeChengResult((string)param["msg"]);
                             }
                         }
                         break;
@@ -853,8 +847,7 @@ public partial class UIMsgReceive : MonoBehaviour
                             Smelter tmpsmelter = smelterPanel.GetComponent<Smelter>();
                             if (null != tmpsmelter.BSXQPanel)
                             {
-                                XiangQian tmpxq = tmpsmelter.BSXQPanel.GetComponent<XiangQian>();
-                                tmpxq.InlaySuccess((string)param["msg"]);
+                                tmpsmelter.BSXQPanel.GetComponent<XiangQian>().InlaySuccess((string)param["msg"]);
                             }
                         }
                         break;
@@ -866,8 +859,7 @@ public partial class UIMsgReceive : MonoBehaviour
                             Smelter tmpsmelter = smelterPanel.GetComponent<Smelter>();
                             if (null != tmpsmelter.BSXQPanel)
                             {
-                                XiangQian tmpxq = tmpsmelter.BSXQPanel.GetComponent<XiangQian>();
-                                tmpxq.DigoutSuccess((string)param["msg"]);
+                                tmpsmelter.BSXQPanel.GetComponent<XiangQian>().DigoutSuccess((string)param["msg"]);
                             }
                         }
                         break;
@@ -885,8 +877,7 @@ public partial class UIMsgReceive : MonoBehaviour
                             Smelter tmpsmelter = smelterPanel.GetComponent<Smelter>();
                             if (null != tmpsmelter.ZBQHPanel)
                             {
-                                QiangHua tmpqh = tmpsmelter.ZBQHPanel.GetComponent<QiangHua>();
-                                tmpqh.GetNextLevelData((string)param["msg"]);
+                                tmpsmelter.ZBQHPanel.GetComponent<QiangHua>().GetNextLevelData((string)param["msg"]);
                             }
                         }
                         break;
@@ -898,8 +889,7 @@ public partial class UIMsgReceive : MonoBehaviour
                             Smelter tmpsmelter = smelterPanel.GetComponent<Smelter>();
                             if (null != tmpsmelter.ZBQHPanel)
                             {
-                                QiangHua tmpqh = tmpsmelter.ZBQHPanel.GetComponent<QiangHua>();
-                                tmpqh.QHResult((string)param["msg"]);
+                                tmpsmelter.ZBQHPanel.GetComponent<QiangHua>().QHResult((string)param["msg"]);
                             }
                         }
                         break;
@@ -911,8 +901,7 @@ public partial class UIMsgReceive : MonoBehaviour
                             Smelter tmpsmelter = smelterPanel.GetComponent<Smelter>();
                             if (null != tmpsmelter.ZBQHPanel)
                             {
-                                QiangHua tmpqh = tmpsmelter.ZBQHPanel.GetComponent<QiangHua>();
-                                tmpqh.GetCurEquipData((string)param["msg"]);
+                                tmpsmelter.ZBQHPanel.GetComponent<QiangHua>().GetCurEquipData((string)param["msg"]);
                             }
                         }
                         break;
@@ -950,8 +939,7 @@ public partial class UIMsgReceive : MonoBehaviour
                             Smelter tmpsmelter = smelterPanel.GetComponent<Smelter>();
                             if (null != tmpsmelter.ZBBLPanel)
                             {
-                                BoLi tmpbl = tmpsmelter.ZBBLPanel.GetComponent<BoLi>();
-                                tmpbl.BoLiResult((string)param["msg"]);
+                                tmpsmelter.ZBBLPanel.GetComponent<BoLi>().BoLiResult((string)param["msg"]);
                             }
                         }
                         break;
@@ -963,8 +951,7 @@ public partial class UIMsgReceive : MonoBehaviour
                             Smelter tmpsmelter = smelterPanel.GetComponent<Smelter>();
                             if (null != tmpsmelter.ZBXLPanel)
                             {
-                                XiLian tmpxl = tmpsmelter.ZBXLPanel.GetComponent<XiLian>();
-                                tmpxl.RecData((string)param["msg"]);
+                                tmpsmelter.ZBXLPanel.GetComponent<XiLian>().RecData((string)param["msg"]);
                             }
                         }
                         break;
@@ -1113,9 +1100,8 @@ public partial class UIMsgReceive : MonoBehaviour
                         // Any other talkid is treated as a boss id, and only the part before the
                         // first ":" is passed as its refresh time.
                         default:
-                            string str10 = (string)param["msg"];
-                            string[] tmparr10 = str10.Split(':');
-                            boss.SetBossUpdateTime(tmparr10[0],(int)param["talkid"]);
+                            string[] timeParts = ((string)param["msg"]).Split(':');
+                            boss.SetBossUpdateTime(timeParts[0],(int)param["talkid"]);
                             break;
                     }
                 }
