@@ -52,9 +52,9 @@ public partial class UIMsgReceive : MonoBehaviour
                     switch ((int)param["talkid"])
                     {
                         case 0:
-                            InterSource.Msgparam tmpmsg = new InterSource.Msgparam();
-                            tmpmsg.msgType = (int)(InterSource.ViewId.EVIEW_ID_PANEL_ATTRIBUTE);
-                            uiToui(tmpmsg);
+                            InterSource.Msgparam attributeMsg = new InterSource.Msgparam();
+                            attributeMsg.msgType = (int)(InterSource.ViewId.EVIEW_ID_PANEL_ATTRIBUTE);
+                            uiToui(attributeMsg);
                             break;
                         case 1:
                             toastPanel.GetComponent<Toast>().setData((string)param["msg"], (uint)param["srcid"]);
@@ -101,20 +101,20 @@ public partial class UIMsgReceive : MonoBehaviour
 
             //储值系统
             case 8:
-                InterSource.Msgparam tmpmsg8 = new InterSource.Msgparam();
-                tmpmsg8.msgType = (int)(InterSource.ViewId.EVIEW_ID_PANEL_CHONGZHI);
+                InterSource.Msgparam chongzhiMsg = new InterSource.Msgparam();
+                chongzhiMsg.msgType = (int)(InterSource.ViewId.EVIEW_ID_PANEL_CHONGZHI);
                 // The full param is forwarded unchanged so the recharge view gets the same
                 // windowid, talkid and msg.
-                tmpmsg8.param = msg.param;
-                uiToui(tmpmsg8);
+                chongzhiMsg.param = msg.param;
+                uiToui(chongzhiMsg);
                 break;
 
             //体验服
             case 14:
-                InterSource.Msgparam tmpmsg14 = new InterSource.Msgparam();
-                tmpmsg14.msgType = (int)(InterSource.ViewId.EVIEW_ID_PANEL_KAIFU);
-                tmpmsg14.param = msg.param;
-                uiToui(tmpmsg14);
+                InterSource.Msgparam kaifuMsg = new InterSource.Msgparam();
+                kaifuMsg.msgType = (int)(InterSource.ViewId.EVIEW_ID_PANEL_KAIFU);
+                kaifuMsg.param = msg.param;
+                uiToui(kaifuMsg);
                 break;
 
             //活跃度领奖,活跃度面板
@@ -571,16 +571,16 @@ public partial class UIMsgReceive : MonoBehaviour
                     case 2:
                         // Empty pieces are dropped, so a msg of "?" or "" leaves no element and
                         // reading index 0 throws.
-                        string[] arr4 = ((string)param["msg"]).Split(new char[] { '?' }, StringSplitOptions.RemoveEmptyEntries);
+                        string[] claimParts = ((string)param["msg"]).Split(new char[] { '?' }, StringSplitOptions.RemoveEmptyEntries);
 
                         // A leading "1" means the offline reward was claimed: the stored offline
                         // time is cleared and the chat view is told through uiToui.
-                        if (arr4[0] == "1")
+                        if (claimParts[0] == "1")
                         {
                             LittleMap.OffDeadTime = 0;
-                            InterSource.Msgparam OffDeadtimes = new InterSource.Msgparam();
-                            OffDeadtimes.msgType = (int) InterSource.ViewId.EVIEW_ID_UI_OFF_LINE_ADD_2_CHAT;
-                            uiToui(OffDeadtimes);
+                            InterSource.Msgparam offLineMsg = new InterSource.Msgparam();
+                            offLineMsg.msgType = (int) InterSource.ViewId.EVIEW_ID_UI_OFF_LINE_ADD_2_CHAT;
+                            uiToui(offLineMsg);
                         }
                         break;
 
@@ -589,29 +589,29 @@ public partial class UIMsgReceive : MonoBehaviour
                         // The msg is expected as "hours#seconds;...?...", and only the first pair
                         // is read; a missing "#" part throws on index 1.
                         string[] info = ((string)param["msg"]).Split(new char[] { '?' }, StringSplitOptions.RemoveEmptyEntries);
-                        int tehour = 0;
-                        int tesecond = 0;
+                        int hours = 0;
+                        int seconds = 0;
                         var offInfo = info[0].Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
                         var offDaAndSec = offInfo[0].Split(new char[] { '#' }, StringSplitOptions.RemoveEmptyEntries);
                         // TryParse leaves 0 on bad text, so malformed numbers become zero rather
                         // than throwing.
-                        int.TryParse(offDaAndSec[0], out tehour);
-                        int.TryParse(offDaAndSec[1], out tesecond);
+                        int.TryParse(offDaAndSec[0], out hours);
+                        int.TryParse(offDaAndSec[1], out seconds);
                         // The first report subtracts mLoadtime from the server seconds and stores
                         // it, e.g. 5000 - 40 = 4960; later reports keep that stored value while
                         // OffDeadTime is non-zero.
                         if (LittleMap.OffDeadTime == 0)
                         {
-                            tesecond -= Global.mInterClient.mMainCharacter.mLoadtime;
+                            seconds -= Global.mInterClient.mMainCharacter.mLoadtime;
                         }
                         else
                         {
-                            tesecond = LittleMap.OffDeadTime;
+                            seconds = LittleMap.OffDeadTime;
                         }
 
                         if (LittleMap.OffDeadTime == 0)
                         {
-                            LittleMap.OffDeadTime = tesecond;
+                            LittleMap.OffDeadTime = seconds;
                         }
                         break;
 
@@ -736,11 +736,11 @@ public partial class UIMsgReceive : MonoBehaviour
 
                 if (SIHUOPanel != null)
                 {
-                    SiHuo tmpbsc = SIHUOPanel.GetComponent<SiHuo>();
+                    SiHuo siHuo = SIHUOPanel.GetComponent<SiHuo>();
                     switch ((int)param["talkid"])
                     {
                         case 0:
-                            tmpbsc.SetDate((string)param["msg"]);
+                            siHuo.SetDate((string)param["msg"]);
                             break;
                     }
                 }
@@ -748,20 +748,20 @@ public partial class UIMsgReceive : MonoBehaviour
                 //收到集市消息通知
                 if ((int)param["talkid"] == GUILD)
                 {
-                    int num = 0;
-                    string tmp1 = (string)param["msg"];
+                    int marketCount = 0;
+                    string countText = (string)param["msg"];
                     // Only the text before the first "?" is parsed; with empty pieces removed, an
                     // empty msg throws.
-                    tmp1 = tmp1.Split(new char[] { '?' }, StringSplitOptions.RemoveEmptyEntries)[0];
-                    int.TryParse(tmp1, out num);
+                    countText = countText.Split(new char[] { '?' }, StringSplitOptions.RemoveEmptyEntries)[0];
+                    int.TryParse(countText, out marketCount);
                     // A positive number updates the market button count; -1 means the data was not
                     // ready, and a retry coroutine starts while the retry count is below GUILD,
                     // after which state 2 stops retrying.
-                    if (num > 0)
+                    if (marketCount > 0)
                     {
-                        littleMap.SetSiHuoButton(num);
+                        littleMap.SetSiHuoButton(marketCount);
                     }
-                    else if (num == -1)
+                    else if (marketCount == -1)
                     {
                         if (littleMap.mGetSiHuoNum < GUILD)
                         {
@@ -961,21 +961,21 @@ public partial class UIMsgReceive : MonoBehaviour
             //八卦阵
             case 52:
                 // A null "msg" is logged and skipped, but a missing key still throws.
-                var tmpstr = param["msg"];
-                if (tmpstr != null)
+                var msgValue = param["msg"];
+                if (msgValue != null)
                 {
-                    string str = (string)tmpstr;
+                    string msgText = (string)msgValue;
                     if (eightDiagramsPanel != null)
                     {
                         var message = eightDiagramsPanel.GetComponent<EightDiagramsMsg>();
                         if (message != null)
                         {
-                            message.SendMsg(str);
+                            message.SendMsg(msgText);
                         }
                     }
                     // Parsed for notifications even when the panel is closed, so alerts track
                     // server state without the panel.
-                    EightDiagramsNotification.ParseMsg(str);
+                    EightDiagramsNotification.ParseMsg(msgText);
                 }
                 else
                 {
@@ -1002,20 +1002,20 @@ public partial class UIMsgReceive : MonoBehaviour
                 //聚宝盆
                 if (null != bonusPanel)
                 {
-                    TreasureDig tmpbsc = bonusPanel.GetComponent<TreasureDig>();
+                    TreasureDig treasureDig = bonusPanel.GetComponent<TreasureDig>();
                     switch ((int)param["talkid"])
                     {
                         //开启聚宝盆
                         case 0:
-                            tmpbsc.GetData((string)param["msg"]);
+                            treasureDig.GetData((string)param["msg"]);
                             break;
                         //获得单次探宝积分奖励
                         case 1:
-                            tmpbsc.GetOneData((string)param["msg"]);
+                            treasureDig.GetOneData((string)param["msg"]);
                             break;
                         //获得十次探宝积分奖励
                         case 2:
-                            tmpbsc.GetTenData((string)param["msg"]);
+                            treasureDig.GetTenData((string)param["msg"]);
                             break;
                     }
                 }
@@ -1023,17 +1023,17 @@ public partial class UIMsgReceive : MonoBehaviour
                 //聚宝盆物品
                 if (null != BonusItemPanel)
                 {
-                    TreasureItem tmpbsc = BonusItemPanel.GetComponent<TreasureItem>();
+                    TreasureItem treasureItem = BonusItemPanel.GetComponent<TreasureItem>();
                     switch ((int)param["talkid"])
                     {
                         //开启速度时间刷新
                         case 10:
-                            tmpbsc.GetVersion((string)param["msg"]);
+                            treasureItem.GetVersion((string)param["msg"]);
                             break;
 
                         //获取是否需要刷新
                         case 11:
-                            tmpbsc.GetNetData((string)param["msg"]);
+                            treasureItem.GetNetData((string)param["msg"]);
                             break;
                     }
                 }
@@ -1047,8 +1047,8 @@ public partial class UIMsgReceive : MonoBehaviour
                 {
                     if (((int)param["talkid"]).ToString() == key && ((string)param["msg"]).Contains("?"))
                     {
-                        string tmpcontainboss = ((string)param["msg"]).Split('?')[0];
-                        switch (tmpcontainboss)
+                        string stateText = ((string)param["msg"]).Split('?')[0];
+                        switch (stateText)
                         {
                             //0:VIP开启1：刷新
                             case "0":
@@ -1111,17 +1111,17 @@ public partial class UIMsgReceive : MonoBehaviour
             case 56:
                 if (null != fuliPanel)
                 {
-                    Fuli tmpCtr = fuliPanel.GetComponent<Fuli>();
+                    Fuli fuli = fuliPanel.GetComponent<Fuli>();
                     switch ((int)param["talkid"])
                     {
                         //在线
                         case 0:
-                            tmpCtr.OnLineData((string)param["msg"]);
+                            fuli.OnLineData((string)param["msg"]);
                             break;
 
                         //在线按钮
                         case 1:
-                            tmpCtr.SetOnLineButton((string)param["msg"]);
+                            fuli.SetOnLineButton((string)param["msg"]);
                             break;
                     }
                 }
@@ -1197,9 +1197,9 @@ public partial class UIMsgReceive : MonoBehaviour
         // 5 and the reconnect tips are shown.
         if (DisplayMap.mTarget == null)
         {
-            InterSource.Msgparam tmpMsg = new InterSource.Msgparam();
-            tmpMsg.msgType = (int)InterSource.ViewId.EVIEW_ID_PANEL_CREATE_NEW_CHAR;
-            uiToui(tmpMsg);
+            InterSource.Msgparam createCharMsg = new InterSource.Msgparam();
+            createCharMsg.msgType = (int)InterSource.ViewId.EVIEW_ID_PANEL_CREATE_NEW_CHAR;
+            uiToui(createCharMsg);
         }
         else
         {
