@@ -1353,11 +1353,11 @@ public partial class UIMsgReceive : MonoBehaviour
         DisplayMap.UICameraSize = DisplayMap.ChangeCameraParam;
 
         //初始化老的加载模式
-        AfAssetLoader b = GameObject.Find("AF_Recieve").GetComponent<AfAssetLoader>();
+        AfAssetLoader assetLoader = GameObject.Find("AF_Recieve").GetComponent<AfAssetLoader>();
         // An object named AF_Recieve carrying an AfAssetLoader must exist when this Awake runs, or
         // the Find result throws on GetComponent.
-        _clearJob = new ClearJob(b.ClearJob);
-        _addJob = new AddJob(b.AddAssetJobs);
+        _clearJob = new ClearJob(assetLoader.ClearJob);
+        _addJob = new AddJob(assetLoader.AddAssetJobs);
 
         // The JiaZai object starts hidden.
         JiaZai.SetActive(false);
@@ -1388,10 +1388,10 @@ public partial class UIMsgReceive : MonoBehaviour
                 // A stored 1 under isGameMusicOn zeroes and disables every GameMusic source. The
                 // GameMusicUp fade in FixedUpdate re-enables each source only once its volume
                 // reaches 1.
-                foreach (AudioSource b in GameMusic)
+                foreach (AudioSource source in GameMusic)
                 {
-                    b.volume = 0;
-                    b.enabled = false;
+                    source.volume = 0;
+                    source.enabled = false;
                 }
             }
 
@@ -1400,10 +1400,10 @@ public partial class UIMsgReceive : MonoBehaviour
             {
                 // A stored 1 under isIncidentalMusicOn does the same to every IncidentalMusic
                 // source.
-                foreach (AudioSource a in IncidentalMusic)
+                foreach (AudioSource source in IncidentalMusic)
                 {
-                    a.volume = 0;
-                    a.enabled = false;
+                    source.volume = 0;
+                    source.enabled = false;
                 }
             }
         }
