@@ -16,12 +16,12 @@ public partial class UIMsgReceive : MonoBehaviour
     {
         if (Global.mInterClient == null || Global.mInterClient.mMainCharacter == null||DisplayMap.mTarget == null)
             return;
-        long nTick2 = DateTime.Now.ToUniversalTime().Ticks;
-        int IcoiServerTime = Global.mInterClient.mMainCharacter.mLoadtime;
-        int seconds = (int)((nTick2 - LoginTime)/10000000L);
+        long nowTicks = DateTime.Now.ToUniversalTime().Ticks;
+        int loginServerTime = Global.mInterClient.mMainCharacter.mLoadtime;
+        int seconds = (int)((nowTicks - LoginTime)/10000000L);
         // mLoadtime is treated as Unix seconds at login; seconds elapsed since LoginTime are added
         // to get the current server time.
-        int NowServerTime = IcoiServerTime + seconds;
+        int NowServerTime = loginServerTime + seconds;
         // The epoch is shifted to local time, so the HHmm value follows the device's time zone.
         System.DateTime startTime = System.TimeZone.CurrentTimeZone.ToLocalTime(new System.DateTime(1970, 1, 1));
         // Appending seven zeros turns seconds into ticks, since a tick is 100 ns; 90 seconds
