@@ -15,7 +15,7 @@ public partial class UIMsgReceive : MonoBehaviour {
 	public void ClosePanel(int ID,bool gc_clean = true){
 		switch(ID){
 		
-		case 54:
+		case BGPANEL:
 			// Fields are nulled right after Destroy because Unity only removes the object at the
 			// end of the frame, and later null checks must already see the window as closed.
 			if(bgPanel != null){
@@ -24,7 +24,7 @@ public partial class UIMsgReceive : MonoBehaviour {
 			}
 			break;
 		
-		case 31:
+		case LOGINPANEL:
 			if(loginPanel != null){
 				Destroy( loginPanel );
 				loginPanel = null ;
@@ -36,7 +36,7 @@ public partial class UIMsgReceive : MonoBehaviour {
 			}
 			break;
 		
-		case 32:
+		case SELECTCHAR:
 			if(selectCharacterPanel != null){
 				Destroy( selectCharacterPanel );
 				selectCharacterPanel = null ;
@@ -44,7 +44,7 @@ public partial class UIMsgReceive : MonoBehaviour {
 					bgPanel.SetActive( true );
 				}
 				// When DisplayMap.mConnectState is 5, closing this window goes straight to the
-				// loading bar. That needs loadController, which case 37 clears.
+				// loading bar. That needs loadController, which case LOADING clears.
 				if( DisplayMap.mConnectState == 5 ){
 					loadController.Hide = false;
 				    ShowLoadingBar( 2,NEWPLAYERTIPS);
@@ -52,7 +52,7 @@ public partial class UIMsgReceive : MonoBehaviour {
 			}
 			break;
 		
-		case 33:
+		case CREATECHAR:
 			if(createCharacterPanel != null){
 				Destroy( createCharacterPanel );
 				createCharacterPanel = null ;
@@ -66,44 +66,44 @@ public partial class UIMsgReceive : MonoBehaviour {
 			}
 			break;
 		
-		case 36:
+		case SELECTSERV:
 			if(selectServerPanel != null){
 				Destroy( selectServerPanel );
 				selectServerPanel = null ;
 			}
 			break;
-		case 35:
+		case REGISTER:
 			if(registerPanel != null){
 				Destroy( registerPanel );
 				registerPanel = null ;
 			}
 			break;
 		
-		case 37:
+		case LOADING:
 			if(loadingPanel != null){
 				Destroy( loadingPanel );
 				loadingPanel = null ;
-				// loadController is cleared with the loading panel. Cases 32 and 33 dereference it
+				// loadController is cleared with the loading panel. Cases SELECTCHAR and CREATECHAR dereference it
 				// when mConnectState is 5, so it must be set again before either of them runs.
 				loadController = null;
 			}
 			break;
 		
-		case 48:
+		case NONETWORKTIPS:
 			if(noNetworkTipsPanel != null){
 				Destroy( noNetworkTipsPanel );
 				noNetworkTipsPanel = null ;
 			}
 			break;
 		
-		case 49:
+		case CONNECTAGAINTIPS:
 			if(connectAgainTipsPanel != null ){
 				Destroy( connectAgainTipsPanel );
 				connectAgainTipsPanel = null ;
 			}
 			break;
 		
-		case 26:
+		case ACTIPS:
 			if(activityTipsPanel != null ){
 				Destroy( activityTipsPanel );
 				activityTipsPanel = null ;
@@ -111,7 +111,7 @@ public partial class UIMsgReceive : MonoBehaviour {
 			}
 			break;
 		
-		case 27:
+		case AVATIPS:
 			if(activateTipsPanel != null ){
 				Destroy( activateTipsPanel );
 				activateTipsPanel = null ;
@@ -119,7 +119,7 @@ public partial class UIMsgReceive : MonoBehaviour {
 			}
 			break;
 		
-		case 28:
+		case CITIPS:
 			if(changItemTipsPanel != null){
 				 Destroy( changItemTipsPanel );
 				 changItemTipsPanel = null ;
@@ -127,7 +127,7 @@ public partial class UIMsgReceive : MonoBehaviour {
 			}
 			break;
 
-		case 75:
+		case VIPALERT:
 			if(vipalertPanel != null){
 				Destroy(vipalertPanel );
 				vipalertPanel = null ;
@@ -135,7 +135,7 @@ public partial class UIMsgReceive : MonoBehaviour {
 			}
 		break;
 			
-			case 63:
+			case HDTSMSG:
 			if(hdtsPanel != null){
 				Destroy(hdtsPanel );
 				hdtsPanel = null ;
@@ -143,7 +143,7 @@ public partial class UIMsgReceive : MonoBehaviour {
 			}
 			break;
 		
-		case 29:
+		case EQTIPS:
 			if( equipTipsPanel != null){
 				 Destroy( equipTipsPanel );
 				 equipTipsPanel = null ;
@@ -151,7 +151,7 @@ public partial class UIMsgReceive : MonoBehaviour {
 			}
 			break;
 		
-		case 30:
+		case TSTIPS:
 			// Removes the oldest tip only. Both lists are shifted at the same index so they stay
 			// parallel and equal in length. An empty list is a no-op.
 			if(mTSTIPSList.Count>0){
@@ -161,7 +161,7 @@ public partial class UIMsgReceive : MonoBehaviour {
 			}
 			break;
 		
-		case 53:
+		case RCHDTIPS:
 			if( RCHDtips != null){
 				Destroy( RCHDtips );
 				RCHDtips = null ;
@@ -169,14 +169,14 @@ public partial class UIMsgReceive : MonoBehaviour {
 			}
 			break;
 		
-		case 82:
+		case ZHUANSHENSUCESS:
 			if( ZhuanshengSuccessTip != null){
 				Destroy( ZhuanshengSuccessTip );
 				ZhuanshengSuccessTip = null ;
 				ZhuanShengSuccessFlag = false;
 			}
 			break;
-		case 85:
+		case AIFENGLOGIN:
 				if( aifengloginPanel != null){
 					Destroy( aifengloginPanel );
 					aifengloginPanel = null ;
