@@ -240,8 +240,7 @@ public partial class UIMsgReceive : MonoBehaviour {
 					// Releases nine animations while the loader is still reachable. s runs from 0
 					// to 8, giving keys "in/310002" through "in/310010".
 					for (int s = 0; s < 9; s++) {
-						string t = "in/" + (310002 + s);
-						_Attribute.mLoader.DestroyedAnim(t);
+						_Attribute.mLoader.DestroyedAnim("in/" + (310002 + s));
 					}
 				}
 				Destroy( attributePanel );
@@ -267,8 +266,7 @@ public partial class UIMsgReceive : MonoBehaviour {
 			if(wingPanel != null){
 				if(WingPanelObj.mLoader!=null){
 					for (int s = 0; s < 9; s++) {
-						string u = "in/" + (310002 + s);
-						WingPanelObj.mLoader.DestroyedAnim(u);
+						WingPanelObj.mLoader.DestroyedAnim("in/" + (310002 + s));
 					}
 				}
 				Destroy( wingPanel );
@@ -361,9 +359,8 @@ public partial class UIMsgReceive : MonoBehaviour {
 		
 		case 6:
 			if(smelterPanel != null){
-				Smelter tSmelter = smelterPanel.GetComponent<Smelter>();
 				// The smelter's own PanelOut runs before its object is destroyed.
-				tSmelter.PanelOut();
+				smelterPanel.GetComponent<Smelter>().PanelOut();
 				Destroy( smelterPanel );
 				smelterPanel = null ;
 				SmelteropenFlag = false;
@@ -453,9 +450,9 @@ public partial class UIMsgReceive : MonoBehaviour {
 		
 		case 11:
 			if(settingPanel != null){
-				SettingPanelController atrl = settingPanel.GetComponent<SettingPanelController>();
-				if(atrl != null){
-					atrl.ClosePanel();
+				SettingPanelController settingController = settingPanel.GetComponent<SettingPanelController>();
+				if(settingController != null){
+					settingController.ClosePanel();
 				}
 				Destroy( settingPanel );
 				settingPanel = null ;
@@ -839,8 +836,7 @@ public partial class UIMsgReceive : MonoBehaviour {
 					// Releases six mount animations, keys "mount/1" through "mount/6", before the
 					// window is destroyed.
 					for (int s = 1; s < 7; s++) {
-						string v = "mount/" + s;
-						mount.mLoader.DestroyedAnim(v);
+						mount.mLoader.DestroyedAnim("mount/" + s);
 					}
 				}
 				Destroy( MountPanel );
