@@ -475,8 +475,7 @@ using Object = UnityEngine.Object;
 			}
 			// The bundle path is the asset root plus the possibly remapped name. For example,
 			// "DepotPanel" loads Global.ASSERT_PATH + "EquipPanel.assetbundle".
-			string newvsion = Global.ASSERT_PATH + objname + ".assetbundle";
-             AssetInfo ai = new AssetInfo(newvsion, cbfunc, param);
+             AssetInfo ai = new AssetInfo(Global.ASSERT_PATH + objname + ".assetbundle", cbfunc, param);
              // Tagging the job as PANEL lets the job queue treat it as a UI panel load.
              ai.tasktype = TaskType.PANEL;
              _addJob(ai);
@@ -515,11 +514,11 @@ using Object = UnityEngine.Object;
 				qhlbPanel.transform.localPosition = Vector3.zero;
 				JiaZai.SetActive(false);
 				_GamePanelOut.OutTarget = GamePanelOut.PanelName.QUITQHLBPANEL;
-				QHLB aifeng = qhlbPanel.GetComponent<QHLB>();
-				aifeng._UIMsgReceive = this;
+				QHLB qhlb = qhlbPanel.GetComponent<QHLB>();
+				qhlb._UIMsgReceive = this;
 				// param must be a boxed int. Any other type throws InvalidCastException after the
 				// panel is already instantiated.
-				aifeng.mFromID = (int)param;
+				qhlb.mFromID = (int)param;
 				Global.mInterClient.IconTalk("qhlb", string.Empty, "100");
 			}
 		}
@@ -538,9 +537,9 @@ using Object = UnityEngine.Object;
 				// The y offset of -28 is this panel's own vertical alignment under the background.
 				kfylPanel.transform.localPosition = new Vector3(0f, -28f, 0f);
 				_GamePanelOut.OutTarget = GamePanelOut.PanelName.QUITKFYLPANEL;
-				KFYL aifeng = kfylPanel.GetComponent<KFYL>();
-				aifeng._UIMsgReceive = this;
-				aifeng.mFromID = (int)param;
+				KFYL kfyl = kfylPanel.GetComponent<KFYL>();
+				kfyl._UIMsgReceive = this;
+				kfyl.mFromID = (int)param;
 				// Passes the KFYL state constant as the shop list identifier, with 0 as the second
 				// argument.
 				Global.mInterClient.VcoinShopList(KFYL, 0);
@@ -560,9 +559,9 @@ using Object = UnityEngine.Object;
 				zjjnPanel.transform.localScale = Vector3.one;
                     zjjnPanel.transform.localPosition = Vector3.zero;
 				_GamePanelOut.OutTarget = GamePanelOut.PanelName.QUITZJJNPANEL;
-				ZJJN aifeng = zjjnPanel.GetComponent<ZJJN>();
-				aifeng._UIMsgReceive = this;
-				aifeng.mFromID = (int)param;
+				ZJJN zjjn = zjjnPanel.GetComponent<ZJJN>();
+				zjjn._UIMsgReceive = this;
+				zjjn.mFromID = (int)param;
 				Global.mInterClient.IconTalk("zjjn", string.Empty, "100");
 			}
 		}
@@ -581,9 +580,9 @@ using Object = UnityEngine.Object;
                     qwfwPanel.transform.localScale = Vector3.one;
                     qwfwPanel.transform.localPosition = Vector3.zero;
 				_GamePanelOut.OutTarget = GamePanelOut.PanelName.QUITQWFWPANEL;
-				QWFW aifeng = qwfwPanel.GetComponent<QWFW>();
-				aifeng._UIMsgReceive = this;
-				aifeng.mFromID = (int)param;
+				QWFW qwfw = qwfwPanel.GetComponent<QWFW>();
+				qwfw._UIMsgReceive = this;
+				qwfw.mFromID = (int)param;
 				Global.mInterClient.IconTalk("qwfw", string.Empty, "100");
 			}
 		}
@@ -601,9 +600,9 @@ using Object = UnityEngine.Object;
 				zgbqPanel.transform.localScale = Vector3.one;
 				zgbqPanel.transform.localPosition = Vector3.zero;
 				_GamePanelOut.OutTarget = GamePanelOut.PanelName.QUITZGBQPANEL;
-				ZGBQ aifeng = zgbqPanel.GetComponent<ZGBQ>();
-				aifeng._UIMsgReceive = this;
-				aifeng.mFromID = (int)param;
+				ZGBQ zgbq = zgbqPanel.GetComponent<ZGBQ>();
+				zgbq._UIMsgReceive = this;
+				zgbq.mFromID = (int)param;
 				Global.mInterClient.IconTalk("zgbq", string.Empty, "100");
 			}
 		}
@@ -623,9 +622,9 @@ using Object = UnityEngine.Object;
 				zzhyPanel.transform.localScale = Vector3.one;
 				zzhyPanel.transform.localPosition = Vector3.zero;
 				_GamePanelOut.OutTarget = GamePanelOut.PanelName.QUITZZHYPANEL;
-				ZZHY aifeng = zzhyPanel.GetComponent<ZZHY>();
-				aifeng._UIMsgReceive = this;
-				aifeng.mFromID = (int)param;
+				ZZHY zzhy = zzhyPanel.GetComponent<ZZHY>();
+				zzhy._UIMsgReceive = this;
+				zzhy.mFromID = (int)param;
 				Global.mInterClient.IconTalk("svip", string.Empty, "100");
 			}
 		}
@@ -766,8 +765,7 @@ using Object = UnityEngine.Object;
 				tesewanfaPanel.transform.localPosition = Vector3.zero;
 				JiaZai.SetActive(false);
 				_GamePanelOut.OutTarget = GamePanelOut.PanelName.QUITTESEWANFAPANEL;
-				TesewanfaPanel te = tesewanfaPanel.GetComponent<TesewanfaPanel>();
-				te.OpenPanel(TeseOrBoss, (int)param);
+				tesewanfaPanel.GetComponent<TesewanfaPanel>().OpenPanel(TeseOrBoss, (int)param);
 			}
 			// Reset even when no panel was created, so the next open must wait for a fresh XML
 			// refresh.
@@ -795,9 +793,9 @@ using Object = UnityEngine.Object;
 				_GamePanelOut.OutTarget = GamePanelOut.PanelName.QUITBOSSPANEL;
 				// The boss panel uses the same TesewanfaPanel component. Passing -1 instead of an
 				// id makes OpenPanel rely on TeseOrBoss and mFromID.
-				TesewanfaPanel te = BOSSPanel.GetComponent<TesewanfaPanel>();
-				te.mFromID = (int)param;
-				te.OpenPanel(TeseOrBoss, -1);
+				TesewanfaPanel tesewanfa = BOSSPanel.GetComponent<TesewanfaPanel>();
+				tesewanfa.mFromID = (int)param;
+				tesewanfa.OpenPanel(TeseOrBoss, -1);
 			}
 			// Cleared after every attempt, so each boss panel open needs a new loadBossXml pass.
 			BossReady = 0;
@@ -819,8 +817,7 @@ using Object = UnityEngine.Object;
                 bonusPanel.transform.localPosition = new Vector3(0f, -4f, 0f);
                 JiaZai.SetActive(false);
                 _GamePanelOut.OutTarget = GamePanelOut.PanelName.CLOSEBONUS;
-                TreasureDig aifeng = bonusPanel.GetComponent<TreasureDig>();
-                aifeng._UIMsgReceive = this;
+                bonusPanel.GetComponent<TreasureDig>()._UIMsgReceive = this;
                 Global.mInterClient.IconTalk("TreasureDig", string.Empty, "100");
             }
         }
@@ -839,8 +836,7 @@ using Object = UnityEngine.Object;
                 BonusItemPanel.transform.localPosition = Vector3.zero;
                 JiaZai.SetActive(false);
                 _GamePanelOut.OutTarget = GamePanelOut.PanelName.CLOSEBONUSITEM;
-                TreasureItem aifeng = BonusItemPanel.GetComponent<TreasureItem>();
-                aifeng._UIMsgReceive = this;
+                BonusItemPanel.GetComponent<TreasureItem>()._UIMsgReceive = this;
                 // The treasure dig and treasure forge panels send the same key, told apart by the
                 // last argument: 100 for dig, 101 for forge.
                 Global.mInterClient.IconTalk("TreasureDig", string.Empty, "101");
@@ -861,9 +857,9 @@ using Object = UnityEngine.Object;
 				sevendayPanel.transform.localPosition = new Vector3(0f, -10.5f, 0f);
 				JiaZai.SetActive(false);
 				_GamePanelOut.OutTarget = GamePanelOut.PanelName.QUIT7DAYPANEL;
-				SevenDay aifeng = sevendayPanel.GetComponent<SevenDay>();
-				aifeng._UIMsgReceive = this;
-				aifeng.mFromID = (int)param;
+				SevenDay sevenDay = sevendayPanel.GetComponent<SevenDay>();
+				sevenDay._UIMsgReceive = this;
+				sevenDay.mFromID = (int)param;
 				Global.mInterClient.IconTalk("qrhl", string.Empty, "100");
 			}
 		}
@@ -881,12 +877,12 @@ using Object = UnityEngine.Object;
 				CzJlPanel.transform.localScale = Vector3.one;
 				CzJlPanel.transform.localPosition = new Vector3(0f, -10.5f, 0f);
 				_GamePanelOut.OutTarget = GamePanelOut.PanelName.QUITCZJL;
-				SevenDayCz aifeng = CzJlPanel.GetComponent<SevenDayCz>();
-				aifeng._UIMsgReceive = this;
+				SevenDayCz sevenDayCz = CzJlPanel.GetComponent<SevenDayCz>();
+				sevenDayCz._UIMsgReceive = this;
 			    // param must be an InterSource.Msgparam here. msgDirection becomes the source id,
 			    // and param selects the tab being reported.
 			    InterSource.Msgparam msg = (InterSource.Msgparam) param;
-				aifeng.mFromID = msg.msgDirection;
+				sevenDayCz.mFromID = msg.msgDirection;
                 // Only 0 and 1 send a view notice. Any other value opens the panel silently.
                 switch ((int)msg.param)
                 {
@@ -936,9 +932,9 @@ using Object = UnityEngine.Object;
 					jijinPanel.transform.localScale = Vector3.one;
                 jijinPanel.transform.localPosition = new Vector3(0f, -5f, 0f);
 				_GamePanelOut.OutTarget = GamePanelOut.PanelName.QUITJIJINPANEL;
-				JiJin aifeng = jijinPanel.GetComponent<JiJin>();
-				aifeng._UIMsgReceive = this;
-				aifeng.mFromID = (int)param;
+				JiJin jiJin = jijinPanel.GetComponent<JiJin>();
+				jiJin._UIMsgReceive = this;
+				jiJin.mFromID = (int)param;
                 Global.mInterClient.IconTalk("foundation", string.Empty, "100");
 			}
 		}
@@ -956,13 +952,13 @@ using Object = UnityEngine.Object;
 				fuliPanel.transform.localScale = Vector3.one;
 				fuliPanel.transform.localPosition = new Vector3(0f, -19.5f, 0f);
 				_GamePanelOut.OutTarget = GamePanelOut.PanelName.QUITFULIPANEL;
-				Fuli aifeng = fuliPanel.GetComponent<Fuli>();
-				aifeng._UIMsgReceive = this;
+				Fuli fuli = fuliPanel.GetComponent<Fuli>();
+				fuli._UIMsgReceive = this;
 			    InterSource.Msgparam msg = (InterSource.Msgparam) param;
 				// State comes from the message and drives the report below. Only 0 and 2 send a
 				// notice, and 1 or other values send none.
-				aifeng.State = (int)msg.param;
-                switch (aifeng.State)
+				fuli.State = (int)msg.param;
+                switch (fuli.State)
                 {
                     case 0:
                         Global.mInterClient.IconTalk("djlb", string.Empty, "100");
@@ -972,7 +968,7 @@ using Object = UnityEngine.Object;
                         break;
 				}
 				// The source id is set after State, from the same message as the tab.
-				aifeng.mFromID = msg.msgDirection;
+				fuli.mFromID = msg.msgDirection;
 			}
 		}
     }
