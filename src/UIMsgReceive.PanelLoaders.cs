@@ -22,8 +22,7 @@ public partial class UIMsgReceive : MonoBehaviour
 			// Tells _GamePanelOut which panel its quit action closes. Loaders that do not set it
 			// leave OutTarget at its previous value.
 			_GamePanelOut.OutTarget = GamePanelOut.PanelName.QUITJYPANEL;
-			JYGift component = JYPanel.GetComponent<JYGift>();
-			component._UIMsgReceive = this;
+			JYPanel.GetComponent<JYGift>()._UIMsgReceive = this;
 			Global.mInterClient.IconTalk("jyhl", string.Empty, "100");
 		}
 	}
@@ -39,11 +38,11 @@ public partial class UIMsgReceive : MonoBehaviour
 			SIHUOPanel.transform.localPosition = Vector3.zero;
 			JiaZai.SetActive(false);
 			_GamePanelOut.OutTarget = GamePanelOut.PanelName.QUITSIHUO;
-			SiHuo component = SIHUOPanel.GetComponent<SiHuo>();
-			component._UIMsgReceive = this;
+			SiHuo siHuo = SIHUOPanel.GetComponent<SiHuo>();
+			siHuo._UIMsgReceive = this;
 			// param must be a boxed int. Unboxing any other type, or null, throws. The same holds
 			// for every (int) and (uint) cast of param in the loaders below.
-			component.mTime = (int)param;
+			siHuo.mTime = (int)param;
 			Global.mInterClient.IconTalk("marketer", string.Empty, "100");
 		}
 	}
@@ -59,12 +58,12 @@ public partial class UIMsgReceive : MonoBehaviour
 			shenqiPanel.transform.localPosition = new Vector3(0f, -25f, 0f);
 			JiaZai.SetActive(false);
 			_GamePanelOut.OutTarget = GamePanelOut.PanelName.QUITSHENQIPANEL;
-			ShenQiShenJia component = shenqiPanel.GetComponent<ShenQiShenJia>();
-			component.Loading.SetActive(true);
-			component.StartScroll = true;
+			ShenQiShenJia shenQi = shenqiPanel.GetComponent<ShenQiShenJia>();
+			shenQi.Loading.SetActive(true);
+			shenQi.StartScroll = true;
 			// Here param is a Msgparam. msgDirection is kept as the origin id, and the inner
 			// param, a boxed int, is sent as text with the request.
-			component.mFromID = ((Msgparam)param).msgDirection;
+			shenQi.mFromID = ((Msgparam)param).msgDirection;
 			Global.mInterClient.IconTalk("hjwq", string.Empty, ((int)((Msgparam)param).param).ToString());
 		}
 	}
@@ -79,9 +78,9 @@ public partial class UIMsgReceive : MonoBehaviour
 			shouchongPanel.transform.localScale = Vector3.one;
 			shouchongPanel.transform.localPosition = Vector3.zero;
 			_GamePanelOut.OutTarget = GamePanelOut.PanelName.QUITSHOUCHONGPANEL;
-			ShouChong component = shouchongPanel.GetComponent<ShouChong>();
-			component._UIMsgReceive = this;
-			component.mFromID = (int)param;
+			ShouChong shouChong = shouchongPanel.GetComponent<ShouChong>();
+			shouChong._UIMsgReceive = this;
+			shouChong.mFromID = (int)param;
 			Global.mInterClient.IconTalk("sclb", string.Empty, "100");
 		}
 	}
@@ -100,9 +99,9 @@ public partial class UIMsgReceive : MonoBehaviour
 			chaozhiPanel.transform.localScale = Vector3.one;
 			chaozhiPanel.transform.localPosition = Vector3.zero;
 			_GamePanelOut.OutTarget = GamePanelOut.PanelName.QUITCHAOZHIPANEL;
-			ChaoZhiHaoLi component = chaozhiPanel.GetComponent<ChaoZhiHaoLi>();
-			component._UIMsgReceive = this;
-			component.mFromID = (int)param;
+			ChaoZhiHaoLi chaoZhi = chaozhiPanel.GetComponent<ChaoZhiHaoLi>();
+			chaoZhi._UIMsgReceive = this;
+			chaoZhi.mFromID = (int)param;
 			Global.mInterClient.IconTalk("czhl", string.Empty, "100");
 		}
 	}
@@ -181,8 +180,7 @@ public partial class UIMsgReceive : MonoBehaviour
 			// keeps the default, and a non-string param throws on the cast.
 			if (param != null)
 			{
-				string text = (string)param;
-				switch (text)
+				switch ((string)param)
 				{
 				case "1":
 					EquipPanelObj.showPutToDepot = true;
@@ -241,8 +239,7 @@ public partial class UIMsgReceive : MonoBehaviour
 			livenessPanel.transform.localPosition = Vector3.zero;
 			_GamePanelOut.OutTarget = GamePanelOut.PanelName.QUITLIVENESSPANEL;
 			JiaZai.SetActive(false);
-			LivenessController component = livenessPanel.GetComponent<LivenessController>();
-			component.mFromID = (int)param;
+			livenessPanel.GetComponent<LivenessController>().mFromID = (int)param;
 		}
 	}
 
@@ -339,7 +336,7 @@ public partial class UIMsgReceive : MonoBehaviour
 	{
 		if (UIPanelState == PLATERPROPERTY && PlayerPropertyFlag && PlayerProperty == null && PlayerPropertyPanel == null)
 		{
-			uint num = 0u;
+			uint objectId = 0u;
 			DisplayObjectPlayer displayObjectPlayer = null;
 			// msgDirection decides what param holds. 0 carries a boxed uint object id to look up
 			// on the map layer, and 1 and 2 carry a player name as a string. Any other boxed type
@@ -347,10 +344,10 @@ public partial class UIMsgReceive : MonoBehaviour
 			Msgparam msgparam = (Msgparam)param;
 			if (msgparam.msgDirection == 0)
 			{
-				num = (uint)msgparam.param;
+				objectId = (uint)msgparam.param;
 				// An object found under that id that is not a DisplayObjectPlayer makes this
 				// explicit cast throw, not return null.
-				displayObjectPlayer = (DisplayObjectPlayer)DisplayMap.mLayerMid.find_object(num);
+				displayObjectPlayer = (DisplayObjectPlayer)DisplayMap.mLayerMid.find_object(objectId);
 				// If the id no longer resolves to a player on the map, return before anything is
 				// instantiated, so no empty panel is left in the scene.
 				if (displayObjectPlayer == null)
@@ -422,8 +419,7 @@ public partial class UIMsgReceive : MonoBehaviour
 			fbcounttimePanel.transform.localPosition = new Vector3(-80f, 455f, 0f);
 			SetDepth(fbcounttimePanel, 0, 0);
 		}
-		FBCOUNTTIME component = fbcounttimePanel.GetComponent<FBCOUNTTIME>();
-		component.setData(param);
+		fbcounttimePanel.GetComponent<FBCOUNTTIME>().setData(param);
 	}
 
 	private void loadPKCOUNT(Object prefab, object param)
@@ -441,9 +437,9 @@ public partial class UIMsgReceive : MonoBehaviour
 			// position even if the anchor moves.
 			pkcounttimePanel.transform.localPosition = new Vector3(leftAnchor.transform.localPosition.x - 100f, 0f, 0f);
 		}
-		PKCOUNTTIME component = pkcounttimePanel.GetComponent<PKCOUNTTIME>();
-		component.rightAnchor = rightAnchor;
-		component.setData(6);
+		PKCOUNTTIME pkCount = pkcounttimePanel.GetComponent<PKCOUNTTIME>();
+		pkCount.rightAnchor = rightAnchor;
+		pkCount.setData(6);
 	}
 
 	private void loadZYZ(Object prefab, object param)
@@ -459,9 +455,8 @@ public partial class UIMsgReceive : MonoBehaviour
 			zyzPanel.transform.localScale = Vector3.one;
 			zyzPanel.transform.localPosition = Vector3.zero;
 		}
-		ZYZ component = zyzPanel.GetComponent<ZYZ>();
 		// The data comes from the client's blackboard message, not from param.
-		component.setData(Global.mInterClient.mBlackBoardMsg);
+		zyzPanel.GetComponent<ZYZ>().setData(Global.mInterClient.mBlackBoardMsg);
 	}
 
 	private void loadFRIEND(Object prefab, object param)
@@ -476,8 +471,7 @@ public partial class UIMsgReceive : MonoBehaviour
 			JiaZai.SetActive(false);
 			// Asks the server for a fresh friend list before the panel sets up its initial data.
 			Global.mInterClient.FriendFresh();
-			Friends component = friendsPanel.GetComponent<Friends>();
-			component.setInitData();
+			friendsPanel.GetComponent<Friends>().setInitData();
 		}
 	}
 
@@ -491,9 +485,9 @@ public partial class UIMsgReceive : MonoBehaviour
 			emailPanel.transform.localScale = Vector3.one;
 			emailPanel.transform.localPosition = new Vector3(0f, 317f, 0f);
 			_GamePanelOut.OutTarget = GamePanelOut.PanelName.QUITEMAILPANEL;
-			EmailController component = emailPanel.GetComponent<EmailController>();
-			component.mItemTipPanel = itemTipPanel;
-			component.mFromID = (int)param;
+			EmailController email = emailPanel.GetComponent<EmailController>();
+			email.mItemTipPanel = itemTipPanel;
+			email.mFromID = (int)param;
 		}
 	}
 
@@ -507,13 +501,12 @@ public partial class UIMsgReceive : MonoBehaviour
 		AifengCenterPanel = (GameObject)Instantiate(prefab);
 		AifengCenterPanel.transform.parent = Login.transform;
 		AifengCenterPanel.transform.localScale = Vector3.one;
-		int num = (int)param;
+		int interfaceId = (int)param;
 		JiaZai.SetActive(false);
-		AiFengCenterControl component = AifengCenterPanel.GetComponent<AiFengCenterControl>();
+		AiFengCenterControl centerControl = AifengCenterPanel.GetComponent<AiFengCenterControl>();
 		if (settingPanel != null)
 		{
-			SettingPanelController component2 = settingPanel.GetComponent<SettingPanelController>();
-			component.do_ShowInterface(num, component2);
+			centerControl.do_ShowInterface(interfaceId, settingPanel.GetComponent<SettingPanelController>());
 		}
 	}
 
@@ -531,17 +524,15 @@ public partial class UIMsgReceive : MonoBehaviour
 			// schedules the member list click 0.2 s later, so both can happen in one open.
 			if (Global.mInterClient.mMainCharacter.mGuildName != string.Empty)
 			{
-				Guild component = guildPanel.GetComponent<Guild>();
-				component.MyGuild_Click();
+				guildPanel.GetComponent<Guild>().MyGuild_Click();
 			}
 			if (param != null)
 			{
 				// The as-cast means a non-string param is ignored instead of throwing.
-				string text = param as string;
-				if (text != null && text == "FromIH")
+				string openedFrom = param as string;
+				if (openedFrom != null && openedFrom == "FromIH")
 				{
-					Guild component2 = guildPanel.GetComponent<Guild>();
-					component2.DelayMemberList_Click(0.2f);
+					guildPanel.GetComponent<Guild>().DelayMemberList_Click(0.2f);
 				}
 			}
 		}
@@ -589,8 +580,7 @@ public partial class UIMsgReceive : MonoBehaviour
 			BMPPanel.transform.localPosition = Vector3.zero;
 			SetDepth(BMPPanel, SET, 0);
 			JiaZai.SetActive(false);
-			ChongZhi component = BMPPanel.GetComponent<ChongZhi>();
-			component._UIMsgReceive = this;
+			BMPPanel.GetComponent<ChongZhi>()._UIMsgReceive = this;
 			Global.mInterClient.IconTalk("jfdh", string.Empty, "101");
 		}
 	}
@@ -608,8 +598,7 @@ public partial class UIMsgReceive : MonoBehaviour
 			// The UI, effect and music setting loaders parent their panels under mSettingTran, so
 			// they depend on this assignment from an earlier loadSET.
 			mSettingTran = settingPanel.transform;
-			SettingPanelController component = settingPanel.GetComponent<SettingPanelController>();
-			component.Click_UI();
+			settingPanel.GetComponent<SettingPanelController>().Click_UI();
 		}
 	}
 
@@ -693,10 +682,10 @@ public partial class UIMsgReceive : MonoBehaviour
 			eightDiagramsPanel.transform.localPosition = new Vector3(0f, -17f, 0f);
 			JiaZai.SetActive(false);
 			_GamePanelOut.OutTarget = GamePanelOut.PanelName.QUITEIGHTDIAGRAMSPANEL;
-			EightDiagrams component = eightDiagramsPanel.GetComponent<EightDiagrams>();
-			component.mItemTipPanel = itemTipPanel;
-			component.UpdateUI();
-			component.mFromID = (int)param;
+			EightDiagrams eightDiagrams = eightDiagramsPanel.GetComponent<EightDiagrams>();
+			eightDiagrams.mItemTipPanel = itemTipPanel;
+			eightDiagrams.UpdateUI();
+			eightDiagrams.mFromID = (int)param;
 		}
 	}
 
@@ -711,9 +700,9 @@ public partial class UIMsgReceive : MonoBehaviour
 			impHegemonyPanel.transform.localPosition = new Vector3(0f, -35f, 0f);
 			JiaZai.SetActive(false);
 			_GamePanelOut.OutTarget = GamePanelOut.PanelName.QUITIMPERIALHEGEMONYPANEL;
-			ImperialHegemony component = impHegemonyPanel.GetComponent<ImperialHegemony>();
-			component.RequestUIRefresh();
-			component.mFromID = (int)param;
+			ImperialHegemony imperialHegemony = impHegemonyPanel.GetComponent<ImperialHegemony>();
+			imperialHegemony.RequestUIRefresh();
+			imperialHegemony.mFromID = (int)param;
 			// The origin id is also stored as text on quitMsgParam, so the close action can read
 			// where the panel was opened from.
 			_GamePanelOut.quitMsgParam = ((int)param).ToString();
