@@ -77,9 +77,9 @@ public partial class UIMsgReceive :  MonoBehaviour
             
             // param must be a Dictionary<object, object> holding a string under "msg" and a boxed
             // uint under "srcid". A boxed int there throws InvalidCastException on unboxing.
-            Dictionary<object, object> mdic = (Dictionary<object, object>)param;
+            Dictionary<object, object> toastData = (Dictionary<object, object>)param;
             Toast _Toast = toastPanel.GetComponent<Toast>();
-            _Toast.setData((string)mdic["msg"], (uint)mdic["srcid"]);
+            _Toast.setData((string)toastData["msg"], (uint)toastData["srcid"]);
         }
     }
     
@@ -315,10 +315,10 @@ public partial class UIMsgReceive :  MonoBehaviour
             
             // The prefab's own local position is saved before reparenting. Setting parent keeps
             // the world position, so the saved offset is restored relative to Windows afterwards.
-            Vector3 vec = ZhuanshengSuccessTip.transform.localPosition;
+            Vector3 savedPosition = ZhuanshengSuccessTip.transform.localPosition;
             ZhuanshengSuccessTip.transform.parent = Windows.transform;
             ZhuanshengSuccessTip.transform.localScale = Vector3.one;
-            ZhuanshengSuccessTip.transform.localPosition = vec;
+            ZhuanshengSuccessTip.transform.localPosition = savedPosition;
         }
     }
     
@@ -337,7 +337,7 @@ public partial class UIMsgReceive :  MonoBehaviour
             if (mTSTIPSList.Count > 1)
             {
                 //直接删掉第一个
-                Destroy(mTSTIPSList[0] as GameObject);
+                Destroy(mTSTIPSList[0]);
                 mTSTIPSList.RemoveAt(0);
                 mTSTIPSPositionList.RemoveAt(0);
             }
@@ -425,10 +425,10 @@ public partial class UIMsgReceive :  MonoBehaviour
 
             // param must be a Dictionary<object, object>. Any other type gives null here, and the
             // indexing below throws.
-            var param2 = param as Dictionary<object, object>;
+            var towerData = param as Dictionary<object, object>;
             
             SpriteTower _SpriteTower = spriteTowerPanel.GetComponent<SpriteTower>();
-            _SpriteTower.ShowSpriteTower((uint)param2["srcid"], (string)param2["msg"]);
+            _SpriteTower.ShowSpriteTower((uint)towerData["srcid"], (string)towerData["msg"]);
         }
     }
     
@@ -844,9 +844,9 @@ public partial class UIMsgReceive :  MonoBehaviour
             mBgState = 3;
 
 
-            InterSource.Msgparam param1 = new InterSource.Msgparam();
-            param1.msgType = 5142;
-            uiToui(param1);
+            InterSource.Msgparam msg = new InterSource.Msgparam();
+            msg.msgType = 5142;
+            uiToui(msg);
         }
     }
 }
