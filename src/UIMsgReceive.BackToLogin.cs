@@ -198,8 +198,8 @@ public partial class UIMsgReceive : MonoBehaviour {
 			JiaZai.SetActive(false);
 			_GamePanelOut.OutTarget=GamePanelOut.PanelName.QUITRECHARGEACTIVITY;	
 			// The cast throws InvalidCastException if the caller passes any other type.
-			System.Collections.Generic.Dictionary<object, object> ParamTmp = (System.Collections.Generic.Dictionary<object, object>)param;
-	        	rechargeActivity.Init((int)ParamTmp[(object)"talkid"], (string)ParamTmp[(object)"msg"]);
+			System.Collections.Generic.Dictionary<object, object> activityData = (System.Collections.Generic.Dictionary<object, object>)param;
+	        	rechargeActivity.Init((int)activityData["talkid"], (string)activityData["msg"]);
 		}
 	}
 	
@@ -220,10 +220,10 @@ public partial class UIMsgReceive : MonoBehaviour {
             		Global.UIOpenSound();
 			JiaZai.SetActive(false);
 			_GamePanelOut.OutTarget=GamePanelOut.PanelName.QUITOFFLINEPANEL;	
-			System.Collections.Generic.Dictionary<object, object> ParamTmp = (System.Collections.Generic.Dictionary<object, object>)param;
+			System.Collections.Generic.Dictionary<object, object> offlineData = (System.Collections.Generic.Dictionary<object, object>)param;
 			// mlittleMap is assigned before Init, so Init can already use the minimap.
 			offline.mlittleMap=littleMap;
-			offline.Init((string)ParamTmp[(object)"msg"]);
+			offline.Init((string)offlineData["msg"]);
 		}
 	}
 	
@@ -514,9 +514,9 @@ public partial class UIMsgReceive : MonoBehaviour {
 		// Tips of type TSTIPS are kept as separate objects in mTSTIPSList and are destroyed
 		// directly. Every other id goes through ClosePanel. TipsNum is cleared only after this
 		// loop, so ClosePanel must not change it while it is being enumerated.
-		foreach(int tmp in TipsNum)
+		foreach(int tipsState in TipsNum)
 		{
-			if(tmp==TSTIPS)
+			if(tipsState==TSTIPS)
 			{
 				if(mTSTIPSList.Count>0)
 				{
@@ -529,7 +529,7 @@ public partial class UIMsgReceive : MonoBehaviour {
 			}
 			else
 			{
-				ClosePanel(tmp);
+				ClosePanel(tipsState);
 			}
 		}
 		Liveaddpoint = 0;
@@ -776,9 +776,9 @@ public partial class UIMsgReceive : MonoBehaviour {
 		
 		// Unlike the login path, TSTIPS entries are sent to ClosePanel here, and mTSTIPSList is
 		// not cleared.
-		foreach(int tmp in TipsNum)
+		foreach(int tipsState in TipsNum)
 		{
-			ClosePanel(tmp);
+			ClosePanel(tipsState);
 		}
 		
 		if(!littleMap.ShowRightTop)
