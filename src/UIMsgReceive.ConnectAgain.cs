@@ -128,9 +128,9 @@ public partial class UIMsgReceive : MonoBehaviour {
 
         // Each tip is closed before the list is emptied; clearing TipsNum first would leave those
         // panels open.
-        foreach (int num in TipsNum)
+        foreach (int tipsState in TipsNum)
         {
-			ClosePanel(num,true);
+			ClosePanel(tipsState,true);
 		}
 		Liveaddpoint = 0f;
 		mServerNowTime=0;
@@ -349,28 +349,28 @@ public partial class UIMsgReceive : MonoBehaviour {
 	
 	public void GetMountData()
 	{
-		int ap = 0;
-		// If mJob is not 100, 101 or 102, ap keeps its value from the previous pass (0 on the
+		int baseId = 0;
+		// If mJob is not 100, 101 or 102, baseId keeps its value from the previous pass (0 on the
 		// first), so requests still go out from that base.
 		for (int i = 0; i < 6; ++i) {
 			switch (Global.mInterClient.mMainCharacter.mJob) {
 			case 100:
-				ap = 10101001;
+				baseId = 10101001;
 				break;
 			case 101:
-				ap = 10201001;
+				baseId = 10201001;
 				break;
 			case 102:
-				ap = 10301001;
+				baseId = 10301001;
 				break;
 			}
 			// Each pass adds a fixed 10000000 step to the job base, e.g. job 101 with i = 2 gives
 			// 10201001 + 20000000 = 30201001.
-			ap = ap + 10000000 * i;
+			baseId = baseId + 10000000 * i;
 			for (int j = 0; j < 3; ++j) {
 				// Requests three entries per pass, 1000 apart, so 18 requests in total; e.g.
 				// 30201001, 30202001, 30203001.
-				Global.mInterClient.GetMountDesp (ap + 1000 * j);
+				Global.mInterClient.GetMountDesp (baseId + 1000 * j);
 			}
 		}
 	}
@@ -444,16 +444,15 @@ public partial class UIMsgReceive : MonoBehaviour {
     /// </summary>
     public string RemoveLastNum(string key)
     {
-        string value = RemoveNumber(key);
-        if (value == string.Empty)
+        string nonDigits = RemoveNumber(key);
+        if (nonDigits == string.Empty)
             return string.Empty;
         else
         {
-            string str = value.Substring(value.Length - 1);
+            string lastNonDigit = nonDigits.Substring(nonDigits.Length - 1);
             // LastIndexOf works on the full key, so this finds the real position of that character
             // even when digits follow it.
-            int key1 = key.LastIndexOf(str);
-            return key.Substring(0, key1 + 1);
+            return key.Substring(0, key.LastIndexOf(lastNonDigit) + 1);
         }
     }
 }

@@ -18,11 +18,11 @@ public partial class UIMsgReceive : MonoBehaviour
 	/// Hands a message (an InterSource.Msgparam) from the network side to the UI. It may be called
 	/// from the client's reading thread, so it enqueues under the same lock that Update takes.
 	/// </summary>
-	public void netToui(object obj)
+	public void netToui(object msg)
 	{
 		lock (queue)
 		{
-			queue.Enqueue(obj);
+			queue.Enqueue(msg);
 		}
 	}
 }
