@@ -20,7 +20,7 @@ using Object = UnityEngine.Object;
 			{
 				if (smelterPanel != null)
 				{
-					UIPanelState = 6;
+					UIPanelState = INTENSIFY;
 				}
 				else
 				{
@@ -94,7 +94,7 @@ using Object = UnityEngine.Object;
 					break;
 					//属性面板
                  case "AttributePanel":
-                    UIPanelState = 1;
+                    UIPanelState = ROLE;
                     AttributeopenFlag = true;
                     DisplayMap.HidePlayer(true);
                     break;
@@ -106,7 +106,7 @@ using Object = UnityEngine.Object;
                     break;
                     //装备
                  case "EquipPanel":
-                     UIPanelState = 4;
+                     UIPanelState = EQUIP;
                      EquipopenFlag = true;
                      DisplayMap.HidePlayer(true);
                     break;
@@ -173,7 +173,7 @@ using Object = UnityEngine.Object;
                     break;
                 // 好友
                  case "FriendsPanel":
-                         UIPanelState = 2;
+                         UIPanelState = FRIEND;
                          // Clearing SecPanel means the next open request will not call PanelOut
                          // for the friends panel, so it stays up underneath.
                          SecPanel = false;
@@ -187,7 +187,7 @@ using Object = UnityEngine.Object;
 					break;
                     //排行
                  case "RankingPanel":
-                     UIPanelState = 8;
+                     UIPanelState = RANKING;
                      RankopenFlag = true;
                     DisplayMap.HidePlayer(true);
                     break;
@@ -216,19 +216,19 @@ using Object = UnityEngine.Object;
                         break;
                     //技能
                  case "SkillPanel":
-                          UIPanelState = 5;
+                          UIPanelState = SKILL;
                           SkillopenFlag = true;
                           DisplayMap.HidePlayer(true);
                          break;
                     //萌兽界面
                   case "SpiritPanel":
-                        UIPanelState = 7;
+                        UIPanelState = SPIRIT;
                         SpiritopenFlag = true;
                         DisplayMap.HidePlayer(true);
                        break;
                     // 队伍
                  case "TeamPanel":
-                         UIPanelState = 3;
+                         UIPanelState = TEAM;
                          TeamopenFlag = true;
                         DisplayMap.HidePlayer(true);
                         break;
@@ -239,13 +239,13 @@ using Object = UnityEngine.Object;
 					break;
 				 //商城
 				case "MallPanel":
-					UIPanelState = 9;
+					UIPanelState = MALL;
 					MallopenFlag = true;
 					DisplayMap.HidePlayer(true);
 					break;
                  //锻造
                  case "smelterBar":
-                        UIPanelState = 6;
+                        UIPanelState = INTENSIFY;
                         SmelteropenFlag = true;
 						DisplayMap.HidePlayer(true);
 						break;

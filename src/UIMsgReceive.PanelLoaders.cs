@@ -130,7 +130,7 @@ public partial class UIMsgReceive : MonoBehaviour
 
 	private void loadROLE(Object prefab, object param)
 	{
-		if (UIPanelState == 1 && AttributeopenFlag && attributePanel == null)
+		if (UIPanelState == ROLE && AttributeopenFlag && attributePanel == null)
 		{
 			attributePanel = (GameObject)Instantiate(prefab);
 			Global.UIOpenSound();
@@ -162,7 +162,7 @@ public partial class UIMsgReceive : MonoBehaviour
 
 	private void loadEQUIP(Object prefab, object param)
 	{
-		if (UIPanelState == 4 && EquipopenFlag && equipPanel == null)
+		if (UIPanelState == EQUIP && EquipopenFlag && equipPanel == null)
 		{
 			equipPanel = (GameObject)Instantiate(prefab);
 			Global.UIOpenSound();
@@ -461,7 +461,7 @@ public partial class UIMsgReceive : MonoBehaviour
 
 	private void loadFRIEND(Object prefab, object param)
 	{
-		if (UIPanelState == 2 && FriendsopenFlag && friendsPanel == null)
+		if (UIPanelState == FRIEND && FriendsopenFlag && friendsPanel == null)
 		{
 			friendsPanel = (GameObject)Instantiate(prefab);
 			Global.UIOpenSound();
@@ -540,7 +540,7 @@ public partial class UIMsgReceive : MonoBehaviour
 
 	private void loadRANK(Object prefab, object param)
 	{
-		if (UIPanelState == 8 && RankopenFlag && rankingPanel == null)
+		if (UIPanelState == RANKING && RankopenFlag && rankingPanel == null)
 		{
 			rankingPanel = (GameObject)Instantiate(prefab);
 			Global.UIOpenSound();
@@ -642,7 +642,7 @@ public partial class UIMsgReceive : MonoBehaviour
 
 	private void loadSKILL(Object prefab, object param)
 	{
-		if (UIPanelState == 5 && SkillopenFlag && skillPanel == null)
+		if (UIPanelState == SKILL && SkillopenFlag && skillPanel == null)
 		{
 			skillPanel = (GameObject)Instantiate(prefab);
 			Global.UIOpenSound();
@@ -657,7 +657,7 @@ public partial class UIMsgReceive : MonoBehaviour
 
 	private void loadSPIRIT(Object prefab, object param)
 	{
-		if (UIPanelState == 7 && SpiritopenFlag && spiritPanel == null)
+		if (UIPanelState == SPIRIT && SpiritopenFlag && spiritPanel == null)
 		{
 			spiritPanel = (GameObject)Instantiate(prefab);
 			Global.UIOpenSound();

@@ -10,7 +10,7 @@ public partial class UIMsgReceive :  MonoBehaviour
     {
         // The prefab is only instantiated while UIPanelState still matches this screen. A load
         // that finishes after the state moved on opens nothing.
-        if (UIPanelState == 3 && TeamopenFlag && teamPanel == null)
+        if (UIPanelState == TEAM && TeamopenFlag && teamPanel == null)
         {
             teamPanel = (GameObject)GameObject.Instantiate(prefab);
             Global.UIOpenSound();
@@ -85,7 +85,7 @@ public partial class UIMsgReceive :  MonoBehaviour
     
     private void loadMALL(Object prefab, object param)
     {
-        if (UIPanelState == 9 && MallopenFlag && mallPanel == null)
+        if (UIPanelState == MALL && MallopenFlag && mallPanel == null)
         {
             mallPanel = (GameObject)GameObject.Instantiate(prefab);
             Global.UIOpenSound();
@@ -105,7 +105,7 @@ public partial class UIMsgReceive :  MonoBehaviour
     
     private void loadSmelter(Object prefab, object param)
     {
-        if (UIPanelState == 6 && SmelteropenFlag && smelterPanel == null)
+        if (UIPanelState == INTENSIFY && SmelteropenFlag && smelterPanel == null)
         {
             smelterPanel = (GameObject)GameObject.Instantiate(prefab);
             Global.UIOpenSound();
