@@ -643,7 +643,7 @@ public class EmailController : MonoBehaviour {
 										data2.Add("EMail", true);}
 
 									InterSource.Msgparam msgparam = new InterSource.Msgparam();
-									msgparam.msgType = 5;
+									msgparam.msgType = UIMsgType.SETLEFTACTIVITYLIST;
 									msgparam.param = data2;
 									_uiMsgRec.uiToui(msgparam);
 								}
@@ -802,7 +802,7 @@ public class EmailController : MonoBehaviour {
 								data.Add("EMail", true);}
 
 							InterSource.Msgparam msgparam = new InterSource.Msgparam();
-							msgparam.msgType = 5;
+							msgparam.msgType = UIMsgType.SETLEFTACTIVITYLIST;
 							msgparam.param = data;
 							_uiMsgRec.uiToui(msgparam);
 						}

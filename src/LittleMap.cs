@@ -583,7 +583,7 @@ public class LittleMap : MonoBehaviour
                 Dictionary<string, bool> mActivityEventParam = new Dictionary<string, bool>();
                 mActivityEventParam.Add("OffTime", true);
                 Msgparam mMsg = new Msgparam();
-                mMsg.msgType = 5;
+                mMsg.msgType = UIMsgType.SETLEFTACTIVITYLIST;
                 mMsg.param = mActivityEventParam;
                 this._UiMsgReceive.uiToui(mMsg);
             }
@@ -605,7 +605,7 @@ public class LittleMap : MonoBehaviour
                 Dictionary<string, bool> mActivityEventParam2 = new Dictionary<string, bool>();
                 mActivityEventParam2.Add("OffTime", false);
                 Msgparam mMsg2 = new Msgparam();
-                mMsg2.msgType = 5;
+                mMsg2.msgType = UIMsgType.SETLEFTACTIVITYLIST;
                 mMsg2.param = mActivityEventParam2;
                 this._UiMsgReceive.uiToui(mMsg2);
             }
@@ -768,7 +768,7 @@ public class LittleMap : MonoBehaviour
                             this.StartCheckMap = false;
 
                             Msgparam mMsg = new Msgparam();
-                            mMsg.msgType = 13062;
+                            mMsg.msgType = UIMsgType.SHOWGUILDTIPS;
                             mMsg.param = "LeaveFB";
                             Global.mUIReceive.SendMessage("uiToui", mMsg);
 
@@ -984,7 +984,7 @@ public class LittleMap : MonoBehaviour
         Dictionary<string, bool> mActivityEventParam = new Dictionary<string, bool>();
         mActivityEventParam.Add("EveryDay", false);
         Msgparam mMsg = new Msgparam();
-        mMsg.msgType = 5;
+        mMsg.msgType = UIMsgType.SETLEFTACTIVITYLIST;
         mMsg.param = mActivityEventParam;
         this._UiMsgReceive.uiToui(mMsg);
     }
@@ -1087,7 +1087,7 @@ public class LittleMap : MonoBehaviour
     public void Activity()
     {
         Msgparam mMsg = new Msgparam();
-        mMsg.msgType = 4165;
+        mMsg.msgType = UIMsgType.OPENACTIVITYPANEL;
         mMsg.param = ActivityController.ActivityType.HuoDong;
         Global.mUIReceive.SendMessage("uiToui", mMsg);
         Global.mInterClient.IconTalk("rchd", string.Empty, "100");
@@ -1095,7 +1095,7 @@ public class LittleMap : MonoBehaviour
     public void Activity_LiBao()
     {
         Msgparam mMsg = new Msgparam();
-        mMsg.msgType = 4165;
+        mMsg.msgType = UIMsgType.OPENACTIVITYPANEL;
         mMsg.param = ActivityController.ActivityType.LiBao;
         Global.mUIReceive.SendMessage("uiToui", mMsg);
         Global.mInterClient.IconTalk("rchd", string.Empty, "100");
@@ -1103,7 +1103,7 @@ public class LittleMap : MonoBehaviour
     public void Activity_FuLi()
     {
         Msgparam mMsg = new Msgparam();
-        mMsg.msgType = 4165;
+        mMsg.msgType = UIMsgType.OPENACTIVITYPANEL;
         mMsg.param = ActivityController.ActivityType.FuLi;
         Global.mUIReceive.SendMessage("uiToui", mMsg);
         Global.mInterClient.IconTalk("rchd", string.Empty, "100");
@@ -1111,7 +1111,7 @@ public class LittleMap : MonoBehaviour
     public void Activity_ChongZhi()
     {
         Msgparam mMsg = new Msgparam();
-        mMsg.msgType = 4165;
+        mMsg.msgType = UIMsgType.OPENACTIVITYPANEL;
         mMsg.param = ActivityController.ActivityType.ChongZhi;
         Global.mUIReceive.SendMessage("uiToui", mMsg);
         Global.mInterClient.IconTalk("rchd", string.Empty, "100");
@@ -1119,7 +1119,7 @@ public class LittleMap : MonoBehaviour
     public void Activity_Boss()
     {
         Msgparam mMsg = new Msgparam();
-        mMsg.msgType = 4169;
+        mMsg.msgType = UIMsgType.SHOWBOSSPANEL;
         mMsg.param = 1;
         mMsg.msgDirection = 0;
         Global.mUIReceive.SendMessage("uiToui", mMsg);
@@ -1127,7 +1127,7 @@ public class LittleMap : MonoBehaviour
     public void Activity_XunBao()//寻宝
     {
         Msgparam msg = new Msgparam();
-        msg.msgType = 4161;
+        msg.msgType = UIMsgType.OPENBONUS;
         Global.mUIReceive.SendMessage("uiToui", msg);
     }
     /// <summary>
@@ -1198,7 +1198,7 @@ public class LittleMap : MonoBehaviour
     public void NpcMap()
     {
         Msgparam mMsg = new Msgparam();
-        mMsg.msgType = 4132;
+        mMsg.msgType = UIMsgType.SHOWNPCMAPPANEL;
         Global.mUIReceive.SendMessage("uiToui", mMsg);
 
 
@@ -1206,7 +1206,7 @@ public class LittleMap : MonoBehaviour
     public void OpenShenQiShenJia()
     {
         Msgparam mMsg = new Msgparam();
-        mMsg.msgType = 13584;
+        mMsg.msgType = UIMsgType.SHOW_SHENQI_PANEL;
         mMsg.msgDirection = 0;
         mMsg.param = 100;
         Global.mUIReceive.SendMessage("uiToui", mMsg);
@@ -1214,27 +1214,27 @@ public class LittleMap : MonoBehaviour
     public void OpenZhongJiJiNeng()
     {
         Msgparam mMsg = new Msgparam();
-        mMsg.msgType = 4114;
+        mMsg.msgType = UIMsgType.SHOWZJJNPANEL;
         Global.mUIReceive.SendMessage("uiToui", mMsg);
     }
     public void OpenShouchonglibao()
     {
         Msgparam mMsg = new Msgparam();
-        mMsg.msgType = 13587;
+        mMsg.msgType = UIMsgType.SHOWSHOUCHONGPANEL;
         mMsg.msgDirection = 0;
         Global.mUIReceive.SendMessage("uiToui", mMsg);
     }
     public void OpenChaozhilibao()
     {
         Msgparam mMsg = new Msgparam();
-        mMsg.msgType = 13589;
+        mMsg.msgType = UIMsgType.SHOW_CHAO_ZHI_PANEL;
         mMsg.msgDirection = 0;
         Global.mUIReceive.SendMessage("uiToui", mMsg);
     }
     public void OpenSiHuo()
     {
         Msgparam mMsg = new Msgparam();
-        mMsg.msgType = 13603;
+        mMsg.msgType = UIMsgType.SHOWSIHUOPANEL;
         mMsg.param = this.mSiHuoTime;
         this._UiMsgReceive.uiToui(mMsg);
     }
@@ -1260,7 +1260,7 @@ public class LittleMap : MonoBehaviour
     public void OpenKaiFuYouLi()
     {
         Msgparam mMsg = new Msgparam();
-        mMsg.msgType = 4104;
+        mMsg.msgType = UIMsgType.SHOWKFYLPANEL;
         mMsg.param = this.mSiHuoTime;
         this._UiMsgReceive.uiToui(mMsg);
     }

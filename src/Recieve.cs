@@ -141,7 +141,7 @@ public class Recieve : MonoBehaviour
 		dicData["pid"] = string.Empty;
 
 		InterSource.Msgparam uitouiparam = new InterSource.Msgparam();
-		uitouiparam.msgType = 0x1603;
+		uitouiparam.msgType = UIMsgType.GETUSEID;
 		uitouiparam.param = dicData;
 		Global.mUIReceive.SendMessage("uiToui", uitouiparam);
 
