@@ -286,11 +286,11 @@ public class LittleMap : MonoBehaviour
     /// </summary>
     public void SetActivityParam()
     {
-        long mDealTime = 0L;
-        int mActivityNo = 0;
-        int mActivityNo2 = 0;
-        int mActivityNo3 = 0;
-        int mActivityNo4 = 0;
+        long nowSeconds = 0L;
+        int fuLiCount = 0;
+        int huoDongCount = 0;
+        int liBaoCount = 0;
+        int chongZhiCount = 0;
         // With no dispose flags, only the online countdown is refreshed and all badges are
         // cleared. If the countdown table is also null, nothing changes.
         if (this._UiMsgReceive.mDisposeFlag == null)
@@ -298,19 +298,19 @@ public class LittleMap : MonoBehaviour
             if (Global.mInterClient.mCountDownTime != null)
             {
                 // DateTime ticks are 100 ns, so dividing by 10,000,000 gives whole seconds in UTC.
-                mDealTime = DateTime.Now.ToUniversalTime().Ticks / 10000000L;
+                nowSeconds = DateTime.Now.ToUniversalTime().Ticks / 10000000L;
                 lock (Global.mInterClient.mCountDownTime)
                 {
                     foreach (object countDownItem in Global.mInterClient.mCountDownTime.Values)
                     {
-                        Dictionary<object, object> oneDic = countDownItem as Dictionary<object, object>;
-                        if (oneDic != null)
+                        Dictionary<object, object> countDown = countDownItem as Dictionary<object, object>;
+                        if (countDown != null)
                         {
                             // NowTime + delay is the moment the countdown ends, in the same
                             // seconds. A negative interval means it has not ended yet. For
                             // example, now 1000, NowTime 900 and delay 300 give -200, so 200
                             // seconds remain.
-                            long mTimeInterval = mDealTime - ((long)oneDic["NowTime"] + (int)oneDic["delay"]);
+                            long mTimeInterval = nowSeconds - ((long)countDown["NowTime"] + (int)countDown["delay"]);
                             if (mTimeInterval < 0L)
                             {
                                 // With several entries, the last unfinished one in dictionary
@@ -335,8 +335,8 @@ public class LittleMap : MonoBehaviour
             }
             return;
         }
-        // Each case group feeds one badge: mActivityNo3 goes to LiBao, mActivityNo2 to HuoDong,
-        // mActivityNo to FuLi and mActivityNo4 to ChongZhi. A flag counts only if its window id is
+        // Each case group feeds one badge: liBaoCount goes to LiBao, huoDongCount to HuoDong,
+        // fuLiCount to FuLi and chongZhiCount to ChongZhi. A flag counts only if its window id is
         // in the enabled list and has an entry in mActivityNum. An id listed twice is added twice.
         foreach (int mFlagKey in this._UiMsgReceive.mDisposeFlag.Keys)
         {
@@ -354,12 +354,12 @@ public class LittleMap : MonoBehaviour
                         if (Global.mInterClient.mEnable_Window.ContainsKey("windownid"))
                         {
                             List<int> mWindowList = Global.mInterClient.mEnable_Window["windownid"] as List<int>;
-                            for (int n = 0; n < mWindowList.Count; n++)
+                            for (int i = 0; i < mWindowList.Count; i++)
                             {
-                                int wid5 = mWindowList[n];
-                                if (wid5 == mFlagKey && this._UiMsgReceive.mActivityNum.ContainsKey(wid5))
+                                int windowId = mWindowList[i];
+                                if (windowId == mFlagKey && this._UiMsgReceive.mActivityNum.ContainsKey(windowId))
                                 {
-                                    mActivityNo3 += this._UiMsgReceive.mActivityNum[wid5];
+                                    liBaoCount += this._UiMsgReceive.mActivityNum[windowId];
                                 }
                             }
                         }
@@ -373,12 +373,12 @@ public class LittleMap : MonoBehaviour
                         if (Global.mInterClient.mEnable_Window.ContainsKey("windownid"))
                         {
                             List<int> mWindowList = Global.mInterClient.mEnable_Window["windownid"] as List<int>;
-                            for (int k = 0; k < mWindowList.Count; k++)
+                            for (int i = 0; i < mWindowList.Count; i++)
                             {
-                                int wid2 = mWindowList[k];
-                                if (wid2 == mFlagKey && this._UiMsgReceive.mActivityNum.ContainsKey(wid2))
+                                int windowId = mWindowList[i];
+                                if (windowId == mFlagKey && this._UiMsgReceive.mActivityNum.ContainsKey(windowId))
                                 {
-                                    mActivityNo2 += this._UiMsgReceive.mActivityNum[wid2];
+                                    huoDongCount += this._UiMsgReceive.mActivityNum[windowId];
                                 }
                             }
                         }
@@ -395,12 +395,12 @@ public class LittleMap : MonoBehaviour
                         if (Global.mInterClient.mEnable_Window.ContainsKey("windownid"))
                         {
                             List<int> mWindowList = Global.mInterClient.mEnable_Window["windownid"] as List<int>;
-                            for (int m = 0; m < mWindowList.Count; m++)
+                            for (int i = 0; i < mWindowList.Count; i++)
                             {
-                                int wid4 = mWindowList[m];
-                                if (wid4 == mFlagKey && this._UiMsgReceive.mActivityNum.ContainsKey(wid4))
+                                int windowId = mWindowList[i];
+                                if (windowId == mFlagKey && this._UiMsgReceive.mActivityNum.ContainsKey(windowId))
                                 {
-                                    mActivityNo += this._UiMsgReceive.mActivityNum[wid4];
+                                    fuLiCount += this._UiMsgReceive.mActivityNum[windowId];
                                 }
                             }
                         }
@@ -416,12 +416,12 @@ public class LittleMap : MonoBehaviour
                         if (Global.mInterClient.mEnable_Window.ContainsKey("windownid"))
                         {
                             List<int> mWindowList = Global.mInterClient.mEnable_Window["windownid"] as List<int>;
-                            for (int l = 0; l < mWindowList.Count; l++)
+                            for (int i = 0; i < mWindowList.Count; i++)
                             {
-                                int wid3 = mWindowList[l];
-                                if (wid3 == mFlagKey && this._UiMsgReceive.mActivityNum.ContainsKey(wid3))
+                                int windowId = mWindowList[i];
+                                if (windowId == mFlagKey && this._UiMsgReceive.mActivityNum.ContainsKey(windowId))
                                 {
-                                    mActivityNo4 += this._UiMsgReceive.mActivityNum[wid3];
+                                    chongZhiCount += this._UiMsgReceive.mActivityNum[windowId];
                                 }
                             }
                         }
@@ -439,8 +439,8 @@ public class LittleMap : MonoBehaviour
                 List<int> mWindowList = Global.mInterClient.mEnable_Window["windownid"] as List<int>;
                 for (int i = 0; i < mWindowList.Count; i++)
                 {
-                    int wid6 = mWindowList[i];
-                    if (wid6 == 112)
+                    int windowId = mWindowList[i];
+                    if (windowId == 112)
                     {
                         onlineOFF = true;
                     }
@@ -449,15 +449,15 @@ public class LittleMap : MonoBehaviour
         }
         if (onlineOFF && Global.mInterClient.mCountDownTime != null)
         {
-            mDealTime = DateTime.Now.ToUniversalTime().Ticks / 10000000L;
+            nowSeconds = DateTime.Now.ToUniversalTime().Ticks / 10000000L;
             lock (Global.mInterClient.mCountDownTime)
             {
                 foreach (object countDownItem in Global.mInterClient.mCountDownTime.Values)
                 {
-                    Dictionary<object, object> oneDic2 = countDownItem as Dictionary<object, object>;
-                    if (oneDic2 != null)
+                    Dictionary<object, object> countDown = countDownItem as Dictionary<object, object>;
+                    if (countDown != null)
                     {
-                        long mTimeInterval = mDealTime - ((long)oneDic2["NowTime"] + (int)oneDic2["delay"]);
+                        long mTimeInterval = nowSeconds - ((long)countDown["NowTime"] + (int)countDown["delay"]);
                         // A finished countdown shows the button so the reward can be claimed. An
                         // unfinished one hides it and stores the seconds left for Update to count
                         // down.
@@ -492,25 +492,25 @@ public class LittleMap : MonoBehaviour
             int.TryParse(this._UiMsgReceive.Rotary._LeftTopController.mEmailNumLab.text, out mEmailCount);
             if (mEmailCount > 0)
             {
-                mActivityNo2 += mEmailCount;
+                huoDongCount += mEmailCount;
             }
         }
         // A running SiHuo countdown adds one to the LiBao badge, and a running offline countdown
         // adds one to FuLi.
         if (this.mSiHuoTime > 0)
         {
-            mActivityNo3++;
+            liBaoCount++;
         }
 
         if (OffDeadTime > 0)
         {
-            mActivityNo++;
+            fuLiCount++;
         }
-        if (mActivityNo > 0)
+        if (fuLiCount > 0)
         {
             this.VipButtonEffectT_FuLi.SetActive(true);
             this.VipButtonEffectObj_FuLi.SetActive(true);
-            this.Label_DisposeFlagNum_FuLi.text = mActivityNo.ToString();
+            this.Label_DisposeFlagNum_FuLi.text = fuLiCount.ToString();
         }
         else
         {
@@ -518,11 +518,11 @@ public class LittleMap : MonoBehaviour
             this.VipButtonEffectT_FuLi.SetActive(false);
             this.Label_DisposeFlagNum_FuLi.text = string.Empty;
         }
-        if (mActivityNo2 > 0)
+        if (huoDongCount > 0)
         {
             this.VipButtonEffectT_HuoDong.SetActive(true);
             this.VipButtonEffectObj_HuoDong.SetActive(true);
-            this.Label_DisposeFlagNum_HuoDong.text = mActivityNo2.ToString();
+            this.Label_DisposeFlagNum_HuoDong.text = huoDongCount.ToString();
         }
         else
         {
@@ -530,11 +530,11 @@ public class LittleMap : MonoBehaviour
             this.VipButtonEffectT_HuoDong.SetActive(false);
             this.VipButtonEffectObj_HuoDong.SetActive(false);
         }
-        if (mActivityNo3 > 0)
+        if (liBaoCount > 0)
         {
             this.VipButtonEffectObj_LiBao.SetActive(true);
             this.VipButtonEffectT_LiBao.SetActive(true);
-            this.Label_DisposeFlagNum_LiBao.text = mActivityNo3.ToString();
+            this.Label_DisposeFlagNum_LiBao.text = liBaoCount.ToString();
         }
         else
         {
@@ -542,11 +542,11 @@ public class LittleMap : MonoBehaviour
             this.VipButtonEffectT_LiBao.SetActive(false);
             this.Label_DisposeFlagNum_LiBao.text = string.Empty;
         }
-        if (mActivityNo4 > 0)
+        if (chongZhiCount > 0)
         {
             this.VipButtonEffectObj_ChongZhi.SetActive(true);
             this.VipButtonEffectT_ChongZhi.SetActive(true);
-            this.Label_DisposeFlagNum_ChongZhi.text = mActivityNo4.ToString();
+            this.Label_DisposeFlagNum_ChongZhi.text = chongZhiCount.ToString();
         }
         else
         {
@@ -602,12 +602,12 @@ public class LittleMap : MonoBehaviour
             // running.
             if (this.OffTimeButton.activeSelf)
             {
-                Dictionary<string, bool> mActivityEventParam2 = new Dictionary<string, bool>();
-                mActivityEventParam2.Add("OffTime", false);
-                Msgparam mMsg2 = new Msgparam();
-                mMsg2.msgType = UIMsgType.SETLEFTACTIVITYLIST;
-                mMsg2.param = mActivityEventParam2;
-                this._UiMsgReceive.uiToui(mMsg2);
+                Dictionary<string, bool> mActivityEventParam = new Dictionary<string, bool>();
+                mActivityEventParam.Add("OffTime", false);
+                Msgparam mMsg = new Msgparam();
+                mMsg.msgType = UIMsgType.SETLEFTACTIVITYLIST;
+                mMsg.param = mActivityEventParam;
+                this._UiMsgReceive.uiToui(mMsg);
             }
         }
         if (this.mSiHuoTime > 0)
