@@ -319,8 +319,7 @@ public class EmailController : MonoBehaviour {
 						{
 							mItemIndex--;
 							//向上移动
-							Vector3 pos = trans.localPosition;
-							moveDistance = pos.y;
+							moveDistance = trans.localPosition.y;
 							isMove = true;
 							mEmailContentPanel.SetActive(false);
 							mEmailItemList.Remove(item);
@@ -416,9 +415,9 @@ public class EmailController : MonoBehaviour {
 											// From 11 items on, the layout wraps into rows of 10.
 											// For example, item 13 goes to column 3, row 1, which
 											// is x = 165, y = -55.
-											int _i = 0;int _j = 0;
-											_i = i % 10;_j = i / 10;
-											rwditem.transform.localPosition =  new Vector3(55 * _i, -55 * _j, -1);
+											int column = 0;int row = 0;
+											column = i % 10;row = i / 10;
+											rwditem.transform.localPosition =  new Vector3(55 * column, -55 * row, -1);
 											rwditem.transform.localScale = new Vector3(0.5f,0.5f,0.5f);
 										}
 																				
@@ -434,8 +433,7 @@ public class EmailController : MonoBehaviour {
 										{
 											int iconid = Global.mInterClient.mItemDesp2[typeId].mIconID;
 											string iconPath = "data/i/" + ToolsID2String.tran(iconid) + ".png";
-											int _num = items[i]["num"];
-											rwditem.SetData(iconPath, string.Empty, Global.mInterClient.mItemDesp2[typeId].mName, _num.ToString(), typeId);
+											rwditem.SetData(iconPath, string.Empty, Global.mInterClient.mItemDesp2[typeId].mName, items[i]["num"].ToString(), typeId);
 											
 										}else
 										{
@@ -463,8 +461,7 @@ public class EmailController : MonoBehaviour {
 						if(!isMove)
 							break;
 					}else if(isMove){//位置向上移动
-						Vector3 pos = trans.localPosition;
-						if(pos.y < moveDistance)
+						if(trans.localPosition.y < moveDistance)
 						{
 							trans.localPosition += new Vector3(0, 65, 0);
 						}
@@ -634,17 +631,17 @@ public class EmailController : MonoBehaviour {
 									remnum -= 1;
 									_uiMsgRec.Rotary._LeftTopController.mEmailNumLab.text = remnum.ToString();
 									_uiMsgRec.littleMap.SetActivityParam();
-									Dictionary<string,bool> data2 = new Dictionary<string, bool>();
+									Dictionary<string,bool> activityParam = new Dictionary<string, bool>();
 									// msgType 5 carries whether any new mail remains; it is false
 									// once the count reaches 0.
 									if(remnum == 0){
-										data2.Add("EMail", false);
+										activityParam.Add("EMail", false);
 									}else{
-										data2.Add("EMail", true);}
+										activityParam.Add("EMail", true);}
 
 									InterSource.Msgparam msgparam = new InterSource.Msgparam();
 									msgparam.msgType = UIMsgType.SETLEFTACTIVITYLIST;
-									msgparam.param = data2;
+									msgparam.param = activityParam;
 									_uiMsgRec.uiToui(msgparam);
 								}
 							}
@@ -657,14 +654,12 @@ public class EmailController : MonoBehaviour {
 						}
 						SetCountLabel();
 						mEmailItemList.Remove(item);
-						Vector3 pos = trans.localPosition;
-						moveDistance = pos.y;
+						moveDistance = trans.localPosition.y;
 						isMove = true;
 						Destroy(trans.gameObject);
 					}
 					else if(isMove){//位置向上移动
-						Vector3 pos = trans.localPosition;
-						if(pos.y < moveDistance)
+						if(trans.localPosition.y < moveDistance)
 						{
 							trans.localPosition += new Vector3(0, 65, 0);
 						}
@@ -758,7 +753,7 @@ public class EmailController : MonoBehaviour {
 			if(item != null)
 			{
 				mIndex = item.mIndex;
-				if((int)item.mType == 1)		// 类型为奖励
+				if(item.mType == 1)		// 类型为奖励
 				{
 					// For a reward mail, states 0 and 1 still allow claiming. Any other state
 					// shows the already-claimed marker.
