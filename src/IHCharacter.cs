@@ -133,9 +133,9 @@ public class IHCharacter : MonoBehaviour {
 	}
 
 	string GetName(object player) {
-		InterMsg.InterGhost mPlayer = player as InterMsg.InterGhost;
-		if (mPlayer != null) {
-			return mPlayer.mName;
+		InterMsg.InterGhost ghost = player as InterMsg.InterGhost;
+		if (ghost != null) {
+			return ghost.mName;
 		}
 
 		return null;
@@ -195,8 +195,8 @@ public class IHCharacter : MonoBehaviour {
 	/// charLoadCompleted is never invoked here.
 	/// </summary>
 	void LoadCharacter(object player, System.Action charLoadCompleted) {
-		InterMsg.InterGhost mPlayer = player as InterMsg.InterGhost;
-		if (mPlayer == null) {
+		InterMsg.InterGhost ghost = player as InterMsg.InterGhost;
+		if (ghost == null) {
 			return;
 		}
 
@@ -224,7 +224,7 @@ public class IHCharacter : MonoBehaviour {
 		// Hat is put back to x 0 here; it moves to -2 only when the bare body is shown.
 		hat.transform.localPosition = new Vector3(0, hat.transform.localPosition.y, hat.transform.localPosition.z);
 
-		if (mPlayer.mGhostGender == 200)	// 200男，201女
+		if (ghost.mGhostGender == 200)	// 200男，201女
 		{
 			// These three offices stand on the left, so their weapon sits at negative x; the
 			// others are mirrored.
@@ -249,7 +249,7 @@ public class IHCharacter : MonoBehaviour {
 		// inside it.
 		lock (Global.mInterClient.mItemDesp2) {
 			// 物品（所有的位置都遍历到，确认是否有三个物品，只有头、衣服、武器才显示）
-			foreach (object value in mPlayer.mInfoItems.Values) {
+			foreach (object value in ghost.mInfoItems.Values) {
 				InterMsg.InterItem item = (InterMsg.InterItem)value;
 				switch (item.mPosition) {
 
@@ -317,7 +317,7 @@ public class IHCharacter : MonoBehaviour {
 		// With no clothing item, the bare body for the gender is shown so the slot is never blank.
 		if (ClothInfo == -1) {
 			// 是否是男的
-			if (mPlayer.mGhostGender == 200) {
+			if (ghost.mGhostGender == 200) {
 				cloth.GetComponent<UITexture>().mainTexture = imperialHegemony.nakedMan;
 			}
 			else {
@@ -413,8 +413,8 @@ public class IHCharacter : MonoBehaviour {
 	int HatInfo = -1;
 	int WingInfo = -1;
 
-	void LoadHat(object hat) {
-		string path = hat as string;
+	void LoadHat(object innerPath) {
+		string path = innerPath as string;
 		if (path == null) {
 			return;
 		}
@@ -423,8 +423,8 @@ public class IHCharacter : MonoBehaviour {
 		SetHat(path);
 	}
 
-	void LoadWeapon(object player) {
-		string path = player as string;
+	void LoadWeapon(object innerPath) {
+		string path = innerPath as string;
 		if (path == null) {
 			return;
 		}
@@ -433,8 +433,8 @@ public class IHCharacter : MonoBehaviour {
 		SetWeapon(path);
 	}
 
-	void LoadCloth(object player) {
-		string path = player as string;
+	void LoadCloth(object innerPath) {
+		string path = innerPath as string;
 		if (path == null) {
 			return;
 		}

@@ -432,25 +432,25 @@ public class ImperialHegemony : MonoBehaviour {
 	}
 
 	// 设置剩余时间
-	void SetLeftTime(int time) {
-		if (time == -1) {
+	void SetLeftTime(int seconds) {
+		if (seconds == -1) {
 			leftTime.SetActive(false);
 			openTip.GetComponent<UILabel>().text = "暂无公会报名";
 
 		}
 
-		else if (time == 0) {
+		else if (seconds == 0) {
 			openTip.GetComponent<UILabel>().text = "皇城争霸已经开启";
 			leftTime.SetActive(false);
 
 		}
-		else if (time > 0) {
+		else if (seconds > 0) {
 
 			// For example, 3725 gives 1 hour, 2 minutes, 5 seconds, shown as 01:02:05. More than
 			// 99 hours shows three digits.
-			int hour = time / 3600;
-			int min = (time % 3600) / 60;
-			int sec = (time % 3600) % 60;
+			int hour = seconds / 3600;
+			int min = (seconds % 3600) / 60;
+			int sec = (seconds % 3600) % 60;
 			string strHour = hour < 10 ? "0" + hour : hour.ToString();
 			string strMin = min < 10 ? "0" + min : min.ToString();
 			string strSec = sec < 10 ? "0" + sec : sec.ToString();
