@@ -115,7 +115,7 @@ public class NewFunctionNotice : MonoBehaviour {
         {
             InterSource.Msgparam msgp = new InterSource.Msgparam();
             msgp.msgType = (int)UIConfig.Messageall.msg_to_ui_SkillNewTips;
-            msgp.param = (object)data.iconName;
+            msgp.param = data.iconName;
             Global.mUIReceive.SendMessage("uiToui", msgp);
         }
     }
@@ -159,10 +159,10 @@ public class NewFunctionNotice : MonoBehaviour {
     private void InitOneFunction(ref ItemData data, XmlNode root)
     {
         // Throws if NewFunction has no children.
-        XmlNode n = root.ChildNodes[0];
-        if (n.Name == "Function")
+        XmlNode functionNode = root.ChildNodes[0];
+        if (functionNode.Name == "Function")
         {
-            foreach (XmlNode item in n.ChildNodes)
+            foreach (XmlNode item in functionNode.ChildNodes)
             {
                 if (item.Name == "lable")
                 {

@@ -194,16 +194,16 @@ public class NewFunctionTipsSpecial : MonoBehaviour
         {
             if (mAnim != null)
             {
-                tk2dSpriteCollectionData mDefault = mAnim.GetGameObject();
+                tk2dSpriteCollectionData collection = mAnim.GetGameObject();
 
-                if (mDefault != null)
+                if (collection != null)
                 {
-                    if (mTargetSprite.Collection != mDefault)
+                    if (mTargetSprite.Collection != collection)
                     {
                         mLoading.gameObject.SetActive(false);
                     }
 
-                    mTargetSprite.SetSprite(mDefault, mFrame.ToString());
+                    mTargetSprite.SetSprite(collection, mFrame.ToString());
 
                     mFrame++;
                     // Frames cycle 1, 2, 3, 0, 1, so frame 0 is shown only after the first pass.
@@ -212,7 +212,7 @@ public class NewFunctionTipsSpecial : MonoBehaviour
                         mFrame = 0;
                     }
                 }
-                mDefault = null;
+                collection = null;
             }
 
             mTick += mGap;
@@ -226,13 +226,13 @@ public class NewFunctionTipsSpecial : MonoBehaviour
         {
             if (mAnim != null)
             {
-                tk2dSpriteCollectionData mDefault = mAnim.GetGameObject();
+                tk2dSpriteCollectionData collection = mAnim.GetGameObject();
 
-                if (mDefault != null)
+                if (collection != null)
                 {
-                    if (mTargetSprite.Collection != mDefault)
+                    if (mTargetSprite.Collection != collection)
                     {
-                        mTargetSprite.Collection = mDefault;
+                        mTargetSprite.Collection = collection;
                         mLoading.gameObject.SetActive(false);
                     }
 
@@ -253,7 +253,7 @@ public class NewFunctionTipsSpecial : MonoBehaviour
                         mFrame = 0;
                     }
                 }
-                mDefault = null;
+                collection = null;
             }
             mTick += mGap;
         }
