@@ -57,7 +57,7 @@ public class NewPlayerTips : MonoBehaviour
         // A collider four times the screen size blocks all input behind the welcome screen.
         mBgBoxCollider.size = new Vector3(Screen.width * 4, Screen.height * 4, 1);
         this.mNameLabel.color = new Color(245f/255f,242f/255f,0/255f);
-        this.mNameLabel.text = ((InterMsg.InterGhost)Global.mInterClient.mMainCharacter).mName;
+        this.mNameLabel.text = Global.mInterClient.mMainCharacter.mName;
 
         this.mDesp.color = new Color(255f / 255f, 255f / 255f, 255f / 255f);
         this.mDesp.text = "千年的浩劫让人类被命运奴役，\n" +
