@@ -121,14 +121,14 @@ public class TaskLabelData : MonoBehaviour
     /// </summary>
     public void StartToGetTask(GameObject go)
     {
-        UILabel notmalLabel = go.GetComponent<UILabel>();
-        if (notmalLabel.text == string.Empty)
+        UILabel clickedLabel = go.GetComponent<UILabel>();
+        if (clickedLabel.text == string.Empty)
         {
             return;
         }
-        EffectPositionControl(notmalLabel, mtexiao, mxuanzhong);
-        _xmlDataParse.mLeftTaskLabel = notmalLabel;
-        ShowArrowWhenChoosed(notmalLabel);
+        EffectPositionControl(clickedLabel, mtexiao, mxuanzhong);
+        _xmlDataParse.mLeftTaskLabel = clickedLabel;
+        ShowArrowWhenChoosed(clickedLabel);
         _xmlDataParse.StartToGetTask();
     }
 
@@ -193,15 +193,15 @@ public class TaskLabelData : MonoBehaviour
 
     private void ShowNotice(UILabel nextlabel)
     {
-        string str = "当前等级不足";
-        foreach (string str2 in _notices)
+        string message = "当前等级不足";
+        foreach (string notice in _notices)
         {
-            if (nextlabel.text.Contains(str2))
+            if (nextlabel.text.Contains(notice))
             {
-                str = str + ", 请去" + str2 + "快速提升等级";
+                message = message + ", 请去" + notice + "快速提升等级";
             }
         }
-        Global.Alert(str);
+        Global.Alert(message);
     }
 
 
@@ -539,23 +539,23 @@ public class TaskLabelData : MonoBehaviour
         for (int i = 0; i < strarr.Length; ++i)
         {
             Regex reg = new Regex("\\[-\\]");
-            string[] temp = reg.Split(strarr[i]);
+            string[] parts = reg.Split(strarr[i]);
             if (i == 2)
             {
                 ret += "[-][ff0000]";
             }
 
             int j = 0;
-            foreach (string str2 in temp)
+            foreach (string part in parts)
             {
 
                 if (i == 2 && j == 1)
                 {
-                    ret += "[-]" + "[FBDA53]" + str2;
+                    ret += "[-]" + "[FBDA53]" + part;
                 }
                 else
                 {
-                    ret += str2;
+                    ret += part;
                 }
                 j++;
             }
@@ -674,17 +674,17 @@ public class TaskLabelData : MonoBehaviour
     {
         // Finds the main task's text, then returns the first label with that text, which may
         // differ from the mapped label when texts repeat.
-        string s = string.Empty;
+        string mainText = string.Empty;
         foreach (UILabel label in _LabelIDMap.Keys)
         {
             if (_LabelIDMap[label] == TASK_MAIN)
             {
-                s = label.text;
+                mainText = label.text;
             }
         }
         foreach (UILabel label in tasklabels)
         {
-            if (label.text == s)
+            if (label.text == mainText)
             {
                 return label;
             }
