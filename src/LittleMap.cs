@@ -431,7 +431,7 @@ public class LittleMap : MonoBehaviour
         }
         // The online button depends only on whether window 112 is enabled, not on the dispose
         // flags.
-        bool onlineOFF = false;
+        bool onlineEnabled = false;
         lock (Global.mInterClient.mEnable_Window)//在线有礼
         {
             if (Global.mInterClient.mEnable_Window.ContainsKey("windownid"))
@@ -442,12 +442,12 @@ public class LittleMap : MonoBehaviour
                     int windowId = mWindowList[i];
                     if (windowId == 112)
                     {
-                        onlineOFF = true;
+                        onlineEnabled = true;
                     }
                 }
             }
         }
-        if (onlineOFF && Global.mInterClient.mCountDownTime != null)
+        if (onlineEnabled && Global.mInterClient.mCountDownTime != null)
         {
             nowSeconds = DateTime.Now.ToUniversalTime().Ticks / 10000000L;
             lock (Global.mInterClient.mCountDownTime)
