@@ -47,7 +47,7 @@ public partial class UIMsgReceive : MonoBehaviour {
 				// loading bar. That needs loadController, which case LOADING clears.
 				if( DisplayMap.mConnectState == 5 ){
 					loadController.Hide = false;
-				    ShowLoadingBar( 2,NEWPLAYERTIPS);
+				    ShowLoadingBar( 2,50);
 				}
 			}
 			break;
@@ -61,7 +61,7 @@ public partial class UIMsgReceive : MonoBehaviour {
 				}
 				if( DisplayMap.mConnectState == 5 ){
 					loadController.Hide = false;
-				    ShowLoadingBar( 2,NEWPLAYERTIPS);
+				    ShowLoadingBar( 2,50);
 				}
 			}
 			break;
@@ -200,7 +200,7 @@ public partial class UIMsgReceive : MonoBehaviour {
 		DisplayMap.HidePlayer(false);	//控制显示人物
 		switch(UIPanelState){
 		
-		case 55:
+		case SMELTERTIPS:
 			if(smelterTipsPanel != null){
 				Destroy( smelterTipsPanel );
 				smelterTipsPanel = null ;
@@ -208,7 +208,7 @@ public partial class UIMsgReceive : MonoBehaviour {
 			}
 			break;
 		
-		case 4:
+		case EQUIP:
 			if(equipPanel != null){
 				Destroy( equipPanel );
 				equipPanel = null ;
@@ -217,7 +217,7 @@ public partial class UIMsgReceive : MonoBehaviour {
 			}
 			break;		
 
-		case 83:
+		case PORTABLESHOP:
 			if(PortableShop != null){
 				Destroy( PortableShop );
 				PortableShop = null ;
@@ -234,7 +234,7 @@ public partial class UIMsgReceive : MonoBehaviour {
 			}
 			break;	
 			
-			case 1:
+			case ROLE:
 			if(attributePanel != null){
 				if(_Attribute.mLoader!=null){
 					// Releases nine animations while the loader is still reachable. s runs from 0
@@ -250,7 +250,7 @@ public partial class UIMsgReceive : MonoBehaviour {
 			}
 			break;
 			
-			case 87:
+			case MEDAL:
 			if(medalPanel != null){
 				// Hides JiaZai before Destroy. The common cleanup below hides it again for every
 				// case.
@@ -262,7 +262,7 @@ public partial class UIMsgReceive : MonoBehaviour {
 			}
 			break;
 		
-		case 59:
+		case WING:
 			if(wingPanel != null){
 				if(WingPanelObj.mLoader!=null){
 					for (int s = 0; s < 9; s++) {
@@ -276,7 +276,7 @@ public partial class UIMsgReceive : MonoBehaviour {
 			}
 			break;
 
-		case 2:
+		case FRIEND:
 			if(friendsPanel != null){
 				Destroy( friendsPanel );
 				friendsPanel = null ;
@@ -284,7 +284,7 @@ public partial class UIMsgReceive : MonoBehaviour {
 			}
 			break;
 		
-		case 3:
+		case TEAM:
 			if(teamPanel != null){
 				Destroy( teamPanel );
 				teamPanel = null ;
@@ -292,7 +292,7 @@ public partial class UIMsgReceive : MonoBehaviour {
 			}
 			break;
 			
-			case 46:
+			case DEPOT:
 			if(DepotPanel != null){
 				Destroy( DepotPanel );
 				DepotPanel = null ;
@@ -301,7 +301,7 @@ public partial class UIMsgReceive : MonoBehaviour {
 			}
 			break;
 			
-			case 67:
+			case ACTIVITY:
 			if(ActivityPanel != null){
 				Destroy( ActivityPanel );
 				ActivityPanel = null ;
@@ -309,7 +309,7 @@ public partial class UIMsgReceive : MonoBehaviour {
 				ActivityFlag = false;
 			}
 			break;
-			case 68:
+			case PLATERPROPERTY:
 			if(PlayerPropertyPanel != null){
 				Destroy( PlayerPropertyPanel );
 				PlayerPropertyPanel = null ;
@@ -317,7 +317,7 @@ public partial class UIMsgReceive : MonoBehaviour {
 				PlayerPropertyFlag = false;
 			}
 			break;
-			case 66:
+			case SELL:
 			if(SellPanel != null){
 				Destroy( SellPanel );
 				SellPanel = null ;
@@ -326,7 +326,7 @@ public partial class UIMsgReceive : MonoBehaviour {
 				_xmlDataParse.mIsSell = false;
 			}
 			break;
-			case 64:
+			case TRANSACTION:
 			if(TransactionPanel != null){
 				// An open trade is closed before its window goes, so no trade is left running
 				// without a window.
@@ -340,7 +340,7 @@ public partial class UIMsgReceive : MonoBehaviour {
 			}
 			break;
 		
-		case 5:
+		case SKILL:
 			if(SkillPanelObj != null){
 				// enterSkillSelect runs before Destroy, while the skill component is still in use.
 				SkillPanelObj.enterSkillSelect();	
@@ -357,7 +357,7 @@ public partial class UIMsgReceive : MonoBehaviour {
 			}
 			break;
 		
-		case 6:
+		case INTENSIFY:
 			if(smelterPanel != null){
 				// The smelter's own PanelOut runs before its object is destroyed.
 				smelterPanel.GetComponent<Smelter>().PanelOut();
@@ -383,7 +383,7 @@ public partial class UIMsgReceive : MonoBehaviour {
 			}
 			break;
 		
-		case 7:
+		case SPIRIT:
 			if(spiritPanel != null){
 				Destroy( spiritPanel );
 				spiritPanel = null ;
@@ -392,7 +392,7 @@ public partial class UIMsgReceive : MonoBehaviour {
 			}
 			break;
 			
-		case 8:
+		case RANKING:
 			if(rankingPanel!= null){
 				Destroy( rankingPanel );
 				rankingPanel = null ;
@@ -400,7 +400,7 @@ public partial class UIMsgReceive : MonoBehaviour {
 			}
 			break;
 			
-		case 47:
+		case VIP:
 			if(VIPPanel != null){
 				Destroy( VIPPanel );
 				VIPPanel = null ;
@@ -408,7 +408,7 @@ public partial class UIMsgReceive : MonoBehaviour {
 			}
 			break;
 		
-		case 13:
+		case CHONGZHI:
 			if(BMPPanel != null){
 				Destroy( BMPPanel );
 				BMPPanel = null ;
@@ -416,7 +416,7 @@ public partial class UIMsgReceive : MonoBehaviour {
 			}
 			break;
 			
-		case 14:
+		case FUN:
 			if(FUNPanel != null){
 				Destroy( FUNPanel );
 				FUNPanel = null ;
@@ -424,7 +424,7 @@ public partial class UIMsgReceive : MonoBehaviour {
 			}
 			break;
 		
-		case 9:
+		case MALL:
 			if(mallPanel != null){
 				// The mall moves JiaZai, so its position is reset to zero here.
 				JiaZai.transform.localPosition = Vector3.zero;
@@ -434,7 +434,7 @@ public partial class UIMsgReceive : MonoBehaviour {
 			}
 			break;
 		
-		case 10:
+		case GUILD:
 			if(guildPanel != null){
 				Destroy( guildPanel );
 				guildPanel = null ;
@@ -448,7 +448,7 @@ public partial class UIMsgReceive : MonoBehaviour {
 			}
 			break;
 		
-		case 11:
+		case SET:
 			if(settingPanel != null){
 				SettingPanelController settingController = settingPanel.GetComponent<SettingPanelController>();
 				if(settingController != null){
@@ -461,7 +461,7 @@ public partial class UIMsgReceive : MonoBehaviour {
 			}
 			break;
 			
-		case 12:
+		case CHAT:
 			if(chatPanel != null){
 				Destroy( chatPanel );
 				chatPanel = null ;
@@ -469,7 +469,7 @@ public partial class UIMsgReceive : MonoBehaviour {
 			}
 			break;
 			
-		case 39:
+		case SPRITETOWER:
 			if(spriteTowerPanel != null){
 				Destroy( spriteTowerPanel );
 				spriteTowerPanel = null ;
@@ -477,7 +477,7 @@ public partial class UIMsgReceive : MonoBehaviour {
 			}
 			break;
 			
-		case 40:
+		case NPCMAPPANEL:
 			if(npcMapPanel != null){
 				Destroy( npcMapPanel );
 				npcMapPanel = null ;
@@ -485,7 +485,7 @@ public partial class UIMsgReceive : MonoBehaviour {
 			}
 			break;
 			
-		case 41:
+		case HOOKPANEL:
 			if(hookPanel != null){
 				Destroy( hookPanel );
 				hookPanel = null ;
@@ -493,20 +493,20 @@ public partial class UIMsgReceive : MonoBehaviour {
 			}
 			break;
 			
-		case 42:
+		case GIFTPANEL:
 			if(giftPanel != null){
 				Destroy( giftPanel );
 				giftPanel = null ;
 				GiftopenFlag = false;
 			}
 			break;
-		case 34:
+		case GAMEINST:
 			if(GameInstPanel != null){
 				Destroy(GameInstPanel );
 				GameInstPanel = null ;
 			}
 			break;
-		case 50:
+		case NEWPLAYERTIPS:
 			if(newPlayerTipsPanel != null){
 				Destroy( newPlayerTipsPanel );
 				newPlayerTipsPanel = null ;
@@ -521,7 +521,7 @@ public partial class UIMsgReceive : MonoBehaviour {
 
 			break;
 		
-		case 44:
+		case DIALOGPANEL:
 			// The dialog is reused rather than destroyed: it is stopped, emptied and deactivated.
 			// The regular dialog takes precedence, and the special one is hidden only when the
 			// regular one is not active.
@@ -545,7 +545,7 @@ public partial class UIMsgReceive : MonoBehaviour {
 			}
 			break;
 			
-		case 43:
+		case TASKPANEL:
 			if(taskPanel != null){
 				Destroy( taskPanel );
 				taskPanel = null ;
@@ -553,7 +553,7 @@ public partial class UIMsgReceive : MonoBehaviour {
 			}
 			break;
 		
-		case 16:
+		case TOAST:
 			if(toastPanel != null){
 				Destroy( toastPanel );
 				toastPanel = null ;
@@ -561,7 +561,7 @@ public partial class UIMsgReceive : MonoBehaviour {
 			}
 			break;
 			
-		case 25:
+		case RCHD:
 			if(rchdPanel != null){
 				Destroy( rchdPanel );
 				rchdPanel = null ;
@@ -569,7 +569,7 @@ public partial class UIMsgReceive : MonoBehaviour {
 			}
 			break;
 		
-		case 69:
+		case TESEWANFA:
 			if(tesewanfaPanel != null){
 				Destroy( tesewanfaPanel );
 				tesewanfaPanel = null ;
@@ -579,7 +579,7 @@ public partial class UIMsgReceive : MonoBehaviour {
 			}
 			break;
 		
-		case 88:
+		case BOSSITEM:
 			if(BOSSPanel != null){
 				Destroy( BOSSPanel );
 				BOSSPanel = null ;
@@ -587,21 +587,21 @@ public partial class UIMsgReceive : MonoBehaviour {
 				BossReady = 0;
 			}
 			break;
-		case 38:
+		case BONUS:
 			if(bonusPanel != null){
 				Destroy( bonusPanel );
 				bonusPanel = null ;
 				bonusopenFlag = false;
 			}
 			break;
-		case 17:
+		case BONUSITEM:
 			if(BonusItemPanel != null){
 				Destroy( BonusItemPanel );
 				BonusItemPanel = null ;
 				bonusitemopenFlag = false;
 			}
 			break;
-		case 61:
+		case SEVENDAY:
 			if(sevendayPanel != null){
 				Destroy( sevendayPanel );
 				sevendayPanel = null ;
@@ -609,7 +609,7 @@ public partial class UIMsgReceive : MonoBehaviour {
 			}
 			break;
 		
-		case 80:
+		case CZJL:
 			if(CzJlPanel != null){
 				Destroy( CzJlPanel );
 				CzJlPanel = null ;
@@ -617,7 +617,7 @@ public partial class UIMsgReceive : MonoBehaviour {
 			}
 			break;
 		
-		case 62:
+		case EVERYDAY:
 			if(everydayPanel != null){
 				Destroy( everydayPanel );
 				everydayPanel = null ;
@@ -632,7 +632,7 @@ public partial class UIMsgReceive : MonoBehaviour {
 			}
 			break;
 		
-		case 70:
+		case SHENQI:
 			if(shenqiPanel != null){
 				Destroy( shenqiPanel );
 				shenqiPanel = null ;
@@ -640,7 +640,7 @@ public partial class UIMsgReceive : MonoBehaviour {
 			}
 			break;
 		
-		case 71:
+		case SHOUCHONG:
 			if(shouchongPanel != null){
 				Destroy( shouchongPanel );
 				shouchongPanel = null ;
@@ -648,7 +648,7 @@ public partial class UIMsgReceive : MonoBehaviour {
 			}
 			break;
 		
-		case 74:
+		case SVIP:
 			if(svipPanel != null){
 				Destroy( svipPanel );
 				svipPanel = null ;
@@ -656,7 +656,7 @@ public partial class UIMsgReceive : MonoBehaviour {
 			}
 			break;
 		
-		case 72:
+		case CHAOZHI:
 			if(chaozhiPanel != null){
 				Destroy( chaozhiPanel );
 				chaozhiPanel = null ;
@@ -664,7 +664,7 @@ public partial class UIMsgReceive : MonoBehaviour {
 			}
 			break;
 			
-			case 15:
+			case BONUSDEPOT:
 			if(bonusdepotPanel != null){
 				Destroy( bonusdepotPanel );
 				bonusdepotPanel = null ;
@@ -673,7 +673,7 @@ public partial class UIMsgReceive : MonoBehaviour {
 			}
 			break;
 		
-		case 19:
+		case QHLB:
 			if(qhlbPanel != null){
 				Destroy( qhlbPanel );
 				qhlbPanel = null ;
@@ -681,7 +681,7 @@ public partial class UIMsgReceive : MonoBehaviour {
 			}
 			break;
 		
-		case 23:
+		case ZGBQ:
 			if(zgbqPanel != null){
 				Destroy( zgbqPanel );
 				zgbqPanel = null ;
@@ -689,7 +689,7 @@ public partial class UIMsgReceive : MonoBehaviour {
 			}
 			break;
 		
-		case 24:
+		case ZZHY:
 			if(zzhyPanel != null){
 				Destroy( zzhyPanel );
 				zzhyPanel = null ;
@@ -697,7 +697,7 @@ public partial class UIMsgReceive : MonoBehaviour {
 			}
 			break;
 		
-		case 21:
+		case ZJJN:
 			if(zjjnPanel != null){
 				Destroy( zjjnPanel );
 				zjjnPanel = null ;
@@ -705,7 +705,7 @@ public partial class UIMsgReceive : MonoBehaviour {
 			}
 			break;
 		
-		case 20:
+		case KFYL:
 			if(kfylPanel != null){
 				Destroy( kfylPanel );
 				kfylPanel = null ;
@@ -713,7 +713,7 @@ public partial class UIMsgReceive : MonoBehaviour {
 			}
 			break;
 		
-		case 22:
+		case QWFW:
 			if(qwfwPanel != null){
 				Destroy( qwfwPanel );
 				qwfwPanel = null ;
@@ -721,7 +721,7 @@ public partial class UIMsgReceive : MonoBehaviour {
 			}
 			break;
 			
-		case 60:
+		case LIVENESS:
 			if(livenessPanel != null){
 				Destroy( livenessPanel );
 				livenessPanel = null ;
@@ -729,7 +729,7 @@ public partial class UIMsgReceive : MonoBehaviour {
 			}
 			break;
 			
-		 case 65:
+		 case TRANSFER:
 			if(transferPanel!=null){
 				Destroy(transferPanel);
 				transferPanel=null;
@@ -737,7 +737,7 @@ public partial class UIMsgReceive : MonoBehaviour {
 			}
 			break;
 			
-		case 73:
+		case KAIFU:
 			if(kaifuPanel != null){
 				// Only the x of JiaZai is reset here; y and z are kept.
 				JiaZai.transform.localPosition = new Vector3(0,JiaZai.transform.localPosition.y,JiaZai.transform.localPosition.z);
@@ -748,7 +748,7 @@ public partial class UIMsgReceive : MonoBehaviour {
 			}
 			break;
 			
-		case 76:
+		case JIJIN:
 			if(jijinPanel != null){
 				Destroy( jijinPanel );
 				jijinPanel = null ;
@@ -756,7 +756,7 @@ public partial class UIMsgReceive : MonoBehaviour {
 			}
 			break;
 			
-			case 52:
+			case SIHUO:
 			if(SIHUOPanel != null){
 				Destroy( SIHUOPanel );
 				SIHUOPanel = null ;
@@ -764,7 +764,7 @@ public partial class UIMsgReceive : MonoBehaviour {
 			}
 			break;
 			
-		case 45:
+		case EMAIL:
 			if(emailPanel != null){
 				Destroy( emailPanel );
 				emailPanel = null ;
@@ -772,7 +772,7 @@ public partial class UIMsgReceive : MonoBehaviour {
 			}
 			break;
 			
-		case 18:
+		case FULI:
 			if(fuliPanel != null){
 				
 				// The Fuli component is read before Destroy so its State can decide which guide
@@ -803,7 +803,7 @@ public partial class UIMsgReceive : MonoBehaviour {
 			}
 			break;
 		
-		case 51:
+		case JYGIFT:
 			if(JYPanel != null){
 				Destroy( JYPanel );
 				JYPanel = null ;
@@ -811,7 +811,7 @@ public partial class UIMsgReceive : MonoBehaviour {
 			}
 			break;
 			
-		case 77:
+		case RECHARGEACTIVITY:
 			if(rechargeActivityPanel != null){
 				Destroy( rechargeActivityPanel );
 				rechargeActivityPanel = null ;
@@ -820,7 +820,7 @@ public partial class UIMsgReceive : MonoBehaviour {
 			}
 			break;
 			
-		case 78:
+		case OFFLINE:
 			if(offLinePanel != null){
 				Destroy( offLinePanel );
 				offLinePanel = null ;
@@ -830,7 +830,7 @@ public partial class UIMsgReceive : MonoBehaviour {
 				OffLineBackState = -1;
 			}
 			break;
-			case 79:
+			case MOUNT:
 			if(MountPanel != null){
 				if(mount.mLoader!=null){
 					// Releases six mount animations, keys "mount/1" through "mount/6", before the
@@ -845,21 +845,21 @@ public partial class UIMsgReceive : MonoBehaviour {
 				MountFlag = false;
 			}
 			break;
-			case 81:
+			case ZHUANSHENGSHIZHE:
 			if(ZhuanshengPanel != null){
 				Destroy( ZhuanshengPanel );
 				ZhuanshengPanel = null ;
 				ZhuanShengShiZheFlag = false;
 			}
 			break;
-			case 84:
+			case EIGHTDIAGRAMS:
 			if(eightDiagramsPanel != null){
 				Destroy( eightDiagramsPanel );
 				eightDiagramsPanel = null ;
 				eightDiagramsOpenFlag = false;
 			}
 			break;
-			case 86:
+			case IMPERIALHEGEMONY:
 			if(impHegemonyPanel != null){
 				Destroy( impHegemonyPanel );
 				impHegemonyPanel = null ;
