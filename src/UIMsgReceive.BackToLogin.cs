@@ -71,9 +71,9 @@ public partial class UIMsgReceive : MonoBehaviour {
 
             _tenLoopSound.GetComponent<AudioSource>().Stop();
      
-            // This is layered relative to NPCMAPPANEL with offset 1, so the prompt draws above
-            // that panel's depth.
-            SetDepth(connectAgainTipsPanel, NPCMAPPANEL, 1);
+            // Type 1 pins the prompt's render queue at depth 40 above the default, so it
+            // draws above the panels below that depth.
+            SetDepth(connectAgainTipsPanel, 40, 1);
 
             LoadingPanel loadingPanelScript = connectAgainTipsPanel.GetComponent <LoadingPanel> ();
             // mType must be set before StartLoadProcess, because LoadingPanel uses it to pick its
@@ -97,7 +97,7 @@ public partial class UIMsgReceive : MonoBehaviour {
 			GameInstPanel.transform.parent=Login.transform;
 			GameInstPanel.transform.localScale=new Vector3(1f,1f,1f);
 			GameInstPanel.transform.localPosition=new Vector3(0f,0f,0f);
-            		SetDepth(GameInstPanel, NEWPLAYERTIPS, 0);
+            		SetDepth(GameInstPanel, 50, 0);
 			JiaZai.SetActive(false);
 		}
 	}
@@ -115,7 +115,7 @@ public partial class UIMsgReceive : MonoBehaviour {
 			newPlayerTipsPanel.transform.parent=Login.transform;
 			newPlayerTipsPanel.transform.localScale=new Vector3(1f,1f,1f);
 			newPlayerTipsPanel.transform.localPosition=new Vector3(0f,0f,0f);
-            		SetDepth(newPlayerTipsPanel, NEWPLAYERTIPS, 0);
+            		SetDepth(newPlayerTipsPanel, 50, 0);
 			JiaZai.SetActive(false);
 		}
 	}
@@ -142,8 +142,8 @@ public partial class UIMsgReceive : MonoBehaviour {
 			// masks.
 			_UICamera.eventReceiverMask=1<<12;		
 			_Camera.cullingMask=1<<12;
-			DieExp.layer=CHAT;	
-			RevivalPanel.layer=CHAT;
+			DieExp.layer=12;	
+			RevivalPanel.layer=12;
 			
 			RevivalController revivalControllerScript = RevivalPanel.GetComponent <RevivalController> ();
 			revivalControllerScript._UIMsgReceive = this;
@@ -164,7 +164,7 @@ public partial class UIMsgReceive : MonoBehaviour {
 			kaifuPanel = (GameObject)GameObject.Instantiate(prefab);
 			kaifuPanel.transform.parent = _BGController.transform;
 			kaifuPanel.transform.localScale=new Vector3(1f,1f,1f);
-            SetDepth(kaifuPanel, SET, 0);
+            SetDepth(kaifuPanel, 11, 0);
 			// The y of -8 is applied after SetDepth and is specific to this panel. The other
 			// panels under _BGController sit at the origin.
 			kaifuPanel.transform.localPosition=new Vector3(0f,-8f,0f);
@@ -240,7 +240,7 @@ public partial class UIMsgReceive : MonoBehaviour {
 			MountPanel.transform.parent = _BGController.transform;
 			MountPanel.transform.localScale=new Vector3(1f,1f,1f);
 			MountPanel.transform.localPosition=new Vector3(0f,0f,0f);
-            SetDepth(MountPanel, SET, 0);
+            SetDepth(MountPanel, 11, 0);
 			mount = MountPanel.GetComponent<Mount>();
 			mount.Init((string)param);
 			
@@ -341,10 +341,10 @@ public partial class UIMsgReceive : MonoBehaviour {
 		_LoginController.mCheckNet=false;
 		
 		mDelayDialog = false;
-		mBackState = 1;
-		mBgState = 1;
+		mBackState = BackStateFromGame.BACK_STATE_LOGIN;
+		mBgState = BgState.STATE_LOGIN;
 		Msgparam rcvMsgParam=new Msgparam();
-		rcvMsgParam.msgType=6657;		
+		rcvMsgParam.msgType=UIMsgType.QUITRELIVEPANEL;		
 		uiToui(rcvMsgParam);
 		
 		if(mDisposeFlag !=null)
@@ -438,7 +438,7 @@ public partial class UIMsgReceive : MonoBehaviour {
 		DisplayMap.mIsAutoLogin = false;
 		if(newPlayerTipsPanel != null)
 		{
-			rcvMsgParam.msgType=12545;
+			rcvMsgParam.msgType=UIMsgType.QUITNEWPLAYERTIPS;
 			uiToui(rcvMsgParam);	
 		}
 
@@ -552,7 +552,7 @@ public partial class UIMsgReceive : MonoBehaviour {
 		_LoginController.LittleMap.SetActive(false);
 		
 		CloseTips();
-		rcvMsgParam.msgType=1;
+		rcvMsgParam.msgType=UIMsgType.SHORTCUTBAR;
 		uiToui(rcvMsgParam);
 		DisplayMap.ChangeMapLoading = false;
 		DisplayMap.initflag = false;
@@ -616,13 +616,13 @@ public partial class UIMsgReceive : MonoBehaviour {
 		_LoginController.mCheckNet=false;
 
 		mDelayDialog = false;
-		mBackState = 2;
-		mBgState = 2;
+		mBackState = BackStateFromGame.BACK_STATE_SELECTCHAR;
+		mBgState = BgState.STATE_SELECTCHAR;
 		Msgparam rcvMsgParam=new Msgparam();
-		rcvMsgParam.msgType=5138;	
+		rcvMsgParam.msgType=UIMsgType.LOADINGPANEL;	
 		uiToui(rcvMsgParam);
 
-		rcvMsgParam.msgType=6657;		
+		rcvMsgParam.msgType=UIMsgType.QUITRELIVEPANEL;		
 		uiToui(rcvMsgParam);
 		
 		if(mDisposeFlag !=null)
@@ -647,7 +647,7 @@ public partial class UIMsgReceive : MonoBehaviour {
 		ClearEventTrigger();
 		GameCameraEffect.InMap();
 		Msgparam rcvMsgParam=new Msgparam();
-		rcvMsgParam.msgType=5142;
+		rcvMsgParam.msgType=UIMsgType.BGPANEL;
 		uiToui(rcvMsgParam);
 		
 		if(DisplayMap.mLayerEffect!=null)
@@ -702,7 +702,7 @@ public partial class UIMsgReceive : MonoBehaviour {
 		
 		if(newPlayerTipsPanel != null)
 		{
-			rcvMsgParam.msgType=12545;
+			rcvMsgParam.msgType=UIMsgType.QUITNEWPLAYERTIPS;
 			uiToui(rcvMsgParam);	
 		}
 
@@ -809,7 +809,7 @@ public partial class UIMsgReceive : MonoBehaviour {
 		_LoginController.LittleMap.SetActive(false);
 		
 		_LoginController.EnterGame();
-		rcvMsgParam.msgType=1;
+		rcvMsgParam.msgType=UIMsgType.SHORTCUTBAR;
 		uiToui(rcvMsgParam);
 		DisplayMap.initflag = false;
 		DisplayMap.mFlyToFight = false;
@@ -876,7 +876,7 @@ public partial class UIMsgReceive : MonoBehaviour {
 		// The early return above guarantees this is still null, so 8192 is always sent here.
 		if(noNetworkTipsPanel==null)
 		{
-			rcvMsgParam.msgType=8192;		
+			rcvMsgParam.msgType=UIMsgType.SHOWNONETWORKTIPS;		
 			uiToui(rcvMsgParam);
 		}
 		
@@ -929,7 +929,7 @@ public partial class UIMsgReceive : MonoBehaviour {
 		// mIsAutoLogin is set together with mBackState 3 and stays set, while BackToLogin's
 		// cleanup clears it.
 		DisplayMap.mIsAutoLogin = true;
-		mBackState = 3;
+		mBackState = BackStateFromGame.BACK_STATE_CONNECTAGAIN;
 		
 		if(DisplayMap.ChangeCameraSize)
 		{
@@ -937,7 +937,7 @@ public partial class UIMsgReceive : MonoBehaviour {
 			UICamera.mainCamera.orthographicSize=1.0f;	
 		}		
 		Msgparam rcvMsgParam=new Msgparam();
-		rcvMsgParam.msgType=6657;		
+		rcvMsgParam.msgType=UIMsgType.QUITRELIVEPANEL;		
 		uiToui(rcvMsgParam);
 		
 		CleanConnectAgainData();

@@ -904,7 +904,7 @@ public partial class UIMsgReceive : MonoBehaviour {
                         _BGController.center_y = -7;
                         _BGController.width = 1113;
                         _BGController.height = 680;
-                        _BGController.innerToTop = TRANSACTION;
+                        _BGController.innerToTop = 64;
                         _BGController.innerBGLeftX = -531;
                         _BGController.innerBGTopY = 269;
                         _BGController.innerBGWidth = 1063;

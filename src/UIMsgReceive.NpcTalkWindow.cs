@@ -746,7 +746,7 @@ public partial class UIMsgReceive : MonoBehaviour
                 }
 
                 //收到集市消息通知
-                if ((int)param["talkid"] == GUILD)
+                if ((int)param["talkid"] == 10)
                 {
                     int marketCount = 0;
                     string countText = (string)param["msg"];
@@ -755,7 +755,7 @@ public partial class UIMsgReceive : MonoBehaviour
                     countText = countText.Split(new char[] { '?' }, StringSplitOptions.RemoveEmptyEntries)[0];
                     int.TryParse(countText, out marketCount);
                     // A positive number updates the market button count; -1 means the data was not
-                    // ready, and a retry coroutine starts while the retry count is below GUILD,
+                    // ready, and a retry coroutine starts while the retry count is below 10,
                     // after which state 2 stops retrying.
                     if (marketCount > 0)
                     {
@@ -763,7 +763,7 @@ public partial class UIMsgReceive : MonoBehaviour
                     }
                     else if (marketCount == -1)
                     {
-                        if (littleMap.mGetSiHuoNum < GUILD)
+                        if (littleMap.mGetSiHuoNum < 10)
                         {
                             littleMap.mGetSiHuo = 3;
                             StartCoroutine("GetSiHuo");

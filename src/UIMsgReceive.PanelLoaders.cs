@@ -578,7 +578,7 @@ public partial class UIMsgReceive : MonoBehaviour
 			BMPPanel.transform.parent = BGController.transform;
 			BMPPanel.transform.localScale = Vector3.one;
 			BMPPanel.transform.localPosition = Vector3.zero;
-			SetDepth(BMPPanel, SET, 0);
+			SetDepth(BMPPanel, 11, 0);
 			JiaZai.SetActive(false);
 			BMPPanel.GetComponent<ChongZhi>()._UIMsgReceive = this;
 			Global.mInterClient.IconTalk("jfdh", string.Empty, "101");

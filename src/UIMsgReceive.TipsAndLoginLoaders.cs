@@ -39,7 +39,7 @@ public partial class UIMsgReceive :  MonoBehaviour
             teaminvitePanel.transform.localPosition = Vector3.zero;
             JiaZai.SetActive(false);
             
-            SetDepth(teaminvitePanel, REGISTER, 0);
+            SetDepth(teaminvitePanel, 35, 0);
             
             TeamInvite _TeamInvite = teaminvitePanel.GetComponent<TeamInvite>();
             _TeamInvite.setData(param);
@@ -56,7 +56,7 @@ public partial class UIMsgReceive :  MonoBehaviour
             teamreqPanel.transform.localPosition = Vector3.zero;
             JiaZai.SetActive(false);
             
-            SetDepth(teamreqPanel, REGISTER, 0);
+            SetDepth(teamreqPanel, 35, 0);
             
             TeamReq _TeamReq = teamreqPanel.GetComponent<TeamReq>();
             _TeamReq.setData(param);
@@ -73,7 +73,7 @@ public partial class UIMsgReceive :  MonoBehaviour
             toastPanel.transform.localScale = Vector3.one;
             toastPanel.transform.localPosition = new Vector3(0, -16.5f, 0);
             JiaZai.SetActive(false);
-            SetDepth(toastPanel, SET, 0);
+            SetDepth(toastPanel, 11, 0);
             
             // param must be a Dictionary<object, object> holding a string under "msg" and a boxed
             // uint under "srcid". A boxed int there throws InvalidCastException on unboxing.
@@ -92,7 +92,7 @@ public partial class UIMsgReceive :  MonoBehaviour
             mallPanel.transform.parent = Windows.transform;
             mallPanel.transform.localScale = Vector3.one;
             mallPanel.transform.localPosition = Vector3.zero;
-            SetDepth(mallPanel, SET, 0);
+            SetDepth(mallPanel, 11, 0);
             
             Mall _Mall = mallPanel.GetComponent<Mall>();
             // The controller is passed in before OpenMall and before the incoming message is
@@ -160,7 +160,7 @@ public partial class UIMsgReceive :  MonoBehaviour
             guildTipsPanel.transform.localScale = Vector3.one;
             guildTipsPanel.transform.localPosition = Vector3.zero;
             
-            SetDepth(guildTipsPanel, SMELTERTIPS, 0);
+            SetDepth(guildTipsPanel, 55, 0);
                     
             GuildTips _GuildTips = guildTipsPanel.GetComponent<GuildTips>();
 
@@ -213,7 +213,7 @@ public partial class UIMsgReceive :  MonoBehaviour
             activityTipsPanel = (GameObject)GameObject.Instantiate(prefab);
             activityTipsPanel.transform.parent = Windows.transform;
             activityTipsPanel.transform.localScale = Vector3.one;
-            SetDepth(activityTipsPanel, RCHD, 0);
+            SetDepth(activityTipsPanel, 25, 0);
             
             ActivityTips _ActivityTips = activityTipsPanel.GetComponent<ActivityTips>();
             _ActivityTips.AddAcitivityTips((string)param, true);
@@ -257,7 +257,7 @@ public partial class UIMsgReceive :  MonoBehaviour
         {
             changItemTipsPanel = (GameObject)GameObject.Instantiate(prefab);
             changItemTipsPanel.transform.parent = Windows.transform;
-            SetDepth(changItemTipsPanel, BONUSDEPOT, 0);
+            SetDepth(changItemTipsPanel, 15, 0);
             changItemTipsPanel.transform.localScale = Vector3.one;
             
             // With rightAnchor.x 480 and DownAnchor.y -320 this lands at (85, -160). The VIP alert
@@ -276,7 +276,7 @@ public partial class UIMsgReceive :  MonoBehaviour
         {
             vipalertPanel = (GameObject)GameObject.Instantiate(prefab);
             vipalertPanel.transform.parent = Windows.transform;
-            SetDepth(vipalertPanel, REGISTER, 0);
+            SetDepth(vipalertPanel, 35, 0);
             // The panel starts at 0.01 scale and grows linearly to full size over 0.3 s. "islocal"
             // makes the tween drive localScale.
             vipalertPanel.transform.localScale = new Vector3(0.01f, 0.01f, 1);
@@ -295,7 +295,7 @@ public partial class UIMsgReceive :  MonoBehaviour
             // This panel goes under the parent of Windows rather than Windows itself, with depth
             // offset 1.
             hdtsPanel.transform.parent = Windows.transform.parent;
-            SetDepth(hdtsPanel, CZJL, 1);
+            SetDepth(hdtsPanel, 80, 1);
             hdtsPanel.transform.localScale = new Vector3(0.001f, 0.001f, 1);
             hdtsPanel.transform.localPosition = Vector3.zero;
             
@@ -351,8 +351,8 @@ public partial class UIMsgReceive :  MonoBehaviour
             GameObject go = (GameObject)GameObject.Instantiate(prefab);
             if (IsDie)
             {
-                // While IsDie, the tip is put on layer CHAT.
-                go.layer = CHAT;
+                // While IsDie, the tip is put on layer 12.
+                go.layer = 12;
             }
             
             go.transform.parent = mPopupParent.transform;
@@ -497,7 +497,7 @@ public partial class UIMsgReceive :  MonoBehaviour
             aifengloginPanel.transform.parent = Login.transform;
             aifengloginPanel.transform.localScale = Vector3.one;
             aifengloginPanel.transform.localPosition = Vector3.zero;
-            SetDepth(aifengloginPanel,JYGIFT,0);
+            SetDepth(aifengloginPanel,51,0);
             aifengloginPanel.GetComponent<aifengloginPanel>()._UIMsgReceive=this;
         }
     }
@@ -512,7 +512,7 @@ public partial class UIMsgReceive :  MonoBehaviour
             bgPanel.transform.localPosition = Vector3.zero;
             // The looping sound is stopped whenever one of these login-flow screens is created.
             _tenLoopSound.GetComponent<AudioSource>().Stop();
-            SetDepth(bgPanel, RCHD, 1);
+            SetDepth(bgPanel, 25, 1);
             bgPanel.SetActive(false);
 
             // The background is created hidden. State 1 opens the login UI once, if none is open,
@@ -520,16 +520,16 @@ public partial class UIMsgReceive :  MonoBehaviour
             // other value leaves it hidden.
             switch (mBgState)
             {
-                case 1:
+                case BgState.STATE_LOGIN:
                     if (loginPanel == null)
                     {
                         OpenLoginUI(LOGINPANEL, null);
                         mBgState = -1;
                     }
                     break;
-                case 2:
+                case BgState.STATE_SELECTCHAR:
                     break;
-                case 3:
+                case BgState.STATE_NONETWORKTIPS:
                     bgPanel.SetActive(true);
                     break;
                     
@@ -583,12 +583,12 @@ public partial class UIMsgReceive :  MonoBehaviour
             // The loading panel is only hidden with its bar shown when coming back from the game
             // with mBackState 1, and only if neither character panel is open.
             if (createCharacterPanel == null && selectCharacterPanel == null)
-                if (mIsGameBack && mBackState == 1 && loadController != null)
+                if (mIsGameBack && mBackState == BackStateFromGame.BACK_STATE_LOGIN && loadController != null)
                 {
                     //只有退出游戏的时候，才要求LoadingPanel隐藏且进度条显示。
                     //一般进登陆界面，是Hide与进度条都隐藏。
                     loadController.Hide = true;
-                    ShowLoadingBar(1, NEWPLAYERTIPS);
+                    ShowLoadingBar(1, 50);
                 }
 
             loginPanel = (GameObject)GameObject.Instantiate(prefab);
@@ -596,7 +596,7 @@ public partial class UIMsgReceive :  MonoBehaviour
             loginPanel.transform.localScale = Vector3.one;
             loginPanel.transform.localPosition = Vector3.zero;
             
-            SetDepth(loginPanel, NPCMAPPANEL, 1);
+            SetDepth(loginPanel, 40, 1);
             
             _tenLoopSound.GetComponent<AudioSource>().Stop();
             PlayDengLuSound();
@@ -664,15 +664,15 @@ public partial class UIMsgReceive :  MonoBehaviour
             // do not.
             loadController.Hide = true;
 
-            ShowLoadingBar(1, TASKPANEL);
+            ShowLoadingBar(1, 43);
             selectCharacterPanel = (GameObject)GameObject.Instantiate(prefab);
             selectCharacterPanel.transform.parent = Login.transform;
             selectCharacterPanel.transform.localScale = Vector3.one;
             selectCharacterPanel.transform.localPosition = Vector3.zero;
             
-            // Select and create share the CREATECHAR depth. Each closes the other before opening,
+            // Select and create share depth 33. Each closes the other before opening,
             // so they are never both up.
-            SetDepth(selectCharacterPanel, CREATECHAR, 1);
+            SetDepth(selectCharacterPanel, 33, 1);
             
             _tenLoopSound.GetComponent<AudioSource>().Stop();
             
@@ -716,13 +716,13 @@ public partial class UIMsgReceive :  MonoBehaviour
             
             loadController.Hide = true;
 
-            ShowLoadingBar(1, DEPOT);
+            ShowLoadingBar(1, 46);
             createCharacterPanel = (GameObject)GameObject.Instantiate(prefab);
             createCharacterPanel.transform.parent = Login.transform;
             createCharacterPanel.transform.localScale = Vector3.one;
             createCharacterPanel.transform.localPosition = Vector3.zero;
             
-            SetDepth(createCharacterPanel, CREATECHAR, 1);
+            SetDepth(createCharacterPanel, 33, 1);
             
             _tenLoopSound.GetComponent<AudioSource>().Stop();
             
@@ -744,7 +744,7 @@ public partial class UIMsgReceive :  MonoBehaviour
             selectServerPanel.transform.localScale = Vector3.one;
             selectServerPanel.transform.localPosition = Vector3.zero;
             
-            SetDepth(selectServerPanel, NEWPLAYERTIPS, 1);
+            SetDepth(selectServerPanel, 50, 1);
         }
     }
     
@@ -758,7 +758,7 @@ public partial class UIMsgReceive :  MonoBehaviour
             loadingPanel.transform.localScale = Vector3.one;
             loadingPanel.transform.localPosition = Vector3.zero;
             _tenLoopSound.GetComponent<AudioSource>().Stop();
-            SetDepth(loadingPanel, KFYL, 1);
+            SetDepth(loadingPanel, 20, 1);
             loadController = loadingPanel.GetComponent<LoadingPanel>();
             loadController.mType = LoadingPanel.MyType.LoadingPanel;
             loadController._uiMsgRce = this;
@@ -767,17 +767,17 @@ public partial class UIMsgReceive :  MonoBehaviour
             // value clears nothing.
             switch (mBackState)
             {
-                case 1:
+                case BackStateFromGame.BACK_STATE_LOGIN:
                     {
                         CleanLoginData();
                     }
                     break;
-                case 2:
+                case BackStateFromGame.BACK_STATE_SELECTCHAR:
                     {
                         CleanSelectCharData();
                     }
                     break;
-                case 3:
+                case BackStateFromGame.BACK_STATE_CONNECTAGAIN:
                     break;
             }
             
@@ -836,16 +836,16 @@ public partial class UIMsgReceive :  MonoBehaviour
             noNetworkTipsPanel.transform.localPosition = Vector3.zero;
             _tenLoopSound.GetComponent<AudioSource>().Stop();
             
-            SetDepth(noNetworkTipsPanel, GAMEINST, 1);
+            SetDepth(noNetworkTipsPanel, 34, 1);
             
             // Net checking is turned off while this tip is shown. Message 5142 is then sent
             // through uiToui.
             _LoginController.mCheckNet = false;
-            mBgState = 3;
+            mBgState = BgState.STATE_NONETWORKTIPS;
 
 
             InterSource.Msgparam msg = new InterSource.Msgparam();
-            msg.msgType = 5142;
+            msg.msgType = UIMsgType.BGPANEL;
             uiToui(msg);
         }
     }

@@ -83,7 +83,7 @@ public partial class UIMsgReceive : MonoBehaviour
 					this._BGController.height = 680;
 					// The inner offset, placement and size must all be assigned before ShowBG and
 					// ChangeInnerBG, which apply the current field values.
-					this._BGController.innerToTop = UIMsgReceive.TRANSACTION;
+					this._BGController.innerToTop = 64;
 					// The inner background's left edge is about minus half its width, which keeps
 					// it centred on x = 0: -1063 / 2 ≈ -531. Keep the two values paired when
 					// resizing.
@@ -225,7 +225,7 @@ public partial class UIMsgReceive : MonoBehaviour
 					this._BGController.center_y = -5f;
 					this._BGController.width = 1136;
 					this._BGController.height = 700;
-					this._BGController.innerToTop = UIMsgReceive.TRANSACTION;
+					this._BGController.innerToTop = 64;
 					this._BGController.innerBGLeftX = -543f;
 					this._BGController.innerBGTopY = 281f;
 					this._BGController.innerBGWidth = 1086;
@@ -611,7 +611,7 @@ public partial class UIMsgReceive : MonoBehaviour
 					this._BGController.center_y = 0f;
 					this._BGController.width = 1111;
 					this._BGController.height = 706;
-					this._BGController.innerToTop = UIMsgReceive.HDTSMSG;
+					this._BGController.innerToTop = 63;
 					this._BGController.innerBGLeftX = -531f;
 					this._BGController.innerBGTopY = 290f;
 					this._BGController.innerBGWidth = 1057;
@@ -643,7 +643,7 @@ public partial class UIMsgReceive : MonoBehaviour
 					this._BGController.center_y = -5f;
 					this._BGController.width = 1136;
 					this._BGController.height = 700;
-					this._BGController.innerToTop = UIMsgReceive.TRANSACTION;
+					this._BGController.innerToTop = 64;
 					this._BGController.innerBGLeftX = -543f;
 					this._BGController.innerBGTopY = 281f;
 					this._BGController.innerBGWidth = 1086;
@@ -667,7 +667,7 @@ public partial class UIMsgReceive : MonoBehaviour
 					this._BGController.center_y = 0f;
 					this._BGController.width = 1122;
 					this._BGController.height = 702;
-					this._BGController.innerToTop = UIMsgReceive.TRANSACTION;
+					this._BGController.innerToTop = 64;
 					this._BGController.innerBGLeftX = -530f;
 					this._BGController.innerBGTopY = 284f;
 					this._BGController.innerBGWidth = 1061;
@@ -708,7 +708,7 @@ public partial class UIMsgReceive : MonoBehaviour
 					this._BGController.center_y = 0f;
 					this._BGController.width = 1111;
 					this._BGController.height = 697;
-					this._BGController.innerToTop = UIMsgReceive.TRANSACTION;
+					this._BGController.innerToTop = 64;
 					this._BGController.innerBGLeftX = -530f;
 					this._BGController.innerBGTopY = 284f;
 					this._BGController.innerBGWidth = 1061;
@@ -757,7 +757,7 @@ public partial class UIMsgReceive : MonoBehaviour
 					this._BGController.center_y = 0f;
 					this._BGController.width = 1111;
 					this._BGController.height = 697;
-					this._BGController.innerToTop = UIMsgReceive.TRANSACTION;
+					this._BGController.innerToTop = 64;
 					this._BGController.innerBGLeftX = -530f;
 					this._BGController.innerBGTopY = 284f;
 					this._BGController.innerBGWidth = 1061;
@@ -796,7 +796,7 @@ public partial class UIMsgReceive : MonoBehaviour
 					this._BGController.center_y = 0f;
 					this._BGController.width = 1111;
 					this._BGController.height = 697;
-					this._BGController.innerToTop = UIMsgReceive.TRANSACTION;
+					this._BGController.innerToTop = 64;
 					this._BGController.innerBGLeftX = -530f;
 					this._BGController.innerBGTopY = 284f;
 					this._BGController.innerBGWidth = 1061;
@@ -835,7 +835,7 @@ public partial class UIMsgReceive : MonoBehaviour
 					this._BGController.center_y = 0f;
 					this._BGController.width = 1111;
 					this._BGController.height = 697;
-					this._BGController.innerToTop = UIMsgReceive.TRANSACTION;
+					this._BGController.innerToTop = 64;
 					this._BGController.innerBGLeftX = -530f;
 					this._BGController.innerBGTopY = 284f;
 					this._BGController.innerBGWidth = 1061;
@@ -874,7 +874,7 @@ public partial class UIMsgReceive : MonoBehaviour
 					this._BGController.center_y = 0f;
 					this._BGController.width = 1111;
 					this._BGController.height = 697;
-					this._BGController.innerToTop = UIMsgReceive.TRANSACTION;
+					this._BGController.innerToTop = 64;
 					this._BGController.innerBGLeftX = -530f;
 					this._BGController.innerBGTopY = 284f;
 					this._BGController.innerBGWidth = 1061;
@@ -1098,7 +1098,7 @@ public partial class UIMsgReceive : MonoBehaviour
 					this._BGController.center_y = 0f;
 					this._BGController.width = 1146;
 					this._BGController.height = 676;
-					this._BGController.innerToTop = UIMsgReceive.TRANSACTION;
+					this._BGController.innerToTop = 64;
 					this._BGController.innerBGLeftX = -548f;
 					this._BGController.innerBGTopY = 273f;
 					this._BGController.innerBGWidth = 1096;
@@ -1137,7 +1137,7 @@ public partial class UIMsgReceive : MonoBehaviour
 					this._BGController.center_y = 0f;
 					this._BGController.width = 1146;
 					this._BGController.height = 676;
-					this._BGController.innerToTop = UIMsgReceive.TRANSACTION;
+					this._BGController.innerToTop = 64;
 					this._BGController.innerBGLeftX = -548f;
 					this._BGController.innerBGTopY = 273f;
 					this._BGController.innerBGWidth = 1096;
@@ -1271,7 +1271,7 @@ public partial class UIMsgReceive : MonoBehaviour
 					this._BGController.center_y = 0f;
 					this._BGController.width = 1146;
 					this._BGController.height = 677;
-					this._BGController.innerToTop = UIMsgReceive.SHENQI;
+					this._BGController.innerToTop = 70;
 					this._BGController.innerBGLeftX = -548f;
 					this._BGController.innerBGTopY = 268f;
 					this._BGController.innerBGWidth = 1096;
@@ -1295,7 +1295,7 @@ public partial class UIMsgReceive : MonoBehaviour
 					this._BGController.center_y = 0f;
 					this._BGController.width = 816;
 					this._BGController.height = 382;
-					this._BGController.innerToTop = UIMsgReceive.TRANSFER;
+					this._BGController.innerToTop = 65;
 					this._BGController.innerBGLeftX = -383f;
 					this._BGController.innerBGTopY = 126f;
 					this._BGController.innerBGWidth = 766;
@@ -1323,7 +1323,7 @@ public partial class UIMsgReceive : MonoBehaviour
 					this._BGController.center_y = 0f;
 					this._BGController.width = 1111;
 					this._BGController.height = 687;
-					this._BGController.innerToTop = UIMsgReceive.HDTSMSG;
+					this._BGController.innerToTop = 63;
 					this._BGController.innerBGLeftX = -530f;
 					this._BGController.innerBGTopY = 280f;
 					this._BGController.innerBGWidth = 1061;
@@ -1407,7 +1407,7 @@ public partial class UIMsgReceive : MonoBehaviour
 					this._BGController.center_y = 0f;
 					this._BGController.width = 1111;
 					this._BGController.height = 697;
-					this._BGController.innerToTop = UIMsgReceive.TRANSACTION;
+					this._BGController.innerToTop = 64;
 					this._BGController.innerBGLeftX = -530f;
 					this._BGController.innerBGTopY = 284f;
 					this._BGController.innerBGWidth = 1061;
@@ -1450,7 +1450,7 @@ public partial class UIMsgReceive : MonoBehaviour
 					this._BGController.center_y = 0f;
 					this._BGController.width = 1111;
 					this._BGController.height = 697;
-					this._BGController.innerToTop = UIMsgReceive.TRANSACTION;
+					this._BGController.innerToTop = 64;
 					this._BGController.innerBGLeftX = -530f;
 					this._BGController.innerBGTopY = 284f;
 					this._BGController.innerBGWidth = 1061;
@@ -1517,7 +1517,7 @@ public partial class UIMsgReceive : MonoBehaviour
 					this._BGController.center_y = -7f;
 					this._BGController.width = 1113;
 					this._BGController.height = 680;
-					this._BGController.innerToTop = UIMsgReceive.TRANSACTION;
+					this._BGController.innerToTop = 64;
 					this._BGController.innerBGLeftX = -540f;
 					this._BGController.innerBGTopY = 267f;
 					this._BGController.innerBGWidth = 1065;
@@ -1547,7 +1547,7 @@ public partial class UIMsgReceive : MonoBehaviour
                     this._BGController.center_y = -7f;
                     this._BGController.width = 1113;
                     this._BGController.height = 680;
-                    this._BGController.innerToTop = UIMsgReceive.TRANSACTION;
+                    this._BGController.innerToTop = 64;
                     this._BGController.innerBGLeftX = -531f;
                     this._BGController.innerBGTopY = 269f;
                     this._BGController.innerBGWidth = 1063;
@@ -1626,7 +1626,7 @@ public partial class UIMsgReceive : MonoBehaviour
 					this._BGController.center_y = -7f;
 					this._BGController.width = 1113;
 					this._BGController.height = 680;
-					this._BGController.innerToTop = UIMsgReceive.TRANSACTION;
+					this._BGController.innerToTop = 64;
 					this._BGController.innerBGLeftX = -540f;
 					this._BGController.innerBGTopY = 267f;
 					this._BGController.innerBGWidth = 1065;
@@ -1649,7 +1649,7 @@ public partial class UIMsgReceive : MonoBehaviour
 					this._BGController.center_y = -7f;
 					this._BGController.width = 951;
 					this._BGController.height = 602;
-					this._BGController.innerToTop = UIMsgReceive.TRANSACTION;
+					this._BGController.innerToTop = 64;
 					this._BGController.innerBGLeftX = -454f;
 					this._BGController.innerBGTopY = 232f;
 					this._BGController.innerBGWidth = 903;
@@ -1728,7 +1728,7 @@ public partial class UIMsgReceive : MonoBehaviour
                     this._BGController.center_y = -20f;
                     this._BGController.width = 1113;
                     this._BGController.height = 630;
-                    this._BGController.innerToTop = UIMsgReceive.PLATERPROPERTY;
+                    this._BGController.innerToTop = 68;
                     this._BGController.innerBGLeftX = -532f;
                     this._BGController.innerBGTopY = 220f;
                     this._BGController.innerBGWidth = 1065;
@@ -1752,7 +1752,7 @@ public partial class UIMsgReceive : MonoBehaviour
 					this._BGController.center_y = 0f;
                     this._BGController.width = 1000;
 					this._BGController.height = 520;
-                    this._BGController.innerToTop = TRANSACTION;
+                    this._BGController.innerToTop = 64;
                     this._BGController.innerBGLeftX = -475f;
                     this._BGController.innerBGTopY = 196f;
                     this._BGController.innerBGWidth = 942;
@@ -1925,7 +1925,7 @@ public partial class UIMsgReceive : MonoBehaviour
 					this._BGController.center_y = 0f;
 					this._BGController.width = 575;
 					this._BGController.height = 668;
-					this._BGController.innerToTop = UIMsgReceive.EVERYDAY;
+					this._BGController.innerToTop = 62;
 					this._BGController.innerBGLeftX = -262f;
 					this._BGController.innerBGTopY = 267f;
 					this._BGController.innerBGWidth = 525;
@@ -2123,7 +2123,7 @@ public partial class UIMsgReceive : MonoBehaviour
 					this._BGController.center_y = -7f;
 					this._BGController.width = 1113;
 					this._BGController.height = 680;
-					this._BGController.innerToTop = UIMsgReceive.TRANSACTION;
+					this._BGController.innerToTop = 64;
 					this._BGController.innerBGLeftX = -520f;
 					this._BGController.innerBGTopY = 285f;
 					this._BGController.innerBGWidth = 1050;
@@ -2175,7 +2175,7 @@ public partial class UIMsgReceive : MonoBehaviour
 				// and "pid". A missing key throws KeyNotFoundException before mBgState changes.
 				Dictionary<string, string> sdkData = (Dictionary<string, string>)param.param;
 				this._LoginController.SetSDKData(string.Empty, sdkData["uid"], sdkData["sessionId"], sdkData["pid"]);
-				this.mBgState = 1;
+				this.mBgState = BgState.STATE_LOGIN;
 				if (this.bgPanel == null)
 				{
                     this.loadAssetBundle("BgPanel", new AssetInfo.loadAssetBundleComplete(this.loadBgPanel), null);
@@ -2356,9 +2356,9 @@ public partial class UIMsgReceive : MonoBehaviour
                 break;
 			case UIMsgType.SHOWFCM:
 				this.mChinaLimitTipsLab.text = (string)param.param;
-				// The limit notice is raised to the NEWPLAYERTIPS depth before it is shown, so it
+				// The limit notice is raised to depth 50 before it is shown, so it
 				// draws above the other panels.
-				this.SetDepth(this.FCM, UIMsgReceive.NEWPLAYERTIPS, 0);
+				this.SetDepth(this.FCM, 50, 0);
 				this.FCM.SetActive(true);
                 break;
 			case UIMsgType.QUITFCM:
@@ -2375,7 +2375,7 @@ public partial class UIMsgReceive : MonoBehaviour
                     this._BGController.center_y = 0f;
                     this._BGController.width = 1121;
                     this._BGController.height = 680;
-                    this._BGController.innerToTop = TRANSACTION;
+                    this._BGController.innerToTop = 64;
                     this._BGController.innerBGLeftX = -530f;
                     this._BGController.innerBGTopY = 267f;
                     this._BGController.innerBGWidth = 1061;
@@ -2547,7 +2547,7 @@ public partial class UIMsgReceive : MonoBehaviour
 					this._BGController.center_y = -5.0f;
 					this._BGController.width = 658;
 					this._BGController.height = 680;
-					this._BGController.innerToTop = UIMsgReceive.TRANSACTION;
+					this._BGController.innerToTop = 64;
 					this._BGController.innerBGLeftX = -280;
 					this._BGController.innerBGTopY = 270;
 					this._BGController.innerBGWidth = 570;
@@ -2588,7 +2588,7 @@ public partial class UIMsgReceive : MonoBehaviour
 					this._BGController.center_y =-5.0f;
 					this._BGController.width = 1096;
 					this._BGController.height = 655;
-					this._BGController.innerToTop = TRANSACTION;
+					this._BGController.innerToTop = 64;
 					this._BGController.innerBGLeftX = -515;
 					this._BGController.innerBGTopY = 255;
 					this._BGController.innerBGWidth = 1032;

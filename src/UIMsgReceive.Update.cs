@@ -657,8 +657,8 @@ public partial class UIMsgReceive : MonoBehaviour {
                 //主界面
                 littleMap.OtherActivity();
             } break;
-            // One window's activity flag. The low part (flag % GUILD) is the state and the high
-            // part (flag / GUILD) is a count. With GUILD = g, a flag of n*g + s gives state s and
+            // One window's activity flag. The last digit (flag % 10) is the state and the digits
+            // before it (flag / 10) are a count: a flag of n*10 + s gives state s and
             // count n.
             case (int)InterSource.InterSourceList.uitouimsgtype.INIT_ACTIVITY_FLAG_MESSAGE:  //单个
             {
@@ -681,8 +681,8 @@ public partial class UIMsgReceive : MonoBehaviour {
                     int winid = flagData["windowid"];
                     int actFlag = flagData["flag"];
 
-                    int flagVal = actFlag % GUILD;
-                    int numVal = actFlag / GUILD;
+                    int flagVal = actFlag % 10;
+                    int numVal = actFlag / 10;
                     // Only the start state records the window. Any existing entry is overwritten,
                     // so duplicates keep the latest value.
                     if (flagVal == (int)InterSource.InterSourceList.ACTIVITYDONE.ACTIVITYSTART)

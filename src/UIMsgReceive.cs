@@ -1427,7 +1427,7 @@ public partial class UIMsgReceive : MonoBehaviour
         // reach Global.
         Global.mTabClickSound = this.mTabClickSound;
         this.itemTipPanel.InitItemTipPanel();
-        SetDepth(this.Windows, UIMsgReceive.GUILD, 0);
+        SetDepth(this.Windows, 10, 0);
     }
 
     /// <summary>
