@@ -1287,12 +1287,12 @@ public partial class UIMsgReceive : MonoBehaviour
         Screen.sleepTimeout = SleepTimeout.NeverSleep;
 
         //初始化ImageCamera
-		float Dpi = (float)Screen.height / (float)Screen.width;
-		// Dpi is height divided by width, so 768 x 1024 gives 0.75 and lands inside this band. On
+		float aspectRatio = (float)Screen.height / (float)Screen.width;
+		// It is height divided by width, so 768 x 1024 gives 0.75 and lands inside this band. On
 		// such screens a saved UI size below 1 is forced to 0, which is out of range for the check
 		// below and makes it store 1.2 instead. A missing key reads as 0 from PlayerPrefs, so a
 		// first launch on these screens also ends up at 1.2.
-		if (Dpi > 0.73f && Dpi < 0.78f && PlayerPrefs.GetFloat("UICameraSize") < 1)
+		if (aspectRatio > 0.73f && aspectRatio < 0.78f && PlayerPrefs.GetFloat("UICameraSize") < 1)
         {
 			PlayerPrefs.SetFloat("UICameraSize", 0f);
         }
@@ -1309,7 +1309,7 @@ public partial class UIMsgReceive : MonoBehaviour
         // the same check fails again on the next launch.
         if (PlayerPrefs.GetFloat("UICameraSize") > mUICameraMaxSize || PlayerPrefs.GetFloat("UICameraSize") < mUICameraMinSize)
         {
-			if (Dpi > 0.73f && Dpi < 0.78f )
+			if (aspectRatio > 0.73f && aspectRatio < 0.78f )
             {
                 mUICameraMaxSize = 1.3f;
                 // These are statics, so the raised minimum of 1 stays in effect for the rest of
