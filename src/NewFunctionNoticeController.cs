@@ -95,9 +95,9 @@ public class NewFunctionNoticeController : MonoBehaviour {
         // is left out.
         float endY = STARTY + INCREASE * (_showNotices.Count - 1);
         // After a close, shifting starts from the closed notice's slot.
-        if (destroy != null)
+        if (_closedNotice != null)
         {
-            endY = destroy.transform.localPosition.y;
+            endY = _closedNotice.transform.localPosition.y;
         }
         for (int i = 0; i < _showNotices.Count-1; i++)
         {
@@ -129,15 +129,15 @@ public class NewFunctionNoticeController : MonoBehaviour {
         _notice = notice;
     }
 
-    private GameObject destroy;
+    private GameObject _closedNotice;
     public void CloseTween(GameObject go)
     {
         // The notice must be removed from the lists before Destroy; the field is read afterwards
         // by TweenShowUp and TweenShowDown in later calls.
-        destroy = go;
+        _closedNotice = go;
         CloseTween();
         _keys.Remove(go.GetComponent<NewFunctionNotice>().Key);
-        Destroy(destroy);
+        Destroy(_closedNotice);
         if (_showNotices.Count == 0)
         {
             this.gameObject.SetActive(false);
@@ -147,12 +147,12 @@ public class NewFunctionNoticeController : MonoBehaviour {
     {
          // Notices that only ever waited are never in the shown list: they leave the queue, and
          // nothing is shifted for them.
-         if (!_showNotices.Contains(destroy))
+         if (!_showNotices.Contains(_closedNotice))
          {
-             _waitNotices = new Queue<GameObject>(_waitNotices.Where(go => go != destroy));
+             _waitNotices = new Queue<GameObject>(_waitNotices.Where(go => go != _closedNotice));
              return;
          }
-        _showNotices.Remove(destroy);
+        _showNotices.Remove(_closedNotice);
         if (_waitNotices.Count > 0)
         {
             GameObject go = _waitNotices.Peek();
@@ -175,7 +175,7 @@ public class NewFunctionNoticeController : MonoBehaviour {
             }            
             float currY = go.transform.localPosition.y;
             // Only notices above the closed one drop by one slot.
-            if (currY > destroy.transform.localPosition.y)
+            if (currY > _closedNotice.transform.localPosition.y)
             {
                 StopLastItween(go);
                 float desY = go.transform.localPosition.y - INCREASE;
